@@ -1,0 +1,25 @@
+namespace Shared.Connect.Constant
+{
+    public enum CallbackType
+    {
+        /// <summary>
+        /// Chưa khởi tạo
+        /// </summary>
+        None,
+
+        /// <summary>
+        /// Gửi thành công
+        /// </summary>
+        SentSuccess,
+
+        /// <summary>
+        /// Gửi không thành công
+        /// </summary>
+        SentFail,
+
+        /// <summary>
+        /// Dữ liệu không hợp lệ
+        /// </summary>
+        SentInvalidData
+    }
+}

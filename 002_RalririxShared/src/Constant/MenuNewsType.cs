@@ -1,0 +1,30 @@
+namespace Shared.Connect.Constant
+{
+    public enum NewsType
+    {
+        /// <summary>
+        /// Nội dung thông báo chứa link và ảnh
+        /// </summary>
+        LinkAndImage = 0,
+
+        /// <summary>
+        /// Nội dung thông báo chỉ chứa link
+        /// </summary>
+        Link = 1,
+
+        /// <summary>
+        /// Nội dung thông báo chỉ chứa ảnh
+        /// </summary>
+        Image = 2,
+
+        /// <summary>
+        /// Nội dung thông báo giao hàng
+        /// </summary>
+        MenuNews = 3,
+
+        /// <summary>
+        /// Nội dung thông báo Khuyến mại & Quảng cáo
+        /// </summary>
+        AdvLinkAndImage = 4
+    }
+}

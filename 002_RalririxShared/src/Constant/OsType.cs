@@ -1,0 +1,15 @@
+namespace Shared.Connect.Constant
+{
+    public enum OsType
+    {
+        /// <summary>
+        /// Hệ điều hành "Khách" sử dụng
+        /// </summary>
+        Ios = 1,
+
+        /// <summary>
+        /// Hệ điều hành "Khách" sử dụng
+        /// </summary>
+        Android
+    }
+}

@@ -1,0 +1,20 @@
+namespace Shared.Connect.Constant
+{
+    public enum StateDiscount
+    {
+        /// <summary>
+        /// Thẻ hết hạn sử dụng
+        /// </summary>
+        Disable = 0,
+
+        /// <summary>
+        /// Thẻ đã sử dụng
+        /// </summary>
+        Used,
+
+        /// <summary>
+        /// Hợp lệ
+        /// </summary>
+        Enable
+    }
+}

@@ -1,0 +1,25 @@
+namespace Shared.Connect.Constant
+{
+    public enum ValidateCode
+    {
+        /// <summary>
+        /// Hệ thống có lỗi
+        /// </summary>
+        Error = 0,
+
+        /// <summary>
+        /// Nhập mã mới
+        /// </summary>
+        New,
+
+        /// <summary>
+        /// Đã tồn tại
+        /// </summary>
+        Exist,
+
+        /// <summary>
+        /// Hết thời gian
+        /// </summary>
+        CodeTimeout,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared.Connect.Controller.OrderTrip;
+
+public enum IncreaseTypeEnum
+{
+    Money = 0,
+    Percent = 1,
+}

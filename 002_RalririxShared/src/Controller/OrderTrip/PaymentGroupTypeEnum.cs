@@ -1,0 +1,7 @@
+namespace Shared.Connect.Controller.OrderTrip;
+
+public enum PaymentGroupTypeEnum
+{
+    Sender = 1,
+    Receiver = 2
+}

@@ -1,0 +1,15 @@
+namespace Shared.Connect.Http
+{
+    public enum RewardType
+    {
+        /// <summary>
+        /// Tặng điểm thưởng
+        /// </summary>
+        BonusPoint = 0,
+
+        /// <summary>
+        /// Quy đổi điểm thành tiền trong app
+        /// </summary>
+        ExchangePointToMoney = 1
+    }
+}

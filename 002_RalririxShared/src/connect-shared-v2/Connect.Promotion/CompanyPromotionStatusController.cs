@@ -1,0 +1,10 @@
+using Shared.Connect.Controller.Core;
+
+namespace Shared.Connect.Controller.ApiPromotion
+{
+    public class CompanyPromotionStatusController : HttpJsonAction<CompanyPromotionStatusRequest,
+        CompanyPromotionStatusResponse>
+    {
+    }
+
+}

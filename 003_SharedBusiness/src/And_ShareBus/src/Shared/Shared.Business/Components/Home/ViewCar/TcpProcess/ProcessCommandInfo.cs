@@ -1,0 +1,17 @@
+using Shared.Connect.Tcp.Writer;
+using Shared.Core.Utilities;
+
+namespace Shared.Business.Components.Home.ViewCar.TcpProcess
+{
+    public class ProcessCommandInfo : CountDownTimer
+    {
+        private const int TimeoutRetrySent = 5000;
+        private const int TimeRetry = TimeoutRetrySent * 5;
+        
+        public ProcessCommandInfo(ViewCarTcpProcess process) : base(TimeRetry, TimeoutRetrySent)
+        {
+            DriverMissedMessage1254 baMessage = new DriverMissedMessage1254();
+            OnTick += l => process.SendMessageNoWait(baMessage);
+        }
+    }
+}

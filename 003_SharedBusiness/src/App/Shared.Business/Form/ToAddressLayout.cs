@@ -1,0 +1,19 @@
+using Shared.Business.Resources;
+using Shared.Core.Resources;
+
+namespace Shared.Business.Form
+{
+    public class ToAddressLayout : AddressLayout
+    {
+        public ToAddressLayout()
+        {
+            IconName = "\uF192";
+            IconFontFamily = FontFamilyCore.FontAwesome5Solid;
+            IconColor = Colors.Second;
+            Text = Strings.BookSelectedAddressToBtn;
+            IconSize = 10;
+            RightIcon = "\uF00D";
+            RightIconColor = Colors.Second;
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using Shared.Business.Utils;
+using Shared.Connect;
+using Shared.Core;
+using Shared.Core.Constants;
+using Shared.Core.Dependency;
+using Shared.Core.Utils;
+using Shared.Data.Models;
+
+namespace Shared.Business.Components.Register
+{
+    public class SignUpViewModel : RegisterPageViewModel
+    {
+        #region Overrides
+
+        public override bool OnBackButtonPressed()
+        {
+            NativeHelperService.Current.CloseKeyboard();
+
+            RegisterUtils.Back(RegisterUtils.GetSignInPage(Property.PhoneNumber.Text));
+            return true;
+        }
+
+        #endregion
+    }
+}

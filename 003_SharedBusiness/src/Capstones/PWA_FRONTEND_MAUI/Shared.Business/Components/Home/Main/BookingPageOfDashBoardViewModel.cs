@@ -1,0 +1,10 @@
+namespace Shared.Business.Components.Home.Main
+{
+    public class BookingPageOfDashBoardViewModel : BookingPageViewModel
+    {
+        public BookingPageOfDashBoardViewModel()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using Xamarin.Forms.GoogleMaps;
+using Shared.Business.Components.Home.Confirm;
+using Shared.Core.Extender;
+using Shared.Core.Util;
+using Shared.Core.Widget;
+using Shared.Business.Components.Home.Home;
+using Shared.Connect;
+using Shared.Connect.Message;
+using Shared.Core;
+using Shared.Core.Contract.Local;
+using Shared.Core.UI.View;
+using Shared.Core.Interface.View;
+
+namespace Shared.Business.Components.Branch.Delivery
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class OrderConfirmPage : NoSwipeBackPage
+    {
+        public OrderConfirmPage(ConfirmFragmentParam param = null)
+        {
+            InitializeComponent();
+
+            this.BindingContext.CastObject<OrderConfirmPageViewModel>().UpdateParam(param);
+        }
+    }
+}

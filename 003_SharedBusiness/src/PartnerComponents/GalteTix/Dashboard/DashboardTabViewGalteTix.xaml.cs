@@ -1,0 +1,31 @@
+using Shared.Core.Extender;
+using Shared.Data.DataProvider;
+using Shared.Business.PartnerComponents.GalteTix.Dashboard;
+
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using Syncfusion.ListView.XForms;
+using Shared.Business.Service;
+using Shared.Data.Constants;
+using Shared.Core.Controls;
+
+namespace Shared.Business.PartnerComponents.GalteTix.Dashboard
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    /// <summary>
+    /// Dashboard tab view.
+    /// </summary>
+    public partial class DashboardTabViewGalteTix : Grid
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="DashboardTabViewGalteTix"/> class.
+        /// </summary>
+        public DashboardTabViewGalteTix()
+        {
+            InitializeComponent();
+            this.BindingContext.CastObject<DashboardTabViewGalteTixViewModel>().UpdateParam(AdvertiseCarouselView, RecommendCarouselView);
+        }
+    }
+
+}

@@ -1,0 +1,9 @@
+namespace Xamarin.CommunityToolkit.Initializer
+{
+    internal sealed class XCTInitCaller
+    {
+        public void CallInit() {
+            Helpers.XCT.Init();
+        }
+    }
+}

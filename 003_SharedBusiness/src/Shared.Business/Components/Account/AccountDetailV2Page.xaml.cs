@@ -1,0 +1,16 @@
+using Shared.Core.Widget;
+using Shared.Data.QueryModel;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Shared.Business.Components.Account
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class AccountDetailV2Page : LfContentPage
+    {
+        public AccountDetailV2Page()
+        {
+            InitializeComponent();
+        }
+    }
+}

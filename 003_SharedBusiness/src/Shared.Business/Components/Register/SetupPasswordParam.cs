@@ -1,0 +1,8 @@
+namespace Shared.Business.Components.Register
+{
+    public class SetupPasswordParam
+    {
+        public string Otp { get; set; }
+    }
+
+}

@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Shared.Business.Form
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class AddressDivider : Grid
+    {
+        public AddressDivider()
+        {
+            InitializeComponent();
+        }
+    }
+}

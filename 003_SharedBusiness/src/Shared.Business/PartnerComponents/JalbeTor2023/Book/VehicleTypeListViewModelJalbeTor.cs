@@ -1,0 +1,7 @@
+namespace Shared.Business.PartnerComponents.JalbeTor2023.Book
+{
+    public class VehicleTypeListViewModelJalbeTor : Shared.Business.Components.Home.Confirm.VehicleTypeListViewModel
+    {
+
+    }
+}

@@ -1,0 +1,11 @@
+namespace Shared.Core.Resources
+{
+    public class FontIconUserHandUp
+    {
+        public FontIconUserHandUp()
+        {
+
+        }
+        public const string IconUserHandUp = "\uE800";
+    }
+}

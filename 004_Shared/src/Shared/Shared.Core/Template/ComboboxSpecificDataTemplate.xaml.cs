@@ -1,0 +1,15 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using Shared.Core.Resources;
+
+namespace Shared.Core.Template
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ComboboxSpecificDataTemplate : ViewCell
+    {
+        public ComboboxSpecificDataTemplate()
+        {
+            InitializeComponent();
+        }
+    }
+}

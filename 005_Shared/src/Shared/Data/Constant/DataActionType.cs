@@ -1,0 +1,10 @@
+namespace Shared.Data.Constant
+{
+    public enum DataActionType
+    {
+        Add = 0,
+        Edit = 1,
+        Delete = 2,
+        Cancel = 3
+    }
+}
