@@ -8,7 +8,7 @@ using System.Threading;
 
 namespace Shared.Data
 {
-    public class BaseRepository
+    public partial class BaseRepository
     {
         private readonly IRealmConnection _realmConnection;
         private Realm _connection;

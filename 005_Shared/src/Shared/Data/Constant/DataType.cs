@@ -7,5 +7,12 @@ namespace Shared.Data.Constant
         INT = 2,
         FLOAT = 3,
         STRING = 4,
+        Bool = BOOLEAN,
+        Boolean = BOOLEAN,
+        Int = INT,
+        Number = INT,
+        Float = FLOAT,
+        String = STRING,
+        Json = STRING,
     }
 }

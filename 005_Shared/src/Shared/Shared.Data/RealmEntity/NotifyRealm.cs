@@ -1,8 +1,6 @@
 using System;
 using Realms;
 using Shared.Data.Interface;
-using Shared.Data.Models;
-using Shared.Data.Template;
 
 namespace Shared.Data.RealmEntity
 {

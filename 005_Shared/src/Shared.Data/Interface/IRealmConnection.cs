@@ -1,0 +1,9 @@
+using Realms;
+
+namespace Shared.Data.Interface
+{
+    public interface IRealmConnection
+    {
+        Realm Connection { get; }
+    }
+}
