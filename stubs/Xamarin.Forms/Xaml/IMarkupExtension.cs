@@ -1,0 +1,30 @@
+// Stand-in for Xamarin.Forms (not served here): only the members this project calls, written from its callers.
+using System;
+
+namespace Xamarin.Forms.Xaml
+{
+    // A XAML markup extension ({x:Static}, {Binding}, {ConstraintExpression} ...): the loader calls ProvideValue
+    // and sets the result on the target property.
+    public interface IMarkupExtension
+    {
+        object ProvideValue(IServiceProvider serviceProvider);
+    }
+
+    public interface IMarkupExtension<out T> : IMarkupExtension
+    {
+        new T ProvideValue(IServiceProvider serviceProvider);
+    }
+
+    // Services the loader hands to ProvideValue (ask with serviceProvider.GetService(typeof(...))).
+    public interface IProvideValueTarget
+    {
+        object TargetObject { get; }
+        object TargetProperty { get; }
+    }
+
+    // Finds an element by its x:Name in the current name scope ({x:Reference}, ConstraintExpression.ElementName).
+    public interface IReferenceProvider
+    {
+        object FindByName(string name);
+    }
+}
