@@ -62,9 +62,12 @@ namespace Syncfusion.SfNavigationDrawer.XForms
             set => SetValue(EnableSwipeGestureProperty, value);
         }
 
+        public bool IsOpen => _isOpen;
+
         public void ToggleDrawer()
         {
             _isOpen = !_isOpen;
+            OnPropertyChanged(nameof(IsOpen));
             if (_isOpen)
             {
                 AddLogicalChild(_drawerHeaderView);

@@ -8,5 +8,8 @@ namespace Shared.Connect.Constant
         Google = 1,
 
         ValneFen = 2,
+
+        // Other names the code uses: aliases of the values above, or new values
+        ByLocation = 0,
     }
 }

@@ -20,6 +20,10 @@ namespace Shared.Connect.Constant
         /// <summary>
         /// Dữ liệu không hợp lệ
         /// </summary>
-        SentInvalidData
+        SentInvalidData,
+
+        // Other names the code uses: aliases of the values above, or new values
+        Success = SentSuccess,
+        Response = 4,
     }
 }

@@ -25,6 +25,10 @@ namespace Shared.Connect.Constant
         /// <summary>
         /// Xe máy
         /// </summary>
-        Bike = 4
+        Bike = 4,
+
+        // Other names the code uses: aliases of the values above, or new values
+        XeHop = CarContract,
+        XeHopKong = 5,
     }
 }

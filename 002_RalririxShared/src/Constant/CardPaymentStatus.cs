@@ -49,5 +49,16 @@ namespace Shared.Connect.Constant
         /// Thẻ không đủ điều kiện về khu vực liên kết
         /// </summary>
         NotAssociateApp = 8,
+
+        // Other names the code uses: aliases of the values above, or new values
+        Active = Enable,
+        NOT_EXIST = NotExits,
+        CARD_LOCK = Locked,
+        CardNotInWhiteList = UserInValid,
+        CARD_INVALID = CarInvalid,
+        OUT_OF_DATE = TimeNotValid,
+        NotAssociateWithApp = NotAssociateApp,
+        CARD_NOT_ASSOCIATE = NotAssociateApp,
+        RegistrationSubscription = 9,
     }
 }

@@ -19,5 +19,9 @@ namespace Shared.Connect.Constant
         /// Cập nhật rồi
         /// </summary>
         Updating = 2,
+
+        // Other names the code uses: aliases of the values above, or new values
+        SyncUpdate = IsUpdate,
+        SyncUpdatingNotify = Updating,
     }
 }

@@ -15,6 +15,11 @@ namespace Shared.Connect.Constant
         /// <summary>
         /// Tài khoản bị thu hồi mã
         /// </summary>
-        Lock = 2
+        Lock = 2,
+
+        // Other names the code uses: aliases of the values above, or new values
+        Interage = None,
+        WrongPass = WrongUser,
+        FunctionLock = Lock,
     }
 }

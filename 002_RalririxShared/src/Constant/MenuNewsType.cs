@@ -25,6 +25,12 @@ namespace Shared.Connect.Constant
         /// <summary>
         /// Nội dung thông báo Khuyến mại & Quảng cáo
         /// </summary>
-        AdvLinkAndImage = 4
+        AdvLinkAndImage = 4,
+
+        // Other names the code uses: aliases of the values above, or new values
+        AdvertiseBackRouteBooking = AdvLinkAndImage,
+        Content = 5,
+        NotifyAndPopup = 6,
+        UpdateApp = NotifyAndPopup,
     }
 }

@@ -10,6 +10,9 @@ namespace Shared.Connect.Constant
         /// <summary>
         /// Hệ điều hành "Khách" sử dụng
         /// </summary>
-        Android
+        Android,
+
+        // Other names the code uses: aliases of the values above, or new values
+        IOS = Ios,
     }
 }

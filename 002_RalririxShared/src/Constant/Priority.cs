@@ -15,6 +15,9 @@ namespace Shared.Connect.Constant
         /// <summary>
         /// Buffer AckInitBook tương lai
         /// </summary>
-        Future
+        Future,
+
+        // Other names the code uses: aliases of the values above, or new values
+        Urgent = Immediate,
     }
 }

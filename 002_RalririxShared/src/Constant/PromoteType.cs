@@ -10,6 +10,11 @@ namespace Shared.Connect.Constant
         /// <summary>
         /// Loại giảm giá theo phần trăm giá cước
         /// </summary>
-        ByPercent
+        ByPercent,
+
+        // Other names the code uses: aliases of the values above, or new values
+        Money = ByMoney,
+        Percent = ByPercent,
+        Promotion = 2,
     }
 }

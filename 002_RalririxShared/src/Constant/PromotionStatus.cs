@@ -81,5 +81,13 @@ namespace Shared.Connect.Constant
         /// Khu vực không khớp với lúc đăng ký thẻ
         /// </summary>
         NotAssociateCard = 15,
+
+        // Other names the code uses: aliases of the values above, or new values
+        Apply = Valid,
+        Empty = Valid,
+        EnoughBalance = LowBalance,
+        CardNotFoundOrCardActive = InvalidCard,
+        RequireRegister = 16,
+        VoucherApplyRequireRegister = RequireRegister,
     }
 }

@@ -61,5 +61,29 @@ namespace Shared.Connect.Constant
         /// SĐT này đã gửi mã giới thiệu trước đó
         /// </summary>
         AccountAlreadyHaveRefId,
+
+        // Other names the code uses: aliases of the values above, or new values
+        First = Normal,
+        SendSms = Normal,
+        Register = Normal,
+        SuccessfulRegister = Normal,
+        Success = JustSend,
+        IsSendingSms = JustSend,
+        RegisterV2 = JustSend,
+        Locked = TemporaryLock,
+        AccountNeedLock = PermanentLock,
+        VerifyFail = WrongInfo,
+        RegisterFail = NumberTooManyAttempt,
+        NotActive = PhoneTooManyAttempt,
+        AddressInValid = AbNormal,
+        UserLocked = RuleViolence,
+        ReferFail = InvalidReference,
+        NotExist = NotExistPhone,
+        PhoneSignupIsNotFound = NotExistPhone,
+        AccountExist = AccountAlreadyHaveRefId,
+        SuccessfulRegisterRefer = AccountAlreadyHaveRefId,
+        RegisterDevice = 13,
+        SendSmsDifference = 14,
+        UserDeactiveFail = 15,
     }
 }

@@ -15,6 +15,9 @@ namespace Shared.Connect.Constant
         /// <summary>
         /// Hợp lệ
         /// </summary>
-        Enable
+        Enable,
+
+        // Other names the code uses: aliases of the values above, or new values
+        Allowed = Enable,
     }
 }

@@ -41,5 +41,11 @@ namespace Shared.Connect.Constant
         /// Xe được điều thủ công
         /// </summary>
         OperatorDispatching,
+
+        // Other names the code uses: aliases of the values above, or new values
+        SendToSubCta = 8,
+        SendToSub = 9,
+        DriverConfirmMeet = 10,
+        WaitCarCca = 11,
     }
 }

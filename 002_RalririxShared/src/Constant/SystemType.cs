@@ -18,6 +18,15 @@ namespace Shared.Connect.Constant
 
         BelvoTro,
 
-        TaxiG7
+        TaxiG7,
+
+        // Other names the code uses: aliases of the values above, or new values
+        ByTaxi = OneTaxi,
+        GSafe = Solsaza,
+        ByBelvoTro = BelvoTro,
+        TaxiBelvoTro = BelvoTro,
+        GPlus = TaxiG7,
+        QuavoRix = 7,
+        American = 8,
     }
 }

@@ -21,5 +21,10 @@ namespace Shared.Connect.Constant
         /// Hết thời gian
         /// </summary>
         CodeTimeout,
+
+        // Other names the code uses: aliases of the values above, or new values
+        Activated = Exist,
+        CODE_SUCCESS = Exist,
+        CODE_SUCCESS_TEMP = New,
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using Newtonsoft.Json;
 using Shared.Connect.Constant;
-using Shared.Connect.Response;
 
 namespace Shared.Connect.Controller
 {

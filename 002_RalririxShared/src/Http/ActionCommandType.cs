@@ -23,6 +23,11 @@ namespace Shared.Connect.Http
         /// <summary>
         /// Đích yêu cầu cho chỉ mục mặc định
         /// </summary>
-        Index = 4
+        Index = 4,
+
+        // Other names the code uses: aliases of the values above, or new values
+        Update = Edit,
+        Bottom = Edit,
+        ResendSms = 5,
     }
 }

@@ -10,6 +10,9 @@ namespace Shared.Connect.Http
         /// <summary>
         /// Quy đổi điểm thành tiền trong app
         /// </summary>
-        ExchangePointToMoney = 1
+        ExchangePointToMoney = 1,
+
+        // Other names the code uses: aliases of the values above, or new values
+        Bonus = BonusPoint,
     }
 }

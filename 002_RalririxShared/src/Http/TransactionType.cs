@@ -35,6 +35,14 @@ namespace Shared.Connect.Http
         /// Hủy chốt công nợ
         /// </summary>
         [Description("Hủy chốt công nợ")]
-        CancelDebt = 5
+        CancelDebt = 5,
+
+        // Other names the code uses: aliases of the values above, or new values
+        Payment = Paid,
+        TRANSACTION_TYPE_PAY = Paid,
+        Deposit = Topup,
+        TRANSACTION_TYPE_RECHARGE = Topup,
+        ExchangePoint = Exchange,
+        TRANSACTION_TYPE_CHANGE_POINT = Exchange,
     }
 }

@@ -94,7 +94,7 @@ namespace Xamarin.Forms
         }
     }
 
-    public class ResourceDictionary : IEnumerable<KeyValuePair<string, object>>
+    public class ResourceDictionary : IDictionary<string, object>
     {
         readonly Dictionary<string, object> _values = new Dictionary<string, object>();
 
@@ -120,6 +120,25 @@ namespace Xamarin.Forms
         public IEnumerator<KeyValuePair<string, object>> GetEnumerator() => _values.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        // the rest of IDictionary, for code that takes the app's resources as a plain dictionary
+        public ICollection<string> Keys => _values.Keys;
+
+        public ICollection<object> Values => _values.Values;
+
+        public bool IsReadOnly => false;
+
+        public bool Remove(string key) => _values.Remove(key);
+
+        public void Clear() => _values.Clear();
+
+        void ICollection<KeyValuePair<string, object>>.Add(KeyValuePair<string, object> item) => _values.Add(item.Key, item.Value);
+
+        bool ICollection<KeyValuePair<string, object>>.Contains(KeyValuePair<string, object> item) => ((ICollection<KeyValuePair<string, object>>)_values).Contains(item);
+
+        void ICollection<KeyValuePair<string, object>>.CopyTo(KeyValuePair<string, object>[] array, int index) => ((ICollection<KeyValuePair<string, object>>)_values).CopyTo(array, index);
+
+        bool ICollection<KeyValuePair<string, object>>.Remove(KeyValuePair<string, object> item) => ((ICollection<KeyValuePair<string, object>>)_values).Remove(item);
     }
 
     [ContentProperty("Setters")]

@@ -128,6 +128,8 @@ namespace Xamarin.Forms
         /// order they sit; they take this element's BindingContext. The device shell walks the tree with it.</summary>
         public IReadOnlyList<Element> LogicalChildren => _logicalChildren;
 
+        public event EventHandler<ElementEventArgs> ChildAdded;
+
         internal override IEnumerable<BindableObject> InheritingChildren => _logicalChildren;
 
         /// <summary>Makes the child part of the tree under this element, before <paramref name="before"/> if given.</summary>
@@ -154,7 +156,18 @@ namespace Xamarin.Forms
                 return;
             SetInheritedBindingContext(this, parent?.BindingContext);
             OnPropertyChanged(nameof(Parent));
+            parent?.ChildAdded?.Invoke(parent, new ElementEventArgs(this));
         }
+    }
+
+    public class ElementEventArgs : EventArgs
+    {
+        public ElementEventArgs(Element element)
+        {
+            Element = element;
+        }
+
+        public Element Element { get; }
     }
 
     public class NavigableElement : Element

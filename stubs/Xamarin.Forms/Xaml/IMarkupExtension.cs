@@ -15,14 +15,8 @@ namespace Xamarin.Forms.Xaml
         new T ProvideValue(IServiceProvider serviceProvider);
     }
 
-    // Services the loader hands to ProvideValue (ask with serviceProvider.GetService(typeof(...))).
-    public interface IProvideValueTarget
-    {
-        object TargetObject { get; }
-        object TargetProperty { get; }
-    }
-
-    // Finds an element by its x:Name in the current name scope ({x:Reference}, ConstraintExpression.ElementName).
+    // A service the loader hands to ProvideValue (serviceProvider.GetService(typeof(IReferenceProvider))): finds an element
+    // by its x:Name in the current name scope (ConstraintExpression.ElementName).
     public interface IReferenceProvider
     {
         object FindByName(string name);

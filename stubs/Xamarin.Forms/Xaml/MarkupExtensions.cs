@@ -74,23 +74,13 @@ namespace Xamarin.Forms.Xaml
     // {OnPlatform Android=..., iOS=...}: the value for the platform the app runs on (Device.RuntimePlatform).
     public class OnPlatformExtension : IMarkupExtension
     {
-        public object Default { get; set; }
-
         public object Android { get; set; }
 
         public object iOS { get; set; }
 
         public object ProvideValue(IServiceProvider serviceProvider)
         {
-            switch (Device.RuntimePlatform)
-            {
-                case Device.Android:
-                    return Android ?? Default;
-                case Device.iOS:
-                    return iOS ?? Default;
-                default:
-                    return Default;
-            }
+            return Device.RuntimePlatform == Device.iOS ? iOS : Android;
         }
     }
 }

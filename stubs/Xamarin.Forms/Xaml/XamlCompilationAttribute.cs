@@ -3,17 +3,14 @@ using System;
 
 namespace Xamarin.Forms.Xaml
 {
-    // [XamlCompilation(XamlCompilationOptions.Compile)] on every code-behind: here the XAML is always
-    // loaded at run time by InitializeComponent, so the option is only recorded.
+    // [XamlCompilation(XamlCompilationOptions.Compile)] on every code-behind: here the XAML is always loaded at run
+    // time by InitializeComponent, so the option changes nothing.
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Assembly | AttributeTargets.Module)]
     public sealed class XamlCompilationAttribute : Attribute
     {
         public XamlCompilationAttribute(XamlCompilationOptions xamlCompilationOptions)
         {
-            XamlCompilationOptions = xamlCompilationOptions;
         }
-
-        public XamlCompilationOptions XamlCompilationOptions { get; set; }
     }
 
     public enum XamlCompilationOptions
@@ -21,16 +18,14 @@ namespace Xamarin.Forms.Xaml
         Compile
     }
 
-    // [XamlFilePath("Widget/AlertLayout/AlertView.xaml")] on a few code-behinds: records the XAML's path.
+    // [XamlFilePath("Widget/AlertLayout/AlertView.xaml")] on a few code-behinds: the XAML's path where it was written;
+    // the loader finds the XAML by its resource name instead.
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class XamlFilePathAttribute : Attribute
     {
         public XamlFilePathAttribute(string filePath = "")
         {
-            FilePath = filePath;
         }
-
-        public string FilePath { get; }
     }
 
     // [TypeConversion(typeof(PackageNameSource))] on a project type converter: the type it converts to.
@@ -39,9 +34,6 @@ namespace Xamarin.Forms.Xaml
     {
         public TypeConversionAttribute(Type targetType)
         {
-            TargetType = targetType;
         }
-
-        public Type TargetType { get; }
     }
 }

@@ -130,8 +130,9 @@ namespace Xamarin.Forms.Xaml
         }
     }
 
-    // What a markup extension is given: its target, the name scope, the objects around it, the XAML position.
-    internal sealed class XamlServiceProvider : IServiceProvider, IProvideValueTarget, IReferenceProvider
+    // What a markup extension is given: the object it gives a value to, the name scope, the objects around it, the XAML
+    // position (for errors and for the prefixes of {x:Static}).
+    internal sealed class XamlServiceProvider : IServiceProvider, IReferenceProvider
     {
         readonly XamlReader _reader;
         readonly XElement _context;
@@ -139,7 +140,7 @@ namespace Xamarin.Forms.Xaml
         readonly NameScope _scope;
         readonly IList<object> _parents;
 
-        public XamlServiceProvider(XamlReader reader, XObject at, NameScope scope, IList<object> parents, object targetObject, object targetProperty)
+        public XamlServiceProvider(XamlReader reader, XObject at, NameScope scope, IList<object> parents, object targetObject)
         {
             _reader = reader;
             _at = at;
@@ -147,12 +148,10 @@ namespace Xamarin.Forms.Xaml
             _scope = scope;
             _parents = parents;
             TargetObject = targetObject;
-            TargetProperty = targetProperty;
         }
 
+        // the object whose property gets the value
         public object TargetObject { get; }
-
-        public object TargetProperty { get; }
 
         public object GetService(Type serviceType) => serviceType.IsInstanceOfType(this) ? this : null;
 

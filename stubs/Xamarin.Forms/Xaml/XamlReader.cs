@@ -26,8 +26,6 @@ namespace Xamarin.Forms.Xaml
             public MethodInfo AttachedGetter;
             public EventInfo Event;
             public Type ValueType;
-
-            public object Key => (object)Property ?? Clr;
         }
 
         readonly string _file;
@@ -195,7 +193,7 @@ namespace Xamarin.Forms.Xaml
                     }
                     else
                     {
-                        Add(instance, Provide(obj, instance, null, child, scope, inner), child);
+                        Add(instance, Provide(obj, instance, child, scope, parents), child);
                     }
                 }
                 else if (node is XText text && !string.IsNullOrWhiteSpace(text.Value))
@@ -296,7 +294,7 @@ namespace Xamarin.Forms.Xaml
         // One child value for a property: set it when the property takes it, else add it to the property's collection.
         void Assign(Target target, object obj, XElement at, NameScope scope, List<object> parents, bool single)
         {
-            var value = Provide(obj, target.Instance, target.Key, at, scope, parents);
+            var value = Provide(obj, target.Instance, at, scope, parents);
             var type = target.ValueType;
             var isCollection = type != typeof(string) && (typeof(IEnumerable).IsAssignableFrom(type) || typeof(ResourceDictionary).IsAssignableFrom(type));
             if (isCollection && !type.IsInstanceOfType(value))
@@ -370,13 +368,13 @@ namespace Xamarin.Forms.Xaml
         }
 
         // The value an element stands for: a markup extension element gives what it provides.
-        object Provide(object obj, object targetObject, object targetProperty, XObject at, NameScope scope, List<object> parents)
+        object Provide(object obj, object targetObject, XObject at, NameScope scope, List<object> parents)
         {
             if (obj is IMarkupExtension extension && !(obj is BindingBase))
             {
                 try
                 {
-                    return extension.ProvideValue(new XamlServiceProvider(this, at, scope, parents, targetObject, targetProperty));
+                    return extension.ProvideValue(new XamlServiceProvider(this, at, scope, parents, targetObject));
                 }
                 catch (XamlParseException)
                 {
@@ -636,7 +634,7 @@ namespace Xamarin.Forms.Xaml
             {
                 throw Error(at, "text after the markup extension: " + text);
             }
-            return ProvideMarkup(markup, target.Instance, target.Key, at, scope, parents);
+            return ProvideMarkup(markup, target.Instance, at, scope, parents);
         }
 
         sealed class Markup
@@ -718,7 +716,7 @@ namespace Xamarin.Forms.Xaml
             }
         }
 
-        object ProvideMarkup(Markup markup, object targetObject, object targetProperty, XObject at, NameScope scope, List<object> parents)
+        object ProvideMarkup(Markup markup, object targetObject, XObject at, NameScope scope, List<object> parents)
         {
             var context = ContextOf(at);
             var colon = markup.TypeName.IndexOf(':');
@@ -744,14 +742,14 @@ namespace Xamarin.Forms.Xaml
             {
                 var propertyName = name ?? ContentPropertyOf(type) ?? throw Error(at, type.Name + " takes no unnamed argument");
                 var target = Own(extension, propertyName) ?? throw Error(at, type.Name + " has no property " + propertyName);
-                var value = raw is Markup nested ? ProvideMarkup(nested, extension, target.Key, at, scope, inner) : raw;
+                var value = raw is Markup nested ? ProvideMarkup(nested, extension, at, scope, inner) : raw;
                 Set(target, value, at, inner);
             }
             if (!(extension is IMarkupExtension provider))
             {
                 throw Error(at, type.FullName + " is not a markup extension");
             }
-            return Provide(provider, targetObject, targetProperty, at, scope, parents);
+            return Provide(provider, targetObject, at, scope, parents);
         }
 
         // {x:Static prefix:Type.Member}: a public static field, property or constant (nested types as Outer.Inner).

@@ -17,6 +17,9 @@ namespace Shared.Connect.Controller
         /// Điểm môi giới
         /// </summary>
         [Description("Điểm môi giới")]
-        BrokeragePoints = 1
+        BrokeragePoints = 1,
+
+        // Other names the code uses: aliases of the values above, or new values
+        Home = 2,
     }
 }

@@ -18,6 +18,9 @@ namespace Shared.Connect.Controller
         /// <summary>
         /// Hạng vàng
         /// </summary>
-        Gold = 3
+        Gold = 3,
+
+        // Other names the code uses: aliases of the values above, or new values
+        None = 0,
     }
 }

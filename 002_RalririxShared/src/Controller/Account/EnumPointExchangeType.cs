@@ -14,4 +14,8 @@ public enum PointExchangeType : int
     /// Tiêu điểm để nhận 1 phần thưởng
     /// </summary>
     SpendPoint = 1,
+
+    // Other names the code uses: aliases of the values above, or new values
+    Increase = GainPoint,
+    Decrease = SpendPoint,
 }

@@ -23,6 +23,9 @@ namespace Shared.Connect.Controller
         /// <summary>
         /// Chỉ lấy Quà tặng
         /// </summary>
-        Ads = 3
+        Ads = 3,
+
+        // Other names the code uses: aliases of the values above, or new values
+        LIST = All,
     }
 }

@@ -15,5 +15,9 @@ public enum OrderGroupStatus
     /// <summary>
     /// Hoàn thành
     /// </summary>
-    Complete
+    Complete,
+
+    // Other names the code uses: aliases of the values above, or new values
+    Wait = Processing,
+    GROUP_BOOK = Processing,
 }

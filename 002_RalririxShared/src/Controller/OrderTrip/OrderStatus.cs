@@ -70,5 +70,35 @@ public enum OrderStatus
     /// <summary>
     /// Tổng đài ko điều độ được
     /// </summary>
-    CantNominate = 90
+    CantNominate = 90,
+
+    // Other names the code uses: aliases of the values above, or new values
+    Accepting = SystemReceivedOrder,
+    Accept = SystemReceivedOrder,
+    ACCEPT = SystemReceivedOrder,
+    ORDER_STATE_INIT = SystemReceivedOrder,
+    ORDER_STATE_CUSTOMER_BOOK_AGAIN = SystemReceivedOrder,
+    Waiting = WaitingDriverReceive,
+    ORDER_STATE_RECEIVED = WaitingDriverReceive,
+    Booked = DriverReceived,
+    ORDER_STATE_DRIVER_ACCEPT = DriverReceived,
+    BookedLockSuccess = CaughtCar,
+    Coming = Delivering,
+    ORDER_STATE_DELIVERING_PRODUCT = Delivering,
+    Arrived = 25,
+    ORDER_STATE_DRIVER_DELIVERED = Arrived,
+    Success = Done,
+    COMPLETED = Done,
+    OrderTripFinish = Done,
+    StaffConfirmDoneOrder = Done,
+    ORDER_STATE_RECV_PRODUCT = Done,
+    ORDER_STATE_UNKNOWN = None,
+    ORDER_STATE_CUSTOMER_CANCEL = CustCancel,
+    CANCEL = CustCanceled,
+    Cancel = CustCanceled,
+    CANCELED_AFTER_ACCEPT = CustCanceled,
+    CustomerCancelBookingB = CustCanceled,
+    DriverCanceled = DriverCancel,
+    StaffCancelOrder = DriverCancel,
+    REJECT = CantNominate,
 }

@@ -72,6 +72,9 @@ namespace Shared.Connect.Controller.Version
 
         DriverGo = 43,
         
-        DriverXamarin = 44
+        DriverXamarin = 44,
+
+        // Other names the code uses: aliases of the values above, or new values
+        ShareRalririx = CustAppXamarin,
     }
 }

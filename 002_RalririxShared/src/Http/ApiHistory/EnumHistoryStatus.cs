@@ -19,5 +19,10 @@ namespace Shared.Connect.Http.ApiHistory
         /// Đã xóa
         /// </summary>
         Fail,
+
+        // Other names the code uses: aliases of the values above, or new values
+        SUCCESS = Success,
+        Cancel = Fail,
+        PROCESSING = 3,
     }
 }

@@ -72,5 +72,12 @@ namespace Shared.Connect.Http.Core
         /// </summary>
         [Description("Lỗi xảy ra khi không kết nối được với máy chủ")]
         Exception = int.MaxValue - 0,
+
+        // Other names the code uses: aliases of the values above, or new values
+        Ok = NoError,
+        Success = NoError,
+        NoSubscribe = ApiNotFound404,
+        HttpResourceNotFound = ProtocolError404,
+        NotRecognized = HttpState,
     }
 }

@@ -15,5 +15,8 @@ public enum GetScheduleStatus : byte
     /// <summary>
     /// 2: Chưa tồn tại lịch cần hủy
     /// </summary>
-    NotExits = 2
+    NotExits = 2,
+
+    // Other names the code uses: aliases of the values above, or new values
+    HaveSchedule = Exits,
 }

@@ -18,6 +18,11 @@ namespace Shared.Connect.Http.Sync
         /// <summary>
         /// App bị thắt nút cổ chai
         /// </summary>
-        Exception = 2
+        Exception = 2,
+
+        // Other names the code uses: aliases of the values above, or new values
+        ServerError = CallApi,
+        ServerNull = SyncData,
+        DataError = Exception,
     }
 }

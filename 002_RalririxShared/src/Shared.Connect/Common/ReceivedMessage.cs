@@ -117,9 +117,9 @@ namespace Shared.Connect.Common
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
-        public ConcurrentBag<byte[]> Split(byte[] data)
+        public ConcurrentQueue<byte[]> Split(byte[] data)
         {
-            ConcurrentBag<byte[]> arrayPackets = null;
+            ConcurrentQueue<byte[]> arrayPackets = null;
 
             var startIndex = 0;
 
@@ -133,7 +133,7 @@ namespace Shared.Connect.Common
 
                 if (arrayPackets == null)
                 {
-                    arrayPackets = new ConcurrentBag<byte[]>();
+                    arrayPackets = new ConcurrentQueue<byte[]>();
                 }
 
                 var nexIndex = IndexHeader(data, index + _prefixHeaderLength);
@@ -143,7 +143,7 @@ namespace Shared.Connect.Common
                     var packet = new byte[uMessage];
                     Array.Copy(data, index, packet, 0, uMessage);
 
-                    arrayPackets.Add(packet);
+                    arrayPackets.Enqueue(packet);
                     break;
                 }
 
@@ -152,7 +152,7 @@ namespace Shared.Connect.Common
                     var uMessage = nexIndex - index;
                     var packet = new byte[uMessage];
                     Array.Copy(data, index, packet, 0, uMessage);
-                    arrayPackets.Add(packet);
+                    arrayPackets.Enqueue(packet);
                 }
 
                 if (nexIndex < index)

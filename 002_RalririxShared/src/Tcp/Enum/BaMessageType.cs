@@ -116,6 +116,25 @@ namespace Shared.Connect.Tcp
         /// Phản hồi nhận thông tin theo cả dòng
         /// </summary>
         [BaMessageType(PriorityType.None, typeof(Tcp.Reader.AckCommandInfoMessage2155), CipherType.SessionKey)]
-        AckCommandInfo = 2155
+        AckCommandInfo = 2155,
+
+        // Names Shared.Business uses for the same values
+        BOOK_LOGIN_ACK = AckLogin,
+        BOOK_ACK_INIT_BOOK = AckInitBook,
+        BOOK_CARS_INFO = CarsInfo,
+        BOOK_CATCH_USER = Invite,
+        CATCH_CAR_MESSAGE = CatcherUser,
+        BOOK_LOGIN_SESSION_ACK = AckRelogin,
+        BOOK_DONE_INFO = DoneInfo,
+        COMMAND_CLIENT_CANCEL_MESSAGE = AckClientCancel,
+        BOOK_UPDATE_VEHICLE_CARINFO = TcpServerViewCar,
+        OPERATOR_DISPATCHING_MESSAGE = OperatorDispatching,
+        BOOK_CHANGE_DRIVER = ChangeDriver,
+        ORDER_TRIP_MESSAGE = OrderTripInfo,
+        OPERATOR_CANCEL = OperatorCancel,
+        BOOK_DRIVER_MISSED = AckDriverMissed,
+        BOOK_ACK_COMMAND = AckCommandInfo,
+        BOOK_CATCHED_CAR = CatchedCar,
+        COMMAND_CLIENT_CANCEL = ClientCancel,
     }
 }

@@ -18,6 +18,11 @@ namespace Shared.Connect.Controller
         /// <summary>
         /// Khuyến mại
         /// </summary>
-        Promotion = 2
+        Promotion = 2,
+
+        // Other names the code uses: aliases of the values above, or new values
+        Advertise = Advertisement,
+        Slide = Introduction,
+        SlideAdv = Promotion,
     }
 }

@@ -6,7 +6,6 @@ using Shared.Connect.Http.Core;
 using Shared.Connect.Model;
 using Shared.Core.Dialog;
 using Shared.Core.Resources;
-using Shared.Core.Util;
 using Shared.Core.Widget;
 using Xamarin.Essentials;
 

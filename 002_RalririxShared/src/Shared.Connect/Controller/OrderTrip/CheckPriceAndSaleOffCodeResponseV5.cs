@@ -4,9 +4,7 @@ using Shared.Connect.Constant;
 using Shared.Connect.Controller.Core;
 using Shared.Connect.Http.Core;
 using Shared.Connect.Model;
-using Shared.Connect.Model.OrderTrip;
 using Shared.Core;
-using Shared.Core.Storage;
 using VehicleWithPrice = Shared.Connect.Model.VehicleWithPrice;
 using Shared.Core.Model;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using Shared.Connect.Controller.Core;
 using Shared.Connect.Http.Core;
-using Shared.Connect.Model.Raw;
 
 namespace Shared.Connect.Controller.OrderTrip
 {

@@ -2,10 +2,8 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using Shared.Connect.Constant;
 using Shared.Connect.Controller.Core;
-using Shared.Connect.Controller.Order;
 using Shared.Connect.Http.Core;
 using Shared.Connect.Model;
-using Shared.Connect.Model.OrderTrip;
 using Shared.Core.Model;
 
 namespace Shared.Connect.Controller.OrderTrip

@@ -13,7 +13,7 @@ namespace Shared.Connect.Http.Core
     /// Action để gọi lên server
     /// </summary>
 
-    public abstract class HttpAction<TRequest, TResult>
+    public abstract partial class HttpAction<TRequest, TResult>
         where TRequest : class, new()
         where TResult : class, new()
     {

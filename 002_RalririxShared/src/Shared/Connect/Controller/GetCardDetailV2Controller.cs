@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using Shared.Connect.Controller.Core;
-using Shared.Connect.Convert;
 using Shared.Connect.Http;
 using System.Collections.Generic;
 

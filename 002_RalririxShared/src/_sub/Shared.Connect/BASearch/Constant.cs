@@ -54,6 +54,11 @@ namespace Shared.Connect.BASearch
         NullableResult = int.MaxValue - 1 ,
 
         [Description("Lỗi xảy ra khi không kết nối được với máy chủ")]
-        Exception = int.MaxValue - 0
+        Exception = int.MaxValue - 0,
+
+        // Other names the code uses: aliases of the values above, or new values
+        Success = NoError,
+        NotFoundApi = ApiNotFound404,
+        ExceptionHttpStatus = HttpState,
     }
 }

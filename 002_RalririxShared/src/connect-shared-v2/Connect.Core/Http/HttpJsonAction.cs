@@ -14,6 +14,7 @@ using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
+using HttpStatusException = Shared.Connect.Http.Core.HttpStatusException;
 
 namespace Shared.Connect.Controller.Core
 {
@@ -281,7 +282,7 @@ namespace Shared.Connect.Controller.Core
         }
     }
 
-    public abstract class HttpJsonAction<TRequest, TResult>
+    public abstract partial class HttpJsonAction<TRequest, TResult>
         where TRequest : class, new()
         where TResult : class, new()
     {

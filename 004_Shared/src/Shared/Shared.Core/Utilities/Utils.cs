@@ -189,7 +189,7 @@ namespace Shared.Core.Utilities
             return distance >= 1000 ? $"{distance / 1000:0.0} km" : $"{distance:0} m";
         }
 
-        public static string ConvertDistanceToString(int distance)
+        public static string ConvertDistanceToString(this int distance)
         {
             return ConvertDistanceToString((double)distance);
         }
@@ -675,7 +675,7 @@ namespace Shared.Core.Utilities
             return Connectivity.NetworkAccess.IsConnected();
         }
 
-        public static bool IsValidImagePath(string url)
+        public static bool IsValidImagePath(this string url)
         {
             if (!Uri.IsWellFormedUriString(url, UriKind.Absolute))
                 return false;
@@ -684,7 +684,7 @@ namespace Shared.Core.Utilities
             return new Regex(regex, RegexOptions.IgnoreCase).IsMatch(url);
         }
 
-        public static bool IsValidWebLink(string url)
+        public static bool IsValidWebLink(this string url)
         {
             return Uri.IsWellFormedUriString(url, UriKind.Absolute);
         }

@@ -1,6 +1,5 @@
 using Shared.Connect.Http.Core;
 using Shared.Connect.SerializeByte;
-using Shared.Core.Lib.Core;
 using Newtonsoft.Json;
 using RestSharp;
 using System;

@@ -5,7 +5,7 @@ using Xamarin.Forms;
 
 namespace Shared.Core.Resources
 {
-    public class ResValue
+    public partial class ResValue
     {
         private static IDictionary<string, object> _dictionary;
         protected static IDictionary<string, object> Dictionary
@@ -112,7 +112,7 @@ namespace Shared.Core.Resources
         public T iOS { get; set; }
     }
 
-    public class AnyLanguage<T>
+    public partial class AnyLanguage<T>
     {
         public T Vn { get; set; }
         public T En { get; set; }

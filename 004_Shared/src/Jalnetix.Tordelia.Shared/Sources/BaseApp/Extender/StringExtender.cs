@@ -7,7 +7,7 @@ using System.Text.RegularExpressions;
 
 namespace Shared.Core.Extender
 {
-    public static class StringExtender
+    public static partial class StringExtender
     {
         private static readonly string[] chars =
         {

@@ -1,0 +1,9 @@
+namespace Shared.Connect.Tcp.Reader
+{
+    /// <summary>
+    /// Đổi tài xế
+    /// </summary>
+    public class ChangeDriverMessage2117
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Shared.Connect.Tcp.Reader
+{
+    /// <summary>
+    /// Điều độ viên đang điều xe thủ công
+    /// </summary>
+    public class OperatorDispatchingMessage2116
+    {
+    }
+}

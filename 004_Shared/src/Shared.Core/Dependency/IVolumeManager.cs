@@ -1,0 +1,9 @@
+namespace Shared.Core.Dependency
+{
+    /// <summary>
+    /// Platform sound volume service (VolumeManager.Current).
+    /// </summary>
+    public interface IVolumeManager
+    {
+    }
+}

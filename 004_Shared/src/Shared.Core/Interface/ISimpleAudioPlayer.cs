@@ -1,0 +1,9 @@
+namespace Shared.Core.Interface
+{
+    /// <summary>
+    /// Platform sound player (SimpleAudioPlayerService.Current).
+    /// </summary>
+    public interface ISimpleAudioPlayer
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Shared.Core.Interface
+{
+    /// <summary>
+    /// A view model told when the soft keyboard shows or hides.
+    /// </summary>
+    public interface ISoftKeyboardCycle
+    {
+        void NotifyOnSoftKeyboard(bool isVisible);
+    }
+}

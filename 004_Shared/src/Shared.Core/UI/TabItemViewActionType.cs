@@ -1,0 +1,6 @@
+namespace Shared.Core.UI
+{
+    public enum TabItemViewActionType
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared.Core.Widget
+{
+    public interface IOnDisappearView
+    {
+        void OnDisappearView();
+    }
+}

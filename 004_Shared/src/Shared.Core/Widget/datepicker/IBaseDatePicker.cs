@@ -1,0 +1,6 @@
+namespace Shared.Core.Widget.datepicker
+{
+    public interface IBaseDatePicker
+    {
+    }
+}
