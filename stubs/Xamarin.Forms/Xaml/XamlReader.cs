@@ -763,22 +763,26 @@ namespace Xamarin.Forms.Xaml
             }
             var type = ResolveTypeName(member.Substring(0, dot), context) ?? throw Error(at, "the type of " + member + " is not found");
             var name = member.Substring(dot + 1);
-            const BindingFlags flags = BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy;
-            var field = type.GetField(name, flags);
-            if (field != null)
+            // the most derived declaration wins, as in C# (Colors.Primary hides ResValue.Primary)
+            const BindingFlags flags = BindingFlags.Public | BindingFlags.Static | BindingFlags.DeclaredOnly;
+            for (var t = type; t != null; t = t.BaseType)
             {
-                return field.GetValue(null);
-            }
-            var property = type.GetProperty(name, flags);
-            if (property != null && property.GetIndexParameters().Length == 0)
-            {
-                try
+                var field = t.GetField(name, flags);
+                if (field != null)
                 {
-                    return property.GetValue(null);
+                    return field.GetValue(null);
                 }
-                catch (TargetInvocationException e)
+                var property = t.GetProperty(name, flags);
+                if (property != null && property.GetIndexParameters().Length == 0)
                 {
-                    throw Error(at, member + " failed: " + e.InnerException?.Message, e.InnerException);
+                    try
+                    {
+                        return property.GetValue(null);
+                    }
+                    catch (TargetInvocationException e)
+                    {
+                        throw Error(at, member + " failed: " + e.InnerException?.Message, e.InnerException);
+                    }
                 }
             }
             throw Error(at, type.FullName + " has no static member " + name);
