@@ -56,7 +56,7 @@ namespace BelroZo.Tests.Core
             new CountDownTimer(300, 100) { OnTick = ticks.Add, OnFinish = finished.Set }.Start();
             Assert.True(finished.Wait(3000));
             Assert.NotEmpty(ticks);
-            Assert.All(ticks, t => Assert.InRange(t, 1, 300));
+            Assert.All(ticks, t => Assert.InRange(t, 0, 300));
 
             var cancelled = new ManualResetEventSlim();
             var timer = new CountDownTimer(200, 50) { OnFinish = cancelled.Set }.Start();

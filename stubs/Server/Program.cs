@@ -1,0 +1,33 @@
+// Stand-in for the taxi company's back end (not to be had): answers the app's calls, written from the project's
+// callers and its own DTOs (Shared.Connect), so both ends speak one format.
+using System;
+using System.Threading;
+using Microsoft.Extensions.Configuration;
+
+namespace BelroZo.Server
+{
+    /// <summary>dotnet run --project stubs/Server -- --port 5080 [--tcpPort 5081] [--seed path]; the port may also come
+    /// from the setting "port" in appsettings.json or the environment variable BELROZO_port.</summary>
+    public static class Program
+    {
+        public static void Main(string[] args)
+        {
+            var config = new ConfigurationBuilder()
+                .AddJsonFile(System.IO.Path.Combine(AppContext.BaseDirectory, "appsettings.json"), optional: true)
+                .AddEnvironmentVariables("BELROZO_")
+                .AddCommandLine(args)
+                .Build();
+            var server = ApiServer.Start(config.GetValue("port", 5080), config.GetValue("tcpPort", 0), config["seed"]);
+            var stop = new ManualResetEventSlim();
+            Console.CancelKeyPress += (s, e) =>
+            {
+                e.Cancel = true;
+                stop.Set();
+            };
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => stop.Set();
+            Console.WriteLine($"BelroZo stand-in server listening on {server.Url} (Ctrl+C stops it)");
+            stop.Wait();
+            server.Stop();
+        }
+    }
+}
