@@ -21,6 +21,7 @@ namespace BelroZo.Server
     public class ApiServer
     {
         private readonly WebApplication _app;
+        private readonly TcpBooking _tcp;
 
         public ServerState State { get; }
 
@@ -31,17 +32,19 @@ namespace BelroZo.Server
 
         public int Port { get; }
 
-        private ApiServer(WebApplication app, ServerState state, Api api, int port)
+        private ApiServer(WebApplication app, TcpBooking tcp, ServerState state, Api api, int port)
         {
             _app = app;
+            _tcp = tcp;
             State = state;
             Api = api;
             Port = port;
         }
 
         /// <summary>Starts on 127.0.0.1:port (0 takes a free port) with the seed file shipped next to the server.
-        /// The booking protocol's TCP port is announced as tcpPort (0: the HTTP port + 1).</summary>
-        public static ApiServer Start(int port, int tcpPort = 0, string seedPath = null)
+        /// The booking protocol listens on tcpPort (0: the HTTP port + 1, or a free port when port is 0 too), with the
+        /// driver's timings given (null: the defaults of DriverTimings).</summary>
+        public static ApiServer Start(int port, int tcpPort = 0, string seedPath = null, DriverTimings timings = null)
         {
             var state = new ServerState(Seed.Load(seedPath ?? Path.Combine(AppContext.BaseDirectory, "seed.json")));
             var api = new Api(state);
@@ -66,10 +69,10 @@ namespace BelroZo.Server
             var bound = new Uri(app.Services.GetRequiredService<Microsoft.AspNetCore.Hosting.Server.IServer>()
                 .Features.Get<IServerAddressesFeature>().Addresses.First()).Port;
             state.Http = "http://127.0.0.1:" + bound;
-            state.TcpPort = tcpPort > 0 ? tcpPort : bound + 1;
-            // issue 9: the TCP booking protocol listens on state.Host:state.TcpPort here
-            Log.Write($"listening on {state.Http} (TCP booking port announced: {state.TcpPort})");
-            return new ApiServer(app, state, api, bound);
+            var tcp = new TcpBooking(state, timings ?? new DriverTimings(), tcpPort > 0 ? tcpPort : port > 0 ? bound + 1 : 0);
+            state.TcpPort = tcp.Port;
+            Log.Write($"listening on {state.Http} and TCP {state.Host}:{state.TcpPort} (booking)");
+            return new ApiServer(app, tcp, state, api, bound);
         }
 
         private static async Task Answer(HttpContext context, Api api, ServerState state)
@@ -113,6 +116,7 @@ namespace BelroZo.Server
 
         public void Stop()
         {
+            _tcp.Stop();
             _app.StopAsync().GetAwaiter().GetResult();
             _app.DisposeAsync().AsTask().GetAwaiter().GetResult();
         }

@@ -34,7 +34,7 @@ namespace BelroZo.Server
         /// <summary>Cars this close (metres) are "nearby".</summary>
         private const double NearbyReach = 5000;
 
-        private class Quote
+        internal class Quote
         {
             public int CompanyId, Distance, Duration, Utilities, Surcharge;
             public string Polyline, OtherPolyline;
@@ -231,7 +231,7 @@ namespace BelroZo.Server
 
         /// <summary>The route's distance (straight line times the landmark's multiplier), duration (its speed) and
         /// the price of each of its vehicle types, plus extra services and the goods/weight surcharge.</summary>
-        private static Quote Price(ServerState s, int companyId, int routeId, LatLng from, LatLng to, LatLng other,
+        internal static Quote Price(ServerState s, int companyId, int routeId, LatLng from, LatLng to, LatLng other,
             IEnumerable<(int Id, double Amount)> utilities, int goodsId, int weightId)
         {
             var seed = s.Seed;
@@ -294,7 +294,7 @@ namespace BelroZo.Server
             return (int)Math.Round(money / 1000) * 1000;
         }
 
-        private static int Percent(Promotion p)
+        internal static int Percent(Promotion p)
         {
             return p?.Type == PromoteType.ByPercent ? p.Value : 0;
         }

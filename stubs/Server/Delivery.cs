@@ -77,28 +77,36 @@ namespace BelroZo.Server
 
         private static Trip New(ServerState s, Customer c, InitMultiTripItem item)
         {
-            var o = item.OrderTrip ?? new NewOrderTrip();
-            var number = s.Trips.Count(t => t.Order != null) + 1;
             var trip = new Trip
             {
                 BookCode = Guid.TryParse(item.BookId, out var id) ? id.ToString() : Guid.NewGuid().ToString(), Phone = c.Phone,
-                OrderCode = "DH" + number.ToString("000000"), CompanyId = item.CompanyId, CarTypeId = item.CarType, From = item.FromAddress,
+                CompanyId = item.CompanyId, CarTypeId = item.CarType, From = item.FromAddress,
                 To = item.ToAddress, BookTime = ServerState.Now, Status = HistoryStatus.PROCESSING, Note = item.Comment,
                 PromoCode = item.SaleOffCode, Distance = (int)item.Distance,
-                Fee = item.TripPrices?.FirstOrDefault(p => p.CarType == item.CarType)?.Price ?? 0,
-                Order = new HistoryOrderTrip
-                {
-                    ShippingMark = "SM" + number.ToString("000000"), OrderStatus = OrderStatus.WaitingDriverReceive, ServiceId = o.ServiceId,
-                    ServiceName = o.ServiceName, ServiceFee = o.ServiceValue, GoodsTypeId = o.GoodsTypeId, GoodsTypeName = o.GoodsTypeName,
-                    GoodsPrice = o.GoodsPrice, GoodsNote = o.GoodsNote, WeightId = o.WeightId, WeightName = o.WeightName,
-                    WeightValue = o.WeightValue, PaymentMethod = o.PaymentMethod, PaymentMethodName = o.PaymentMethodName,
-                    DebtMoney = o.DebtMoney, DebtMoneyFee = o.DebtMoneyFee, ApartmentNumber = o.ApartmentNumber,
-                    RecvFullName = o.ToName, RecvPhone = o.ToPhone, Distance = (int)item.Distance
-                }
+                Fee = item.TripPrices?.FirstOrDefault(p => p.CarType == item.CarType)?.Price ?? 0
             };
+            AddOrder(s, trip, item.OrderTrip, OrderStatus.WaitingDriverReceive);
             s.Trips.Add(trip);
             Log.Write($"{c.Phone} sent order {trip.OrderCode} ({trip.BookCode})");
             return trip;
+        }
+
+        /// <summary>Makes the trip a delivery order in the given state, numbered after the orders the server holds
+        /// (also used for a delivery booked over TCP).</summary>
+        internal static void AddOrder(ServerState s, Trip trip, NewOrderTrip o, OrderStatus status)
+        {
+            o = o ?? new NewOrderTrip();
+            var number = s.Trips.Count(t => t.Order != null) + 1;
+            trip.OrderCode = "DH" + number.ToString("000000");
+            trip.Order = new HistoryOrderTrip
+            {
+                ShippingMark = "SM" + number.ToString("000000"), OrderStatus = status, ServiceId = o.ServiceId,
+                ServiceName = o.ServiceName, ServiceFee = o.ServiceValue, GoodsTypeId = o.GoodsTypeId, GoodsTypeName = o.GoodsTypeName,
+                GoodsPrice = o.GoodsPrice, GoodsNote = o.GoodsNote, WeightId = o.WeightId, WeightName = o.WeightName,
+                WeightValue = o.WeightValue, PaymentMethod = o.PaymentMethod, PaymentMethodName = o.PaymentMethodName,
+                DebtMoney = o.DebtMoney, DebtMoneyFee = o.DebtMoneyFee, ApartmentNumber = o.ApartmentNumber,
+                RecvFullName = o.ToName, RecvPhone = o.ToPhone, Distance = trip.Distance
+            };
         }
 
         private static Trip Order(ServerState s, Customer c, string bookId)

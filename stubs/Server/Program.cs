@@ -7,7 +7,8 @@ using Microsoft.Extensions.Configuration;
 namespace BelroZo.Server
 {
     /// <summary>dotnet run --project stubs/Server -- --port 5080 [--tcpPort 5081] [--seed path]; the port may also come
-    /// from the setting "port" in appsettings.json or the environment variable BELROZO_port.</summary>
+    /// from the setting "port" in appsettings.json or the environment variable BELROZO_port, the simulated driver's
+    /// timings from its section "Driver" (e.g. BELROZO_Driver__TickMs).</summary>
     public static class Program
     {
         public static void Main(string[] args)
@@ -17,7 +18,8 @@ namespace BelroZo.Server
                 .AddEnvironmentVariables("BELROZO_")
                 .AddCommandLine(args)
                 .Build();
-            var server = ApiServer.Start(config.GetValue("port", 5080), config.GetValue("tcpPort", 0), config["seed"]);
+            var server = ApiServer.Start(config.GetValue("port", 5080), config.GetValue("tcpPort", 0), config["seed"],
+                config.GetSection("Driver").Get<DriverTimings>());
             var stop = new ManualResetEventSlim();
             Console.CancelKeyPress += (s, e) =>
             {
@@ -25,7 +27,7 @@ namespace BelroZo.Server
                 stop.Set();
             };
             AppDomain.CurrentDomain.ProcessExit += (s, e) => stop.Set();
-            Console.WriteLine($"BelroZo stand-in server listening on {server.Url} (Ctrl+C stops it)");
+            Console.WriteLine($"BelroZo stand-in server listening on {server.Url}, booking on TCP port {server.State.TcpPort} (Ctrl+C stops it)");
             stop.Wait();
             server.Stop();
         }

@@ -53,10 +53,10 @@ namespace BelroZo.Tests.Core
         {
             var ticks = new List<long>();
             var finished = new ManualResetEventSlim();
-            new CountDownTimer(300, 100) { OnTick = ticks.Add, OnFinish = finished.Set }.Start();
-            Assert.True(finished.Wait(3000));
+            new CountDownTimer(1000, 100) { OnTick = ticks.Add, OnFinish = finished.Set }.Start();
+            Assert.True(finished.Wait(5000));
             Assert.NotEmpty(ticks);
-            Assert.All(ticks, t => Assert.InRange(t, 0, 300));
+            Assert.All(ticks, t => Assert.InRange(t, 0, 1000));
 
             var cancelled = new ManualResetEventSlim();
             var timer = new CountDownTimer(200, 50) { OnFinish = cancelled.Set }.Start();
