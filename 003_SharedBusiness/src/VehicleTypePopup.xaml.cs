@@ -1,7 +1,4 @@
-using Shared.Connect.Model.Booking;
-using Shared.Connect.ViewModel.Booking;
 using Shared.Core.Extender;
-using Shared.Core.Reactive;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -6,7 +6,8 @@
 //     element by resolving the name against the Compilation (object, with a warning, when it cannot be resolved);
 //     a name the class already declares by hand is not generated again (a hand-copied field is still set);
 //   - InitializeComponent(), which loads the embedded XAML at run time (Xamarin.Forms.Xaml.XamlLoader) and sets
-//     those fields from the loaded name scope.
+//     those fields from the loaded name scope;
+//   - the root element's type as the base class, when no part of the class written by hand names one.
 using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
@@ -142,7 +143,16 @@ namespace Xamarin.Forms.Build
             {
                 sb.Append("namespace ").Append(ns).Append("\n{\n");
             }
-            sb.Append("    partial class ").Append(type.Name).Append("\n    {\n");
+            sb.Append("    partial class ").Append(type.Name);
+            if (type.TypeKind == TypeKind.Class && type.BaseType != null && type.BaseType.SpecialType == SpecialType.System_Object)
+            {
+                var root = Resolve(compilation, file.Root.Namespace, file.Root.LocalName, file.Root.TypeArguments, file.Root.Prefixes);
+                if (root != null)
+                {
+                    sb.Append(" : ").Append(root.ToDisplayString(SymbolDisplayFormat.FullyQualifiedFormat));
+                }
+            }
+            sb.Append("\n    {\n");
             sb.Append(fields);
             sb.Append("\n        private void InitializeComponent()\n        {\n");
             sb.Append("            var __names = global::Xamarin.Forms.Xaml.XamlLoader.Load(this, typeof(")
@@ -261,6 +271,7 @@ namespace Xamarin.Forms.Build
         public string Error;
         public int ErrorLine;
         public List<NamedElement> Names = new List<NamedElement>();
+        public NamedElement Root;
 
         public Location At(int line)
         {
@@ -298,25 +309,11 @@ namespace Xamarin.Forms.Build
                 var name = (string)element.Attribute(XName.Get("Name", XamlGenerator.X2009)) ?? (string)element.Attribute(XName.Get("Name", XamlGenerator.X2006));
                 if (name != null)
                 {
-                    var typeArgs = (string)element.Attribute(XName.Get("TypeArguments", XamlGenerator.X2009));
-                    var prefixes = new Dictionary<string, string>();
-                    foreach (var a in element.AncestorsAndSelf().SelectMany(e => e.Attributes()).Where(a => a.IsNamespaceDeclaration))
-                    {
-                        var prefix = a.Name.Namespace == XNamespace.None ? "" : a.Name.LocalName;
-                        if (!prefixes.ContainsKey(prefix))
-                        {
-                            prefixes[prefix] = a.Value.Trim();
-                        }
-                    }
-                    file.Names.Add(new NamedElement
-                    {
-                        Name = name.Trim(),
-                        Namespace = element.Name.NamespaceName.Trim(),
-                        LocalName = element.Name.LocalName,
-                        TypeArguments = typeArgs == null ? new List<string>() : typeArgs.Split(',').Select(s => s.Trim()).ToList(),
-                        Prefixes = prefixes,
-                        Line = ((IXmlLineInfo)element).LineNumber
-                    });
+                    file.Names.Add(Describe(element, name.Trim()));
+                }
+                if (isRoot)
+                {
+                    file.Root = Describe(element, null);
                 }
                 if (element.Name.LocalName == "DataTemplate" || element.Name.LocalName == "ControlTemplate")
                 {
@@ -328,6 +325,29 @@ namespace Xamarin.Forms.Build
             {
                 Collect(child, false, file);
             }
+        }
+
+        static NamedElement Describe(XElement element, string name)
+        {
+            var typeArgs = (string)element.Attribute(XName.Get("TypeArguments", XamlGenerator.X2009));
+            var prefixes = new Dictionary<string, string>();
+            foreach (var a in element.AncestorsAndSelf().SelectMany(e => e.Attributes()).Where(a => a.IsNamespaceDeclaration))
+            {
+                var prefix = a.Name.Namespace == XNamespace.None ? "" : a.Name.LocalName;
+                if (!prefixes.ContainsKey(prefix))
+                {
+                    prefixes[prefix] = a.Value.Trim();
+                }
+            }
+            return new NamedElement
+            {
+                Name = name,
+                Namespace = element.Name.NamespaceName.Trim(),
+                LocalName = element.Name.LocalName,
+                TypeArguments = typeArgs == null ? new List<string>() : typeArgs.Split(',').Select(s => s.Trim()).ToList(),
+                Prefixes = prefixes,
+                Line = ((IXmlLineInfo)element).LineNumber
+            };
         }
 
         public bool Equals(XamlFile other)

@@ -19,5 +19,6 @@ namespace Shared.Connect.Constant
 
         // Other names the code uses: aliases of the values above, or new values
         Urgent = Immediate,
+        Max = 3,
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Shared.Connect.Common;
 using Shared.Connect.Model;
 
 namespace Shared.Connect
@@ -41,6 +42,11 @@ namespace Shared.Connect
         public bool IsWriteLogApi { get; set; }
 
         public List<ApiLogModel> ApiLogModels { get; } = new List<ApiLogModel>();
+
+        /// <summary>
+        /// Nhật ký bản tin Tcp (giữ ở TcpLogModelUtils)
+        /// </summary>
+        public List<TcpLogModel> TcpLogModels => TcpLogModelUtils.TcpLogModels;
 
         public void RegistryMajorDomain(string ipAddress, int port, string http, string admin)
         {

@@ -1,6 +1,5 @@
 using Shared.Business.Config;
 using Shared.Core.Resources;
-using Shared.Data.Helpers;
 using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;
 

@@ -1,8 +1,8 @@
 using Shared.Business.Config;
 using Shared.Business.Resources;
+using Strings = Shared.Business.Resources.Strings;
 using Shared.Business.Storage;
 using Shared.Core.Resources;
-using Shared.Data.Helpers;
 using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;
 

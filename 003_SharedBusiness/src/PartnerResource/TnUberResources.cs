@@ -1,5 +1,6 @@
 using Shared.Business.Config;
 using Shared.Business.Resources;
+using Strings = Shared.Business.Resources.Strings;
 using Shared.Core.Resources;
 using Shared.Core.UI;
 using Xamarin.Forms;

@@ -3,7 +3,7 @@ using Xamarin.Forms;
 
 namespace Shared.Business.Resources
 {
-    public sealed class Colors : Shared.Core.Resources.Colors
+    public sealed partial class Colors : Shared.Core.Resources.Colors
     {
         static Colors()
         {

@@ -38,6 +38,10 @@ namespace Xamarin.Forms
 
         public Command(Action<object> execute) => _execute = execute ?? throw new ArgumentNullException(nameof(execute));
 
+        public Command(Action execute) : this(_ => execute())
+        {
+        }
+
         public event EventHandler CanExecuteChanged;
 
         public bool CanExecute(object parameter) => true;

@@ -7,7 +7,7 @@ using Newtonsoft.Json;
 
 namespace Shared.Connect.Common
 {
-    public static class LogMessage
+    public static partial class LogMessage
     {
         private const string SentTag = "Sent";
         private const string RecvTag = "Recv";

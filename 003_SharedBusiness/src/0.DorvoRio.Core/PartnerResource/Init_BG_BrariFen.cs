@@ -4,7 +4,6 @@ using Shared.Business.Storage;
 using Shared.Core.MVVM;
 using Shared.Business.Config;
 using Shared.Core.Interface;
-using Shared.Core.MultiLanguageManager;
 using Shared.Connect.Constant;
 using Shared.Business.Resources;
 

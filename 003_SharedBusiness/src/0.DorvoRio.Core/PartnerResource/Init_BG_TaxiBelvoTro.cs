@@ -4,9 +4,9 @@ using Shared.Business.Storage;
 using Shared.Core.MVVM;
 using Shared.Business.Config;
 using Shared.Core.Interface;
-using Shared.Core.MultiLanguageManager;
 using Shared.Connect.Constant;
 using Shared.Business.Resources;
+using Strings = Shared.Business.Resources.Strings;
 
 namespace Shared.Business.PartnerResource
 {

@@ -2,10 +2,8 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Shared.Business.Resources;
-using Shared.Connect.Entity;
 using Shared.Connect;
 using Shared.Core.Extender;
-using Shared.Core.Service;
 
 namespace Shared.Business.Components.Account
 {

@@ -1,7 +1,6 @@
 namespace Shared.Business.Resources
 {
     using System.ComponentModel;
-    using Connect.Entities;
 
     /// <summary>
     ///     Chứa các tham số phiên bản mã nguồn cho dự án.

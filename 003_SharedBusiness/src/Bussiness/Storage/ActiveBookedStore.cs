@@ -8,7 +8,6 @@ using Newtonsoft.Json.Converters;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Config;
 using Shared.Business.Models;
-using Shared.Business.Models.Common;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Constant;
 using Shared.Business.Utilities;

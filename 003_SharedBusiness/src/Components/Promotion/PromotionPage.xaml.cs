@@ -2,15 +2,10 @@ using Shared.Core.Extender;
 using Shared.Core.Widget;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Shared.Business.Components.Popup.AlertPopup;
-using Shared.Business.Components.Point;
-using Shared.Business.Controls;
 using Shared.Business.Resources;
 using Shared.Business.Storage;
 using Shared.Business.Utilities;
 using Shared.Connect.Constant;
-using Shared.Connect.General;
-using Shared.Connect.JsonModel;
 using Shared.Core.Resources;
 using Shared.Core.Utilities;
 

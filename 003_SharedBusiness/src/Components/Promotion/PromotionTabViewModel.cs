@@ -3,6 +3,8 @@ using System.Threading.Tasks;
 using System.Linq;
 using Shared.Business.Form;
 using Shared.Business.Resources;
+using Images = Shared.Business.Resources.Images;
+using Strings = Shared.Business.Resources.Strings;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Preference;
 using Shared.Connect.Http;

@@ -3,7 +3,7 @@ using Xamarin.Forms.GoogleMaps;
 
 namespace Shared.Business.Models
 {
-    public class BaAddress : Connect.Model.Address, System.ICloneable
+    public partial class BaAddress : Connect.Model.Address, System.ICloneable
     {
         private const int Number = 0;
         private const int Road = 1;

@@ -5,6 +5,7 @@ using Shared.Core.MVVM;
 using Shared.Business.Storage;
 using Shared.Business.Config;
 using Shared.Business.Resources;
+using Strings = Shared.Business.Resources.Strings;
 
 namespace Shared.Business.PartnerResource
 {

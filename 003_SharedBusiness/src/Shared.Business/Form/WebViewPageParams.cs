@@ -1,3 +1,5 @@
+using Xamarin.Forms;
+
 namespace Shared.Business.Form
 {
     public class WebViewPageParams
@@ -10,5 +12,6 @@ namespace Shared.Business.Form
         public string WebUrl { get; set; }
         public bool VisibleImage { get; set; }
         public string ImageSource { get; set; }
+        public Color TintColor { get; set; }
     }
 }

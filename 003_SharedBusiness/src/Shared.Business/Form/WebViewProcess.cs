@@ -2,7 +2,7 @@ using Shared.Core.Extender;
 using Shared.Connect;
 using System;
 using Xamarin.Forms;
-using static Shared.Business.Resources;
+using Shared.Business.Resources;
 
 namespace Shared.Business.Form
 {

@@ -1,7 +1,6 @@
 namespace Shared.Business.GetWay
 {
     using Newtonsoft.Json;
-    using Shared.Business.Storage.Base;
     using Shared.Business.Storage.Bo;
     using Shared.Business.Storage.Dao;
     using Shared.Connect.Constant;

@@ -1,5 +1,6 @@
 using Shared.Business.Config;
 using Shared.Business.Resources;
+using Images = Shared.Business.Resources.Images;
 using Shared.Business.Storage;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;

@@ -3,7 +3,6 @@ using Shared.Business.Storage;
 using Shared.Business.Resources;
 using Shared.Core.Resources;
 using Shared.Core.MVVM;
-using Shared.Core.MessageBox;
 using Xamarin.Forms.GoogleMaps;
 using Shared.Business.Config;
 

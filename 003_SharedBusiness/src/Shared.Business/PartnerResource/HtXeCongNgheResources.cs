@@ -2,12 +2,11 @@ using System;
 using Xamarin.Forms;
 using Shared.Business.Storage;
 using Shared.Business.Resources;
+using Colors = Shared.Business.Resources.Colors;
 using Shared.Core.Resources;
 using Shared.Core.MVVM;
-using Shared.Core.Control;
 using Xamarin.Forms.GoogleMaps;
 using Shared.Business.Config;
-using Shared.Core.MessageBox;
 
 namespace Shared.Business.PartnerResource
 {

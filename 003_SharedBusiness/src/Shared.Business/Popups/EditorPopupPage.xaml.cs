@@ -5,7 +5,6 @@ using Shared.Core.Extender;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;
 using Shared.Core.Widget;
-using Shared.Data.Models;
 using Syncfusion.XForms.Border;
 using System;
 using Xamarin.Forms;

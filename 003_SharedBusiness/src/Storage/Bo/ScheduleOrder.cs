@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Shared.Business.Models;
-using Shared.Business.Models.Tracking;
 using Shared.Business.Storage.Constant;
 using Shared.Connect.Controller.OrderTrip;
-using Shared.Connect.Entities;
 using Shared.Connect.Tcp.Reader;
 using Shared.Data.Interface;
 

@@ -4,7 +4,6 @@ using Shared.Core.MVVM;
 using Syncfusion.ListView.XForms;
 
 using Newtonsoft.Json;
-using System.Web.Services.Description;
 using Shared.Core.Widget;
 
 namespace Shared.Business.ZDeveloper.UI

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 
 namespace Shared.Core.Extender
@@ -32,6 +34,17 @@ namespace Shared.Core.Extender
         public static void Put<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key, TValue value)
         {
             dictionary[key] = value;
+        }
+
+        /// <summary>
+        /// Runs the action on each item.
+        /// </summary>
+        public static void ForEach<T>(this ObservableCollection<T> source, Action<T> action)
+        {
+            foreach (var item in source)
+            {
+                action(item);
+            }
         }
     }
 }

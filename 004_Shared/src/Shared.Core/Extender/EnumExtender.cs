@@ -42,5 +42,13 @@ namespace Shared.Core.Extender
         {
             return value.ToString();
         }
+
+        /// <summary>
+        /// The enum member of a raw value read off the wire.
+        /// </summary>
+        public static T ToSealed<T>(this byte value) where T : struct, Enum
+        {
+            return (T)Enum.ToObject(typeof(T), value);
+        }
     }
 }

@@ -9,5 +9,13 @@ namespace Shared.Core.Extender
         {
             return obj is T t ? t : default;
         }
+
+        /// <summary>
+        /// True when there is no object.
+        /// </summary>
+        public static bool IsNull(this object obj)
+        {
+            return obj == null;
+        }
     }
 }

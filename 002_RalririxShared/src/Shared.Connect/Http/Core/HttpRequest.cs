@@ -5,7 +5,7 @@ namespace Shared.Connect.Http.Core
 	/// <summary>
 	/// Dữ liệu gửi lên server, Param là chuỗi dữ liệu request đã được serialize
 	/// </summary>
-	public class HttpRequest
+	public partial class HttpRequest
 	{
 		/// <summary>
 		/// Param

@@ -5,6 +5,7 @@ using Plugin.StoreReview;
 using Rg.Plugins.Popup.Pages;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Resources;
+using Strings = Shared.Business.Resources.Strings;
 using Shared.Core.Extender;
 using Shared.Core.Resources;
 using Shared.Core.Widget;

@@ -1,4 +1,7 @@
 using Shared.Business.Resources;
+using Colors = Shared.Business.Resources.Colors;
+using FontFamilyCore = Shared.Business.Resources.FontFamilyCore;
+using Strings = Shared.Business.Resources.Strings;
 using Shared.Core.Resources;
 
 namespace Shared.Business.Form

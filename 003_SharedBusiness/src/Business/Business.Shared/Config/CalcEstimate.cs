@@ -1,8 +1,5 @@
 using Newtonsoft.Json;
-using Shared.Core.Extensions;
 using Shared.Core.Binary;
-using Shared.Business.Params;
-using Shared.Business.Customer;
 
 namespace Shared.Business.Config
 {

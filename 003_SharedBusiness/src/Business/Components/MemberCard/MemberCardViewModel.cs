@@ -8,7 +8,6 @@ using Shared.Core.Constant;
 using Shared.Core.Dialog;
 using Shared.Core.Extender;
 using Shared.Core.MVVM;
-using Shared.Core.Resource;
 using Shared.Core.Utilities;
 using System;
 using System.Threading.Tasks;

@@ -1,9 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
-using Shared.Business.Data;
 using Shared.Core.Extender;
-using Shared.Core.Manager;
-using Shared.Core.Utility;
-using Shared.Core.Views.Components;
 using Shared.Core.Widget;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

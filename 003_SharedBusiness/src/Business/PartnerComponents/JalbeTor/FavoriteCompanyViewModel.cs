@@ -68,7 +68,7 @@ namespace Shared.Business.PartnerComponents.JalbeTor
             PageMap.Back();
         }
     }
-    public class FavoriteCompanyModel : ViewViewModel<Company>
+    public partial class FavoriteCompanyModel : ViewViewModel<Company>
     {
         private string _image;
         private string _name;

@@ -4,10 +4,6 @@ using Shared.Business.Components.Home.Main;
 using Shared.Business.Components.Home.ViewCar.TcpProcess;
 using Shared.Business.Components.Home.ViewModels;
 using Shared.Business.Components.Dashboard;
-using Shared.Business.Components.Messages;
-using Shared.Business.Components.Tcp.Messages;
-using Shared.Business.Components.Tcp.SendMessages.Customer;
-using Shared.Business.Components.Tcp.Workers;
 using Shared.Business.Config;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
@@ -17,7 +13,6 @@ using Shared.Connect.Tcp.Reader;
 using Shared.Connect.Tcp.Writer;
 using Shared.Core.Extender;
 using Shared.Core.MVVM;
-using static Shared.Business.Components.PageMap;
 
 namespace Shared.Business.PartnerComponents.JalbeTor
 {

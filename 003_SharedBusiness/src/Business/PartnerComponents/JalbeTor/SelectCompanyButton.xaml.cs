@@ -4,7 +4,6 @@ using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
 using Shared.Core.Extender;
 using Shared.Core.Widget;
-using Shared.Core.Widget.Dialog;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Color = Xamarin.Forms.Color;

@@ -10,7 +10,6 @@ using Shared.Business.Storage.Constant;
 using Shared.Connect.Tcp.Reader;
 using Shared.Core.Dialog;
 using Shared.Core.Extender;
-using Shared.Core.Util;
 using Shared.Core.Widget;
 using static Shared.Business.Storage.SessionStore;
 using Strings = Shared.Business.Resources.Strings;

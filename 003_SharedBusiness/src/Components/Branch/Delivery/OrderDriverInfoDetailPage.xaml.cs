@@ -2,8 +2,6 @@ using Shared.Connect;
 using Shared.Core.Extender;
 using Shared.Core.Widget;
 using Shared.Data;
-using Shared.Data.Constant.Application;
-using Shared.Data.Constant.Frontend.Application;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -59,7 +59,7 @@ namespace Shared.Business.Components.History
         {
             try
             {
-                string bookId = ParameterStore.GetAndRemove<string>(Constant.ParameterStoreKey.UpdateSenderFee);
+                string bookId = ParameterStore.GetAndRemove<string>(Storage.Constant.ParameterStoreKey.UpdateSenderFee);
                 if (!string.IsNullOrWhiteSpace(bookId))
                 {
                     var item = ViewModel.DataSet?.FirstOrDefault(historyItem => bookId.Equals(historyItem.HistoryParserOrder.BookCode));

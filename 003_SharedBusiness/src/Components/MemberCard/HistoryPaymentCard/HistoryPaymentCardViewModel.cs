@@ -1,4 +1,6 @@
 using Shared.Business.Resources;
+using Colors = Shared.Business.Resources.Colors;
+using Strings = Shared.Business.Resources.Strings;
 using Shared.Connect.Http;
 using Shared.Core.Resources;
 using Shared.Core.MVVM;

@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Shared.Core.Widget;
-using Shared.Business.Components.Login;
 using Shared.Business.Resources;
 using Shared.Core.Resources;
 

@@ -1,30 +1,24 @@
 using System;
 using System.Collections.Generic;
-using Shared.Business.Common.Filter;
 using Shared.Business.Components.Branch.DeliveryMulti;
-using Shared.Business.Connect;
-using Shared.Business.Connect.Branch;
 using Shared.Business.Resources;
+using Strings = Shared.Business.Resources.Strings;
+using Styles = Shared.Business.Resources.Styles;
 using Shared.Connect.Common;
-using Shared.Core.Bindings;
 using Shared.Core.Constant;
 using Shared.Core.Dialog;
 using Shared.Core.Resources;
 using Shared.Core.Utilities;
 using Shared.Core.Widget;
-using Shared.Core.Widget.Table;
 using Syncfusion.Data.Extensions;
 using Syncfusion.ListView.XForms;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Xamarin.Forms.Core.Helper;
-using Xamarin.Forms.Core.Helpers;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 using System.Timers;
 using Debug = System.Diagnostics.Debug;
 using DateTime = System.DateTime;
-using Dialog_Shared_Core.Dialog;
 
 // ReSharper disable once CheckNamespace
 

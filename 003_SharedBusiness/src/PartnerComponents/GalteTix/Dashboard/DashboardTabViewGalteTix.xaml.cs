@@ -1,14 +1,10 @@
 using Shared.Core.Extender;
-using Shared.Data.DataProvider;
 using Shared.Business.PartnerComponents.GalteTix.Dashboard;
 
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Syncfusion.ListView.XForms;
-using Shared.Business.Service;
-using Shared.Data.Constants;
-using Shared.Core.Controls;
 
 namespace Shared.Business.PartnerComponents.GalteTix.Dashboard
 {

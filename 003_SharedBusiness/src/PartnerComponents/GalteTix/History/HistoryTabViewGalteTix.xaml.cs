@@ -2,6 +2,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Shared.Business.Resources;
 using Shared.Core.Converter;
+using Shared.Core.Extender;
 using Shared.Core.Widget;
 using Syncfusion.ListView.XForms;
 using Syncfusion.XForms.Border;
@@ -14,6 +15,12 @@ namespace Shared.Business.PartnerComponents.GalteTix.History
         public HistoryTabViewGalteTix()
         {
             InitializeComponent();
+        }
+
+        public HistoryTabViewGalteTix(bool isVisibleHeaderTab, Components.History.HistoryPageParam param = null)
+        {
+            InitializeComponent ();
+            this.BindingContext.CastObject<HistoryTabViewGalteTixViewModel>().UpdateParam(param);
         }
 
         private void InitializeComponent()

@@ -178,7 +178,7 @@ namespace Shared.Business.PartnerComponents.JalbeTor2023.Dashboard
             };
             routesListView.SetBinding(SfListView.ItemsSourceProperty, "RoutesList.DataSet");
             routesListView.SetBinding(SfListView.ItemSizeProperty, "RoutesList.ItemSize");
-            routesListView.SetValue(Layout.PaddingProperty, new Thickness(20, 10));
+            routesListView.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(20, 10));
             routesListView.SetBinding(SfListView.TapCommandProperty, "RoutesList.TapCommand");
             routesBorder.Content = routesListView;
             routesLayout.Children.Add(routesBorder);

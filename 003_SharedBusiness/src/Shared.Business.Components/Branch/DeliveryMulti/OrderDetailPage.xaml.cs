@@ -12,6 +12,7 @@ using Shared.Business.Config;
 using Shared.Business.Models;
 using Shared.Business.Popups;
 using Shared.Business.Resources;
+using Images = Shared.Business.Resources.Images;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Utilities;
@@ -30,11 +31,6 @@ using Strings = Shared.Business.Resources.Strings;
 
 namespace Shared.Business.Components.Branch.DeliveryMulti
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class OrderDetailPage : NoSwipeBackPage
-    {
-    }
-
     public class OrderDetailPageViewModel : BaseViewModel
     {
         private ScheduleOrder _scheduleOrder;

@@ -1,5 +1,4 @@
 using Shared.Core.Widget;
-using Shared.Data.QueryModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

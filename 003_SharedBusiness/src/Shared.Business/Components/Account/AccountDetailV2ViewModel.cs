@@ -1,5 +1,7 @@
 using Shared.Business.Config;
 using Shared.Business.Resources;
+using Images = Shared.Business.Resources.Images;
+using Strings = Shared.Business.Resources.Strings;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Dao;
 using Shared.Business.Utilities;

@@ -11,7 +11,6 @@ using Shared.Business.Storage.Dao;
 using Shared.Connect.Constant;
 using Shared.Connect.Http;
 using Shared.Connect.Http.Core;
-using Shared.Connect.Http.Util;
 using Shared.Core;
 using Shared.Core.Dependency;
 using Shared.Core.Dialog;

@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using Shared.Core.Widget;
 using Rg.Plugins.Popup.Pages;
-using Shared.Business.Common;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,7 +1,6 @@
 using Shared.Business.Resources;
 using Shared.Core.Resources;
 using Shared.Core.Extender;
-using Shared.Core.Models;
 using Syncfusion.XForms.TabView;
 using Xamarin.Forms.Xaml;
 

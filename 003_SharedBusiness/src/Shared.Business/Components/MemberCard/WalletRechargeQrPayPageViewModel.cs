@@ -1,4 +1,3 @@
-using Shared.Core.Bases;
 using Shared.Core.Extender;
 using Shared.Core.MVVM;
 using System;

@@ -1,7 +1,6 @@
 using System;
 using Shared.Business.Config;
 using Shared.Business.Components.Register;
-using Shared.Business.Map;
 using Shared.Business.Storage.Preference;
 using Shared.Core;
 using Shared.Core.Extender;

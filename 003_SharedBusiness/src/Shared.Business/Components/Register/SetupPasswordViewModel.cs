@@ -7,7 +7,6 @@ using Shared.Business.Storage.Dao;
 using Shared.Connect.Constant;
 using Shared.Connect.Controller.Account;
 using Shared.Connect.Controller.Core;
-using Shared.Connect.Enum;
 using Shared.Connect.Http.Core;
 using Shared.Core.Constant;
 using Shared.Core.Dependency;

@@ -1,6 +1,5 @@
 using Shared.Business.Components.Account;
 using Shared.Business.Components.General;
-using Shared.Business.Components.Setting;
 using Shared.Business.Config;
 using Shared.Business.Languages;
 using Shared.Business.Resources;
@@ -11,7 +10,6 @@ using Shared.Core.Constant;
 using Shared.Core.Dialog;
 using Shared.Core.Extender;
 using Shared.Core.Interface;
-using Shared.Core.LifeCycle;
 using Shared.Core.Log;
 using Shared.Core.MVVM;
 using Shared.Core.Utilities;

@@ -8,7 +8,6 @@ using Shared.Core;
 using Syncfusion.DataSource.Extensions;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Essentials;
-using Shared.Business.Views.Support;
 using Shared.Business.Storage;
 
 namespace Shared.Business.Components.Support

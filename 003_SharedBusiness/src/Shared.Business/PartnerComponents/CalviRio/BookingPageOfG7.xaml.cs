@@ -3,7 +3,6 @@ using Shared.Business.Components.Home.Book;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Components.Home.Main.Maps;
 using Shared.Business.PartnerComponents.CalviRio.Book;
-using Shared.Business.Servers;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Constant;
 using Shared.Core.Extender;

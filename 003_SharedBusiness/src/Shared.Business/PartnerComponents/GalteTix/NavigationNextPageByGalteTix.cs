@@ -1,7 +1,6 @@
 using Shared.Business.Components;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Components.Home.ViewCar.TcpProcess;
-using Shared.Business.Constant;
 using Shared.Business.PartnerComponents.JalbeTor2023.Book;
 using Shared.Business.PartnerComponents.JalbeTor2023.Rating;
 using Shared.Business.PartnerComponents.JalbeTor2023.Register;

@@ -3,7 +3,6 @@ using Shared.Business.Components.Home;
 using Shared.Business.Components.Home.Confirm.BookOtherUser;
 using Shared.Business.Components.Home.ViewCar;
 using Shared.Business.Components.Register;
-using Shared.Business.Components.Register.Validate;
 using Shared.Business.Form;
 using Shared.Business.Models;
 using Shared.Business.Storage;
@@ -12,7 +11,6 @@ using Shared.Core;
 using Shared.Core.Constant;
 using Shared.Core.Dialog;
 using Shared.Core.Widget;
-using Shared.Core.Widget.Cell;
 using Syncfusion.ListView.XForms;
 using System;
 using System.Collections.Generic;
@@ -55,9 +53,9 @@ namespace Shared.Business.ZDeveloper.UI
                 new Tuple<string, Action>("Sửa ghi chú",
                     () => { PageMap.ShowEditNotePage(new EditNotePageParams
                     {
-                        Title = Resources.Strings.RatingContentNote,
+                        Title = Business.Resources.Strings.RatingContentNote,
                         Text = "Nhập nội dung",
-                        TextHolder = Resources.Strings.DialogRateContentNote,
+                        TextHolder = Business.Resources.Strings.DialogRateContentNote,
                         Accept = (text) =>
                         {
                             Toast.Show("Nội dung nhập: "+text, ToastDuration.Short);
@@ -94,7 +92,7 @@ namespace Shared.Business.ZDeveloper.UI
                     LfPopupPage.ShowAsync(new BookCarForOtherUserPopup(() =>
                     {
                         var activeBooked = SessionStore.ActiveBooked;
-                        Toast.Show(string.Format(Resources.Strings.BookOtherUserInitBookComment,activeBooked.OtherUser.Name, activeBooked.OtherUser.Phone, "Test đặt hộ"),ToastDuration.Short);
+                        Toast.Show(string.Format(Business.Resources.Strings.BookOtherUserInitBookComment,activeBooked.OtherUser.Name, activeBooked.OtherUser.Phone, "Test đặt hộ"),ToastDuration.Short);
                         Task.Delay(1000).ContinueWith(task=>SessionStore.ActiveBooked.ResetOtherUser());
                     }));
                 }),

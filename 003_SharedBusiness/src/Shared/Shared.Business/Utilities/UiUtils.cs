@@ -166,12 +166,12 @@ namespace Shared.Business.Utilities
             return Utils.FormatMoney(money);
         }
 
-        public static string ConvertLongToDate(long inputNumber, string format)
+        public static string ConvertLongToDate(this long inputNumber, string format)
         {
             return inputNumber.Second2DateTime().ToString(format);
         }
 
-        public static string ConvertLongToTime(long inputNumber, string format)
+        public static string ConvertLongToTime(this long inputNumber, string format)
         {
             return inputNumber.Second2DateTime().ToString(format);
         }
@@ -198,7 +198,7 @@ namespace Shared.Business.Utilities
         /// String: Chuổi
         /// </summary>
         /// <returns></returns>
-        public static string GetServerString(string message)
+        public static string GetServerString(this string message)
         {
             var texts = message.Split('|');
             if (texts.Length == 1) return texts[0];

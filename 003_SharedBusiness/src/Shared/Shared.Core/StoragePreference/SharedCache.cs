@@ -6,7 +6,6 @@ using Shared.Business.Resources;
 using Shared.Connect.Model;
 using Shared.Core.Dependency;
 using Shared.Core.Extender;
-using Shared.Core.KeyCache;
 using Shared.Core.StoragePreference;
 using Xamarin.Essentials;
 

@@ -4,6 +4,7 @@ using System.Windows.Input;
 using Rg.Plugins.Popup.Animations.Base;
 using Rg.Plugins.Popup.Enums;
 using Shared.Business.Resources;
+using Strings = Shared.Business.Resources.Strings;
 using Shared.Core.Resources;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

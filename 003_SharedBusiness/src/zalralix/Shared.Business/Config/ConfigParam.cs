@@ -115,6 +115,7 @@ namespace Shared.Business.Config
 
         //Cho phép hiển thị công ty hỗ trợ (CompanyOptionFragment không sử dụng)
         public const string ModuleCompanyOption = "MODULE_COMPANY_OPTION";
+        public const string MODULE_COMPANY_OPTION = ModuleCompanyOption;
 
         //Cho phép hiển thị giao diện thông tin đăng ký (Không sử dụng - điều chỉnh cũng không thay đổi gì)
         [Obsolete("Chuyển sang cấu hình AccountConfig")]
@@ -256,6 +257,7 @@ namespace Shared.Business.Config
         public const string ConfirmConfig =
             "CONFIRM_TAXI"; //Cấu hình cho màn request_taxi_confirm_fragment thoi gian co hieu luc,truot nhip
         public const string AccountConfig = "ACCOUNT"; //Cấu hình của đăng ký
+        public const string ProjectConfig = "PROJECT"; //Cấu hình chung của dự án (mã quốc gia)
         public const string MenuConfig = "MENU"; //Cấu hình cho Menu
         public const string HistoryConfig = "HISTORY"; //-- Xử lý các hiển thị tương ứng của menu lịch sử
         public const string DashboardConfig = "DASHBOARD"; //Xử lý cấu hình màn hình khi quá giờ
@@ -312,6 +314,11 @@ namespace Shared.Business.Config
                 IsRequiredAddress = GetBoolean(AddressRegisterRequired),
                 IsReference = GetBoolean(ModuleReferenceCode)
             });
+        }
+
+        public static ProjectConfig GetProjectConfig()
+        {
+            return GetMapJsonObj<ProjectConfig>(ProjectConfig);
         }
 
         public static MenuConfig GetMenuConfig()

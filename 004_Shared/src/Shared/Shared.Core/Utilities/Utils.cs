@@ -16,7 +16,7 @@ using Xamarin.Forms;
 
 namespace Shared.Core.Utilities
 {
-    public static class Utils
+    public static partial class Utils
     {
         public readonly static bool Android = Device.RuntimePlatform == Device.Android;
         public readonly static bool iOS = Device.RuntimePlatform == Device.iOS;
@@ -529,14 +529,14 @@ namespace Shared.Core.Utilities
             return resuilt;
         }
 
-        public static string ConvertLongToDayHour(long inputNumber)
+        public static string ConvertLongToDayHour(this long inputNumber)
         {
             DateTime dateTime = inputNumber.Second2DateTime();
             TimeSpan ts = dateTime.TimeOfDay;
             return ts.Hours.ToString("00") + ":" + ts.Minutes.ToString("00") + ", " + dateTime.ToString("dd/MM/yyyy");
         }
 
-        public static string ConvertLongToDay(long inputNumber)
+        public static string ConvertLongToDay(this long inputNumber)
         {
             DateTime dateTime = inputNumber.Second2DateTime();
             return dateTime.ToString("dd/MM/yyyy");

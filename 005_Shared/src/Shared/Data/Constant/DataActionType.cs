@@ -5,6 +5,8 @@ namespace Shared.Data.Constant
         Add = 0,
         Edit = 1,
         Delete = 2,
-        Cancel = 3
+        Cancel = 3,
+        Update = Edit,
+        UPDATE = Edit
     }
 }

@@ -4,6 +4,8 @@ using System.IO;
 using Shared.Business.Components.Register;
 using Shared.Business.Config;
 using Shared.Business.Resources;
+using Images = Shared.Business.Resources.Images;
+using Strings = Shared.Business.Resources.Strings;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Dao;
@@ -152,7 +154,7 @@ namespace Shared.Business.Components.Account
                 {
                     await new UnitDialog().SetMessage(message).Show();
                 }
-            }, executeType: ActionCommandType.Bottom);
+            }, commandType: ActionCommandType.Bottom);
         }
 
         private void UpdateUserInDatabase(User user)

@@ -1,4 +1,6 @@
 using Shared.Business.Resources;
+using Colors = Shared.Business.Resources.Colors;
+using Images = Shared.Business.Resources.Images;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
 using Shared.Core.Extender;

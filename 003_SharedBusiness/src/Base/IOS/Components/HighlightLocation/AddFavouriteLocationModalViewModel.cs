@@ -9,20 +9,18 @@ using Shared.Business.Components.Home.Main.Maps;
 using Shared.Business.Models;
 using Shared.Business.Models.Extender;
 using Shared.Business.Resources;
-using Shared.Business.Resources.Styles;
+using Colors = Shared.Business.Resources.Colors;
+using Images = Shared.Business.Resources.Images;
+using Strings = Shared.Business.Resources.Strings;
 using Shared.Business.Utilities;
 using Shared.Connect;
-using Shared.Connect.Core;
 using Shared.Connect.Model;
 using Shared.Core.Utilities;
 using Shared.Core.JLocation;
 using Shared.Core.Dialog;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;
-using Shared.Core.Util;
 using Shared.Core.Utilities;
-using Shared.Core.Widget.Map.Events;
-using Shared.Core.Widget.Map.Models;
 
 using Shared.Business.Base;
 
@@ -37,7 +35,6 @@ using Shared.Business.Components.Search.Google;
 using Shared.Core.Widget;
 using Shared.Core.Constant;
 using Shared.Core.Extender;
-using Shared.Core.Service;
 
 namespace Shared.Business.Components.HighlightLocation
 {

@@ -1,6 +1,8 @@
 using Shared.Core.Resources;
 using Shared.Core.Resources;
 using Shared.Business.Resources;
+using Colors = Shared.Business.Resources.Colors;
+using FontFamilyCore = Shared.Business.Resources.FontFamilyCore;
 using Strings = Shared.Business.Resources.Strings;
 namespace Shared.Business.Form.OldUi
 {

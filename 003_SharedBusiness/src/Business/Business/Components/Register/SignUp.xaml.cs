@@ -1,7 +1,6 @@
 using Shared.Core.Extender;
 using Shared.Core.MVVM;
 using Shared.Core.Widget;
-using Shared.Core.Widget.ButtonWithCheckBox;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -7,14 +7,12 @@ using Shared.Core.Dialog;
 using Shared.Core.Log;
 using Shared.Connect.Http;
 using Shared.Core.Widget;
-using Shared.Business.Responses;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Dao;
 using Shared.Core.Network;
 using Shared.Core.Utilities;
 using Xamarin.Forms.GoogleMaps;
 using Shared.Business.Components.Home.Main;
-using Shared.Core.Base;
 using Shared.Business.Config;
 using Shared.Business.Models;
 using Shared.Business.Resources;
@@ -25,10 +23,8 @@ using Shared.Core.Extender;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Location = Xamarin.Essentials.Location;
-using Not_Supported_Model = Shared.Business.Connect.Model.Not_Supported_Model;
 using VehicleType = Shared.Business.Storage.Bo.VehicleType;
 using Shared.Business.Components.Home.Main.Maps;
-using Shared.Business.Connect.Controller;
 
 namespace Shared.Business.Components.Home.Book
 {
@@ -49,7 +45,7 @@ namespace Shared.Business.Components.Home.Book
         /// <summary>
         /// Khởi tạo luồng cập nhật xe xung quanh
         /// </summary>
-        protected void RequestNearCar(Action<int> callback)
+        protected void RequestNearCar(Action<int> callback = null)
         {
             if (NearCarRealtime == null)
             {

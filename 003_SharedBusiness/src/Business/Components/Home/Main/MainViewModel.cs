@@ -47,6 +47,11 @@ namespace Shared.Business.Components.Home.Main
         /// </summary>
         public FragmentMap ControllerId { get; set; }
 
+        /// <summary>
+        /// Chiều cao của view (cập nhật khi view đổi kích thước)
+        /// </summary>
+        public double HeightView { get; private set; }
+
         #endregion
         #region Methods
 
@@ -109,6 +114,11 @@ namespace Shared.Business.Components.Home.Main
             OnReplace(this);
         }
         
+        protected override void SizeChanged(double width, double height)
+        {
+            HeightView = height;
+        }
+
         public sealed override void OnCreateView()
         {
             Logger.Debug("OnCreateView =>>>>>>>>>>>");

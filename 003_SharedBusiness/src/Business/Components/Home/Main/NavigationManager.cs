@@ -271,5 +271,9 @@ namespace Shared.Business.Components.Home.Main
         /// Thông tin có hiển thị trên menu hay không
         /// </summary>
         public bool Enable { get; set; }
+
+        public Xamarin.Forms.Color TextColor { get; set; }
+
+        public Xamarin.Forms.Color BackGroundColor { get; set; }
     }
 }

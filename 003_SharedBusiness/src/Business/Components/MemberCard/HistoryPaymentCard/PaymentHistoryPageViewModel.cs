@@ -9,7 +9,6 @@ using Syncfusion.DataSource.Extensions;
 using Syncfusion.ListView.XForms;
 using Shared.Core.Widget;
 using Shared.Business.Utilities;
-using Shared.Core.Connect;
 using Syncfusion.DataSource;
 using Shared.Core.MVVM;
 using Shared.Core.Extender;

@@ -1,10 +1,6 @@
-using Shared.Business.Utils;
 using Shared.Connect;
 using Shared.Core;
-using Shared.Core.Constants;
 using Shared.Core.Dependency;
-using Shared.Core.Utils;
-using Shared.Data.Models;
 
 namespace Shared.Business.Components.Register
 {

@@ -10,8 +10,6 @@ using Shared.Connect.Constant;
 using Shared.Connect.Http.ApiHistory;
 using Shared.Connect.Model;
 using Shared.Core.Extender;
-using Shared.Core.Resource;
-using Shared.Core.Utils;
 using Shared.Core.Widget;
 using Xamarin.Forms;
 using HistoryOrderTrip = Shared.Connect.Controller.ApiHistory.HistoryOrderTrip;

@@ -3,6 +3,7 @@ using Shared.Business.Components.Promotion;
 using Shared.Business.Models;
 using Shared.Business.Resources;
 using Shared.Core.MVVM;
+using Shared.Connect.Constant;
 
 namespace Shared.Business.PartnerComponents.JalbeTor2023.Dashboard
 {

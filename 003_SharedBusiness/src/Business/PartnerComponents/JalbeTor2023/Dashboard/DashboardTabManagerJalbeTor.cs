@@ -7,6 +7,9 @@ using Shared.Business.Form;
 using Shared.Business.Models;
 using Shared.Business.PartnerComponents.JalbeTor2023.AboutMe;
 using Shared.Business.Resources;
+using Colors = Shared.Business.Resources.Colors;
+using FontFamilyCore = Shared.Business.Resources.FontFamilyCore;
+using Strings = Shared.Business.Resources.Strings;
 using Shared.Core;
 using Shared.Core.Extender;
 using Shared.Core.Resources;
@@ -21,7 +24,7 @@ namespace Shared.Business.PartnerComponents.JalbeTor2023.Dashboard
         public new static Dictionary<int, TabItemModel> MenuConfigDic =>
             new Dictionary<int, TabItemModel> {
                 {0, new TabItemModel(() => Strings.HomeDashboard,  () => new DashboardTabViewJalbeTor(), false)},
-                {1, new TabItemModel(() => Strings.ActivityDashboard,  () => PageMap.NavigationNextPage.GetDashboardHistoryTabView(showTabMenuHeader: true), true)},
+                {1, new TabItemModel(() => Strings.ActivityDashboard,  () => PageMap.NavigationNextPage.GetDashboardHistoryTabView(isVisibleHeader: true), true)},
                 {3, new TabItemModel(() => Strings.PromotionDashboard,  () => new PromotionInfoTabView(showTabMenuHeader: true), true)},
                 {5, new TabItemModel(() => Strings.AccountDashboard,  () => new AboutMeJALBETORTabView(), true)},
             };

@@ -12,7 +12,6 @@ using Shared.Business.Storage;
 using System;
 using FFImageLoading.Forms;
 using LayoutOptions = Xamarin.Forms.LayoutOptions;
-using Dialog_Shared_Core.Dialog;
 using Syncfusion.DataSource.Extensions;
 using Shared.Core.Constant;
 using Shared.Core.Dialog;

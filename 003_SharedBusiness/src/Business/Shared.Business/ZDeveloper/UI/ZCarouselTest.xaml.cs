@@ -1,5 +1,4 @@
 using Shared.Core.Extender;
-using Shared.Data.DbObject;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

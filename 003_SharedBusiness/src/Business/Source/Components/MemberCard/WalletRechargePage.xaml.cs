@@ -2,7 +2,6 @@ using Shared.Business.Resources;
 using Shared.Core.Resources;
 using Shared.Core.Widget;
 using Xamarin.Forms;
-using Xamarin.Forms.StyleSheets;
 using Xamarin.Forms.Xaml;
 
 namespace Shared.Business.Components.MemberCard

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Shared.Business.Components.Home.Confirm;
 using Shared.Business.Resources;
+using Strings = Shared.Business.Resources.Strings;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
 using Shared.Connect.Controller.OrderTrip;
@@ -81,7 +82,7 @@ namespace Shared.Business.Components.Home.ViewCar.DriverInfoView
 
             var priceCarType = activeBooked.CarTypeIncreasePrices?.FirstOrDefault(item => item.CarType == vm.Model.VehicleId);
             if (priceCarType == null) return;
-            vm.IconViewModel.TextColor = priceCarType.PriceIncreases.Count > 0 ? Resources.Colors.RedMain : Core.Resources.Colors.Primary;
+            vm.IconViewModel.TextColor = priceCarType.PriceIncreases.Count > 0 ? Business.Resources.Colors.RedMain : Core.Resources.Colors.Primary;
         }
 
         private void PaymentDetailIconTapExecute(string bookId)

@@ -1,5 +1,5 @@
-using Shared.Business.BasePageV2;
 using Shared.Business.Resources;
+using Strings = Shared.Business.Resources.Strings;
 using Shared.Business.Storage;
 using Shared.Connect.Controller;
 using Shared.Connect.Controller.BaseRequest;

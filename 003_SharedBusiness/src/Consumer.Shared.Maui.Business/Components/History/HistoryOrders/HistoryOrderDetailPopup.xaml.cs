@@ -3,16 +3,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Forms.GoogleMaps;
 using Shared.Core.Widget;
-using Shared.Core.Keyboard;
 using Shared.Core.Extender;
-using Shared.Core.OnFormsBase;
-using Shared.Core.Settings;
-using Shared.Core.NotifyPropertyChanged;
-using Shared.Core.Widget.FormItem;
-using Shared.Connect.Api;
-using Shared.Connect.Api.Param;
-using Shared.Connect.Api.Response;
-using Shared.Business.Components.Mall;
 
 namespace Shared.Business.Components.History.HistoryOrders
 {

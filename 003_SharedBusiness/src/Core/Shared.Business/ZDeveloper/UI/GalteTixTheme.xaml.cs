@@ -23,13 +23,12 @@ using System.Linq;
 using Shared.Business.Form;
 using Shared.Business.Models;
 using Shared.Business.Resources;
+using Colors = Shared.Business.Resources.Colors;
+using Strings = Shared.Business.Resources.Strings;
 using Shared.Connect.Controller;
 using Shared.Connect.Controller.Core;
 using Shared.Connect.Http.Core;
-using Shared.Connect.Http.Core.Error;
 using Shared.Core.Constant;
-using Shared.Core.Controller;
-using Shared.Core.Controller.Error;
 using Shared.Core.Resources;
 using Syncfusion.DataSource.Extensions;
 using Xamarin.Forms.Xaml;
@@ -133,7 +132,7 @@ namespace Shared.Business.ZDeveloper.UI
                     var ratingMainGridViewModel =
                         ratingMainGrid.BindingContext.CastObject<RatingMainGridViewModel>();
 
-                    Navigation.PushAsync(new ZPageContainer(ratingMainGrid, "màn hình đánh giá"));
+                    Navigation.PushAsync(new TestSubView(ratingMainGrid, "màn hình đánh giá"));
                     ratingMainGridViewModel.InitView();
                 }),
                 new Tuple<string, System.Action>("test carousel", () =>

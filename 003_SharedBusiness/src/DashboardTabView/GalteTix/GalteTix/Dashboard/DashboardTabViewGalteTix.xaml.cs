@@ -1,6 +1,10 @@
 using FFImageLoading.Forms;
 using FFImageLoading.Transformations;
 using Shared.Business.Resources;
+using FontDimen = Shared.Business.Resources.FontDimen;
+using FontFamilyCore = Shared.Business.Resources.FontFamilyCore;
+using Images = Shared.Business.Resources.Images;
+using Strings = Shared.Business.Resources.Strings;
 using Shared.Core.Behavior;
 using Shared.Core.Class;
 using Shared.Core.Converter;

@@ -6,6 +6,9 @@ using Shared.Business.Components.Home.Main.Maps;
 using Shared.Business.Config;
 using Shared.Business.Models.Extender;
 using Shared.Business.Resources;
+using Colors = Shared.Business.Resources.Colors;
+using Images = Shared.Business.Resources.Images;
+using Strings = Shared.Business.Resources.Strings;
 using Shared.Business.Storage;
 using Shared.Business.Utilities;
 using Shared.Connect.BASearch;
@@ -47,6 +50,7 @@ namespace Shared.Business.Components.Search.OnMap
 
         private ImageViewModel _centerImage;
         public ImageViewModel CenterImage { get => _centerImage; set => SetProperty(ref _centerImage, value); }
+        private Color _iconColor;
         public Color IconColor { get => _iconColor; set => SetProperty(ref _iconColor, value); }
 
         private string _gymAddress;

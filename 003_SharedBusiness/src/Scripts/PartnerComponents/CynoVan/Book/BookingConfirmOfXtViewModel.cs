@@ -3,7 +3,6 @@ using Shared.Business.Components.HighlightLocation;
 using Shared.Business.Components.Home.Book;
 using Shared.Business.Components.Home.Confirm;
 using Shared.Business.Components.Home.Main;
-using Shared.Business.Components.Home.Notify;
 using Shared.Business.Form;
 using Shared.Business.Models;
 using Shared.Business.PartnerComponents.CynoVan.Book.HowRoute;
@@ -17,10 +16,7 @@ using Shared.Core.Binary;
 using Shared.Core.Dependency;
 using Shared.Core.Dialog;
 using Shared.Core.Extender;
-using Shared.Core.IntentHandler;
 using Shared.Core.MVVM;
-using Shared.Core.Rigester;
-using Shared.Core.Xamarin;
 using Xamarin.Forms;
 
 namespace Shared.Business.PartnerComponents.CynoVan.Book
@@ -130,11 +126,11 @@ namespace Shared.Business.PartnerComponents.CynoVan.Book
 
         protected override void InitBookingFragmentNavigate(BookingFragmentParam param)
         {
-            if (BitUtils.IsFlag(param.State, Constant.BookingFragmentByTrip.BackFromViewCar))
+            if (BitUtils.IsFlag(param.State, Storage.Constant.BookingFragmentByTrip.BackFromViewCar))
             {
                 BookingFragmentProcessNone = new BookingConfirmOfXtProcessBackFromViewCar(this);
             }
-            else if (BitUtils.IsFlag(param.State, Constant.BookingFragmentByTrip.BookAgainFromHistory))
+            else if (BitUtils.IsFlag(param.State, Storage.Constant.BookingFragmentByTrip.BookAgainFromHistory))
             {
                 BookingFragmentProcessNone = new BookingConfirmOfXtProcessBookAgainFromHistory(this);
             }

@@ -54,7 +54,7 @@ namespace Shared.Business.PartnerComponents.CynoVan.Book
             activeBooked.ResetDstAddress2();
             activeBooked.ResetVehiclePrice();
 
-            ShowBookingFragment(new BookingFragmentParam(Constant.BookingFragmentByTrip.BackFormConfirm));
+            ShowBookingFragment(new BookingFragmentParam(Storage.Constant.BookingFragmentByTrip.BackFormConfirm));
             return true;
         }
     }

@@ -3,23 +3,20 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Shared.Business.Api;
 using Shared.Business.Components.Home.Book;
-using Shared.Business.Components.Home.Component;
 using Shared.Business.Components.Home.Confirm.BookSchedule;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Components.Search;
-using Shared.Business.Components.Work;
 using Shared.Business.Config;
 using Shared.Business.Form;
 using Shared.Business.Models;
-using Shared.Business.Models.Extentions;
 using Shared.Business.Resources;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Constant;
 using Shared.Business.Storage.Dao;
 using Shared.Business.Utilities;
+using Shared.Connect.Constant;
 using Shared.Connect.Controller;
 using Shared.Connect.Controller.OrderTrip;
 using Shared.Connect.Model;
@@ -35,11 +32,6 @@ using Color = Xamarin.Forms.Color;
 
 namespace Shared.Business.Components.Home.Confirm
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class ConfirmFragment : MainGrid
-    {
-    }
-
     public class ConfirmFragmentViewModel : MainViewModel, IConfirmBookingProcess
     {
         private string _textBookTaxiBtn = Strings.BookTaxiBtn;
@@ -493,6 +485,7 @@ namespace Shared.Business.Components.Home.Confirm
     public class ConfirmIconTextViewModel : ViewViewModel<string>
     {
         private string _text;
+        private Color _textColor;
         
         public string Text
         {

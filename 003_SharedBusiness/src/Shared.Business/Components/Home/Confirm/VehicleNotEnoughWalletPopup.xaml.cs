@@ -5,9 +5,6 @@ using Shared.Core.Dialog;
 using Shared.Core.Extender;
 using Shared.Core.Resources;
 using Shared.Core.Widget;
-using Shared.Data.Model.Customer;
-using Shared.Data.Model.Driver;
-using Shared.Data.Model.OrderTrip;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -27,7 +24,7 @@ namespace Shared.Business.Components.Home.Confirm
         {
             if (param.Prices?.Empty() ?? true)
             {
-                Toast.Show(Resources.Strings.VehicleNotExistNotWallet, ToastDuration.Long);
+                Toast.Show(Business.Resources.Strings.VehicleNotExistNotWallet, ToastDuration.Long);
             }
             else await LfPopupPage.Show(new VehicleNotEnoughWalletPopup(param));
         }

@@ -3,6 +3,8 @@ using FFImageLoading.Forms;
 using Shared.Business.Components;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Resources;
+using Images = Shared.Business.Resources.Images;
+using Strings = Shared.Business.Resources.Strings;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Dao;
 using Shared.Business.Utilities;

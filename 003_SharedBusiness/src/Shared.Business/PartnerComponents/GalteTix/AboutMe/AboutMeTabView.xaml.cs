@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Syncfusion.XForms.AvatarView;
-using Shared.Core.Extensions;
 using Shared.Core.Resources;
 using FFImageLoading.Forms;
 using Shared.Core.Widget;

@@ -2,14 +2,9 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using Shared.Business.Interface;
 using Shared.Connect;
-using Shared.Connect.API;
-using Shared.Connect.Method;
 using Shared.Core;
 using Shared.Core.Extender;
-using Shared.Core.Method;
-using Shared.Core.Module;
 using Shared.Core.Widget;
 
 namespace Shared.Business.PartnerComponents.GalteTix.AboutMe

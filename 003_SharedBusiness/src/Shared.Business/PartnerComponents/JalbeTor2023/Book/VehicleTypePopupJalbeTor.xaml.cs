@@ -1,12 +1,10 @@
 using FFImageLoading.Forms;
 using Rg.Plugins.Popup.Pages;
 using Shared.Business.Components.Home.Confirm;
-using Shared.Business.Components.Popups;
 using Shared.Core.Extender;
 using Shared.Core.Resources;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using ConfirmVM = Shared.Business.Components.Home.Confirm.ConfirmVM;
 using Shared.Business.Popups;
 
 namespace Shared.Business.PartnerComponents.JalbeTor2023.Book

@@ -35,7 +35,7 @@ namespace Shared.Business.Components.Notify {
             await new CustomerNewsController().OnSubscribe(new ArticleRequest {
                 CompanyId = 0,
                 PhoneNumber = SessionStore.User.Phone,
-                LastSyncTime = Preference.SharedCache.LastSyncTime
+                LastSyncTime = Storage.Preference.SharedCache.LastSyncTime
             })
             .IsNoResult(response => response.Articles.Count == 0).OnNoResult(response => {
                 SetNoResult(Strings.CustomerNewsEmpty);

@@ -11,7 +11,6 @@ using Shared.Business.Storage.Preference;
 using Shared.Connect.Constant;
 using Shared.Connect.Controller.Account;
 using Shared.Connect.Controller.Account.Model;
-using Shared.Connect.Controller.Media.Model;
 using Shared.Connect.Http;
 using Shared.Core.Constant;
 using Shared.Core.Dependency;

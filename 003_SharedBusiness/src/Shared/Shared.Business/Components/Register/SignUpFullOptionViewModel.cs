@@ -2,21 +2,14 @@ using System;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using Shared.Business.Components.Account;
-using Shared.Business.Components.Summary;
-using Shared.Business.Constants;
 using Shared.Business.Languages;
 using Shared.Business.Resources;
-using Shared.Connect.Login;
 using Shared.Core.Constant;
 using Shared.Core.Dependency;
 using Shared.Core.Dialog;
 using Shared.Core.Extender;
 using Shared.Core.Utilities;
 using Shared.Core.Widget.datepicker;
-using Shared.Core.Widget.entry;
-using Shared.Core.Widget.radiobutton;
-using Shared.Connect.User;
-using Shared.Data.User.Model.Response;
 
 namespace Shared.Business.Components.Register
 {

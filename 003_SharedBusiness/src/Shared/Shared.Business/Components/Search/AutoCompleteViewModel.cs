@@ -11,6 +11,7 @@ using Shared.Business.Components.Search.Google;
 using Shared.Business.Components.Search.VietMap;
 using Shared.Business.Models;
 using Shared.Business.Resources;
+using Colors = Shared.Business.Resources.Colors;
 using Shared.Core;
 using Shared.Core.Extender;
 using Shared.Core.Log;

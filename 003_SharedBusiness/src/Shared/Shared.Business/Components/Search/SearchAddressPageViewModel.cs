@@ -1,5 +1,4 @@
 using Shared.Business.Base;
-using Shared.Business.Components.Main;
 using Shared.Business.Components.Search.Google;
 using Shared.Business.Config;
 using Shared.Business.Models;
@@ -163,9 +162,9 @@ namespace Shared.Business.Components.Search
         {
             ViewKind = new SearchPageKindViewModel(FavoriteSearch.None)
             {
-                Title = Param.Source == SearchPageParamSource.ADDRESS1 ?
+                Title = Param.Source == SourceSearch.From ?
                     Strings.BookAddressFrom : Strings.BookAddressTo,
-                PlaceHolder = Param.Source == SearchPageParamSource.ADDRESS1 ?
+                PlaceHolder = Param.Source == SourceSearch.From ?
                     Strings.SSearchFromTitle : Strings.SSearchToTitle
             };
         }
@@ -491,6 +490,7 @@ namespace Shared.Business.Components.Search
         }
 
         private string _addressDisplay;
+        private Color _starColor;
         public string Icon
         {
             get => _icon;

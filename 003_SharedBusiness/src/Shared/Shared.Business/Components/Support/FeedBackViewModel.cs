@@ -1,5 +1,4 @@
 using System;
-using Shared.Business.Components.Help.Page;
 using Shared.Business.Config;
 using Shared.Business.Resources;
 using Shared.Business.Storage;

@@ -11,7 +11,6 @@ using Shared.Core.Log;
 using Shared.Core.Utilities;
 using SQLite;
 using Xamarin.Essentials;
-using Shared.Business.Storage.Entity;
 
 namespace Shared.Business.Storage.SQLiteMigrate
 {

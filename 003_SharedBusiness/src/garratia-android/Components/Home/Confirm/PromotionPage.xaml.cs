@@ -1,13 +1,12 @@
 using Shared.Core.Converter;
-using Shared.Core.Message;
+using Shared.Core.Extender;
 using Shared.Core.Widget;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 using Syncfusion.XForms.Border;
 using Syncfusion.ListView.XForms;
-using Shared.Connect.Response.Promotion;
-using Shared.Data.Persistent.Promotion.Item;
 using Xamarin.Forms.Internals;
+using Xamarin.Forms.Xaml;
 
 namespace Shared.Business.Components.Home.Confirm
 {
@@ -17,6 +16,12 @@ namespace Shared.Business.Components.Home.Confirm
 		public PromotionPage()
 		{
 			InitializeComponent();
+		}
+
+		public PromotionPage(PromotionPageParam param)
+		{
+			this.InitializeComponent ();
+			this.BindingContext.CastObject<PromotionPageViewModel>().UpdateParams(param);
 		}
 
 		private void InitializeComponent()

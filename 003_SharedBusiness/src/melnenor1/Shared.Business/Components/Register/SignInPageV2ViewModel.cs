@@ -1,4 +1,3 @@
-using Shared.Business.Components.Auth.Login;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
 

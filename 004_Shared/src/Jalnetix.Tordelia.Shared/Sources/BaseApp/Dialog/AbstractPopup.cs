@@ -205,9 +205,9 @@ namespace Shared.Core.Dialog
             }
         }
 
-        public void ShowAsync()
+        public Task ShowAsync()
         {
-            Task.Run(async () =>
+            return Task.Run(async () =>
             {
                 if (!IsAndroid)
                 {

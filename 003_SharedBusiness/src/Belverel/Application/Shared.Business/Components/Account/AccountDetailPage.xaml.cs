@@ -1,11 +1,7 @@
-using Shared.Business.Components.Popup;
 using Shared.Business.Resources;
 using Shared.Connect;
-using Shared.Core.Extension;
 using Shared.Core.Resources;
-using Shared.Core.Utils;
 using Shared.Core.Widget;
-using Shared.Data.Models;
 using Syncfusion.XForms.AvatarView;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -5,6 +5,8 @@ using Shared.Business.Languages;
 using Shared.Business.Models;
 using Shared.Business.PartnerComponents.JalbeTor2023.Notify;
 using Shared.Business.Resources;
+using Images = Shared.Business.Resources.Images;
+using Strings = Shared.Business.Resources.Strings;
 using Shared.Business.Storage;
 using Shared.Core.Dependency;
 using Shared.Core.Extender;

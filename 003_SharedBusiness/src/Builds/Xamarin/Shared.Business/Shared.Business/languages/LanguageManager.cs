@@ -1,12 +1,13 @@
 using Xamarin.Forms;
 using Shared.Business.Config;
 using Shared.Business.Storage;
-using Shared.Business.Services;
 using System.Collections.Generic;
 using Shared.Core.Resources;
 using Shared.Core.Constant;
 using System.Linq;
 using Shared.Business.Resources;
+using Images = Shared.Business.Resources.Images;
+using Strings = Shared.Business.Resources.Strings;
 using Shared.Core.MVVM;
 using System;
 

@@ -5,7 +5,6 @@ using Shared.Core.Converter;
 using Shared.Business.Resources;
 using Shared.Core.Resources;
 using Shared.Core.Extender;
-using Shared.Data.Models;
 
 namespace Shared.Business.Components.Home.Confirm.BookOtherUser
 {

@@ -13,6 +13,7 @@ using Shared.Business.Models;
 using Shared.Business.Models.Extender;
 using Shared.Business.Popups;
 using Shared.Business.Resources;
+using Images = Shared.Business.Resources.Images;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Constant;

@@ -25,7 +25,6 @@ using Shared.Business.Components.History.HistoryOrders;
 using Shared.Business.Config;
 using Shared.Business.Storage;
 using Shared.Connect.Controller.ApiHistory;
-using Shared.Business.Components.Home.Booking;
 using Xamarin.CommunityToolkit.Effects;
 using Rg.Plugins.Popup.Pages;
 

@@ -8,7 +8,6 @@ using Shared.Connect.Controller;
 using Shared.Connect.Controller.Core;
 using Shared.Connect.Http.Core;
 using Shared.Core;
-using Shared.Core.Base;
 using Shared.Core.Constant;
 using Shared.Core.Dialog;
 using Shared.Core.Extender;

@@ -8,6 +8,7 @@ using Shared.Business.Components.Home.Main;
 using Shared.Business.Form;
 using Shared.Business.Models;
 using Shared.Business.Resources;
+using Shared.Business.Storage.Constant;
 using Shared.Business.Utilities;
 using Shared.Connect.Constant;
 using Shared.Connect.Controller.OrderTrip;

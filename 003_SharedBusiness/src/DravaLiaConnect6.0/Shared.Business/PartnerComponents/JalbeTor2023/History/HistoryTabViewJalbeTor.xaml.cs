@@ -1,8 +1,6 @@
 using Rg.Plugins.Popup.Services;
 using Shared.Business.Components;
 using Shared.Business.Components.History;
-using Shared.Business.Components.Preference;
-using Shared.Business.Manager;
 using Shared.Core.Extender;
 using Shared.Core.Helper;
 using Xamarin.Forms;

@@ -4,6 +4,7 @@ using Shared.Business.Components.Home.Confirm;
 using Shared.Business.Resources;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
+using Shared.Connect.Controller.OrderTrip;
 using Shared.Core;
 using Shared.Core.MVVM;
 

@@ -98,14 +98,14 @@ namespace Shared.Business.Components.Home.Confirm.BookOtherUser
         {
             try
             {
-                var permissions = await Permissions.CheckStatusAsync<Permissions.ContactsRead>();
+                var permissions = await Xamarin.Essentials.Permissions.CheckStatusAsync<Xamarin.Essentials.Permissions.ContactsRead>();
                 if (permissions == PermissionStatus.Granted)
                 {
                     PickContactAsync();
                     return;
                 }
 
-                var permissionsRequest = await Permissions.RequestAsync<Permissions.ContactsRead>();
+                var permissionsRequest = await Xamarin.Essentials.Permissions.RequestAsync<Xamarin.Essentials.Permissions.ContactsRead>();
                 if (permissionsRequest == PermissionStatus.Granted)
                 {
                     PickContactAsync();

@@ -15,8 +15,8 @@ using Location = Xamarin.Essentials.Location;
 using Pin = Xamarin.Forms.GoogleMaps.Pin;
 using Position = Xamarin.Forms.GoogleMaps.Position;
 using JImage = Shared.Core.Widget.JImage;
+using Map = Xamarin.Forms.GoogleMaps.Map;
 using Shared.Core.Log;
-using Shared.Core.MapUtils;
 
 namespace Shared.Business.Components.Home.Main.Maps
 {

@@ -1,7 +1,5 @@
-using Shared.Business.Student;
 using System.Linq;
 using Shared.Business.Form;
-using Shared.Business.Dashboard;
 
 namespace Shared.Business.PartnerComponents.JalbeTor2023.Dashboard
 {

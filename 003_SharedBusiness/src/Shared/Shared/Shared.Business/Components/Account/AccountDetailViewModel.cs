@@ -14,17 +14,17 @@ using Shared.Core.Utilities;
 using Shared.Business.Base;
 using Shared.Business.Config;
 using Shared.Business.Resources;
+using FontFamilyCore = Shared.Business.Resources.FontFamilyCore;
+using Images = Shared.Business.Resources.Images;
+using Strings = Shared.Business.Resources.Strings;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
-using Shared.Business.Storage.EventMessages;
 using Shared.Business.Utilities;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
-using Shared.Core.Connect.Http;
 using Shared.Connect.Controller.Core;
 using Shared.Business.Storage.Dao;
-using Shared.Core.Connect.Http.Catches;
 
 namespace Shared.Business.Components.Account
 {

@@ -4,11 +4,11 @@ using Shared.Core.Resources;
 
 namespace Shared.Business.Resources
 {
-    public class StringExtended : Strings
+    public class StringExtended : Shared.Core.Resources.Strings
     {
         public static string AppName => CoreStore.Current.AppName;
 
-        public static string GetString(string keyName, string vn, string en, string zh)
+        public static string GetString(string keyName, string vn = null, string en = null, string zh = null)
         {
             var text = GetLanguageString(keyName, vn, en, zh);
             if (string.IsNullOrWhiteSpace(text))

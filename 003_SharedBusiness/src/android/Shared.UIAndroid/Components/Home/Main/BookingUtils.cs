@@ -6,11 +6,11 @@ using Shared.Business.Components.Home.Confirm;
 using Shared.Business.Components.Home.Main.Maps;
 using Shared.Business.Components.Search;
 using Shared.Business.Config;
-using Shared.Business.Constant;
-using Shared.Business.Dao;
 using Shared.Business.Form;
 using Shared.Business.Models;
 using Shared.Business.Resources;
+using Colors = Shared.Business.Resources.Colors;
+using Strings = Shared.Business.Resources.Strings;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Constant;
@@ -21,12 +21,9 @@ using Shared.Connect.Constant;
 using Shared.Connect.Controller;
 using Shared.Connect.Controller.Core;
 using Shared.Connect.Controller.OrderTrip;
-using Shared.Connect.Controller.Search;
 using Shared.Connect.Controller.Wallet;
 using Shared.Connect.Http;
 using Shared.Connect.Model;
-using Shared.Connect.Util;
-using Shared.Core.Base;
 using Shared.Core.Constant;
 using Shared.Core.Dialog;
 using Shared.Core.Extender;
@@ -39,7 +36,7 @@ using Images = Shared.Business.Resources.Images;
 using CoreImages = Shared.Core.Resources.Images;
 
 namespace Shared.Business.Components.Home.Main {
-    public static class BookingUtils {
+    public static partial class BookingUtils {
         public static readonly IDictionary<CarTypeIconIndex, string> MapCarIcon = new Dictionary<CarTypeIconIndex, string> {
             {CarTypeIconIndex.IcCarTracking,   Images.IcCarTracking      },
             {CarTypeIconIndex.IcCarTracking1,  Images.IcCarTracking      },
@@ -73,7 +70,7 @@ namespace Shared.Business.Components.Home.Main {
 
         #region Estimate
 
-        public static int CalcMovingTime(double minDistance) {
+        public static int CalcMovingTime(this double minDistance) {
             var landmark = SessionStore.ActiveBooked.GetLandmark();
             if (landmark == null) {
                 landmark = new Landmark();
@@ -209,7 +206,7 @@ namespace Shared.Business.Components.Home.Main {
             return hsk;
         }
 
-        public static string GetIconBySeatNumber(int vehicleId) {
+        public static string GetIconBySeatNumber(this int vehicleId) {
             var seatNumber = GetSeatNumber(vehicleId);
             if (seatNumber == 2) {
                 return CoreImages.IcMotorbikeType;

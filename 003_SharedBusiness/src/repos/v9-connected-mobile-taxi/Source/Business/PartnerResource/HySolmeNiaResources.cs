@@ -4,6 +4,7 @@ using Shared.Core.MVVM;
 using Shared.Core.Resources;
 using Shared.Business.Config;
 using Shared.Business.Resources;
+using Images = Shared.Business.Resources.Images;
 using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;
 

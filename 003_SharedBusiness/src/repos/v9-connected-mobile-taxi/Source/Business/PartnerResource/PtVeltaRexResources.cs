@@ -1,6 +1,5 @@
 using Shared.Business.Config;
 using Shared.Business.Storage;
-using Shared.Business.ViewModels;
 using Shared.Connect.Constant;
 using Shared.Core.Resources;
 using Xamarin.Forms;

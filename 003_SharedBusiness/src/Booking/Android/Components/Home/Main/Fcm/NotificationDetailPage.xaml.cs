@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Shared.Business.Components.History.Landing;
 using Shared.Business.Models.Extender;
 using Shared.Business.Utilities;
 using ToastDuration = Shared.Core.Constant.ToastDuration;
@@ -18,9 +17,6 @@ namespace Shared.Business.Components.Home.Main.Fcm
  using Core.Extender;
  using Core.Log;
  using Core.Dialog;
- using Core.Dialog.Base;
- using Http.Core;
- using Models.Bo;
  using Form;
  using History;
  using Branch;
@@ -32,11 +28,9 @@ namespace Shared.Business.Components.Home.Main.Fcm
  using Storage.Constant;
  using Storage.Dao;
  using Branch.Delivery;
- using Booked.Form;
  using Xamarin.Essentials;
  using Xamarin.Forms;
  using Xamarin.Forms.GoogleMaps;
- using FragmentBilling = Connect.Http.ApiHistory.FragmentBilling;
 
     public partial class NotificationDetailPage : LfContentPage
     {

@@ -1,5 +1,4 @@
 using Shared.Connect.Controller.Core;
-using Shared.Core.Object;
 
 namespace Shared.Business.GetWay
 {

@@ -1,4 +1,3 @@
-using Shared.Business.Components.Common;
 using Shared.Business.Components.Home.Main.Maps;
 using Shared.Core.Extender;
 using Shared.Core.Widget;

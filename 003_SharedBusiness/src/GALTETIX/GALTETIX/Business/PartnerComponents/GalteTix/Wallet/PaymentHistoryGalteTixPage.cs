@@ -3,6 +3,8 @@ using System.Drawing;
 using System.Linq;
 using System.Threading.Tasks;
 using Shared.Business.Resources;
+using Colors = Shared.Business.Resources.Colors;
+using Strings = Shared.Business.Resources.Strings;
 using Shared.Connect.Controller.BaseRequest;
 using Shared.Connect.Controller.Core;
 using Shared.Connect.Controller.Wallet;

@@ -5,15 +5,8 @@ using Xamarin.Forms.Xaml;
 using Syncfusion.SfBusyIndicator.XForms;
 using Syncfusion.XForms.Border;
 using Shared.Core.UI;
-using Shared.Core.Common;
-using Shared.Business.Object.Dcom;
-using Shared.Business.Data.Adapter;
-using Shared.Business.Message.Dcom;
-using Shared.Business.Message.Core;
-using Shared.Business.Object;
 using Shared.Business.Resources;
 using System.Runtime.CompilerServices;
-using Shared.Business.Data.Sync;
 using Newtonsoft.Json;
 using Shared.Core.Helper;
 
@@ -48,7 +41,7 @@ namespace Shared.Business.Components.Branch.DeliveryMulti
             return null;
         }
 
-        private View CreateOrderItemView()
+        internal View CreateOrderItemView()
         {
             var root = new StackLayout { Padding = new Thickness(5, 5, 5, 5) };
 

@@ -4,6 +4,7 @@ using Shared.Business.Components.Home.Book.HowSrcAddress;
 using Shared.Business.Components.Home.Confirm;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Form;
+using Shared.Business.PartnerComponents.JalbeTor;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Constant;

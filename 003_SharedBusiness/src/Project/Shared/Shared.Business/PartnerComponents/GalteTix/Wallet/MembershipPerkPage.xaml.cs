@@ -4,7 +4,6 @@ using Shared.Business.Form;
 using Shared.Business.Resources;
 using Shared.Business.Storage;
 using Shared.Connect.Controller.Core;
-using Shared.Connect.Controller.Http;
 using Shared.Connect.Controller.Wallet;
 using Shared.Connect.Http.Core;
 using Shared.Core.Extender;

@@ -11,7 +11,6 @@ using Shared.Connect.Model;
 using Shared.Core.Extender;
 using Shared.Core.Log;
 using Shared.Core.Model;
-using Shared.Core.Utils;
 using Shared.Core.Widget;
 using System;
 using System.Collections.Generic;

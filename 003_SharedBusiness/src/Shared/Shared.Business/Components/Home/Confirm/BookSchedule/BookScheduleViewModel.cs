@@ -8,7 +8,6 @@ using Shared.Business.Utilities;
 using Shared.Connect.Constant;
 using Shared.Connect.Http.ApiSchedule;
 using Shared.Connect.Model;
-using Shared.Connect.Model.Vehicle;
 using Shared.Core.Dialog;
 using Shared.Core.Extender;
 using Shared.Core.MVVM;
@@ -69,7 +68,7 @@ namespace Shared.Business.Components.Home.Confirm.BookSchedule
             };
 
             double seconds = DateTimeExtender.CurrentSeconds(BookScheduleDate);
-            request.CatchedTime = seconds;
+            request.CatchedTime = (long)seconds;
             request.FromAddress = new Address()
             {
                 Lat = activeBooked.SrcAddress.Lat,

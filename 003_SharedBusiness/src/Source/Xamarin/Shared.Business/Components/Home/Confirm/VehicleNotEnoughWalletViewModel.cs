@@ -4,10 +4,10 @@ using Shared.Business.Components.Home.Main;
 using Shared.Business.Form;
 using Rg.Plugins.Popup.Services;
 using Shared.Business.Resources;
+using Strings = Shared.Business.Resources.Strings;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
 using Shared.Connect.Controller.OrderTrip;
-using Shared.Connect.DataStore;
 using Shared.Core.Extender;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;
@@ -76,6 +76,7 @@ namespace Shared.Business.Components.Home.Confirm
         private string _priceEstimate;
         private string _vehicleName;
         private string _vehicleImage;
+        private Color _tintColor;
 
         public string PriceEstimate
         {
@@ -102,6 +103,10 @@ namespace Shared.Business.Components.Home.Confirm
         public bool IsVisibleAlert { get; set; }
 
         public TextDecorations TextDecorations { get; set; }
+
+        public Color TextColor { get; set; }
+
+        public Color UnitColor { get; set; }
 
         public new Color TintColor
         {

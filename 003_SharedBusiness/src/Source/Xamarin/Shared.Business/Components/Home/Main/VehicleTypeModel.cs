@@ -26,6 +26,7 @@ namespace Shared.Business.Components.Home.Confirm
         private bool _isVisibleCostDetail;
         private bool _isPriceRange;
         private bool _isHaveIncreasePrice;
+        private Color _tintColor;
 
         public LabelLabelViewModel<string, string, double> PriceEstimate
         {

@@ -13,6 +13,7 @@ using Shared.Core.Dialog;
 using Shared.Core.Extender;
 using Shared.Core.MVVM;
 using Syncfusion.DataSource.Extensions;
+using FunctionalExtensions = Syncfusion.DataSource.Extensions.FunctionalExtensions;
 using Syncfusion.ListView.XForms;
 using System;
 using System.Collections.Generic;
@@ -61,6 +62,7 @@ namespace Shared.Business.Components.Home.Rating
         }
 
         private double _heightRateList;
+        private Color _ratingColor;
         public double HeightRateList
         {
             get => _heightRateList;
@@ -288,6 +290,8 @@ namespace Shared.Business.Components.Home.Rating
         public int FeedbackTypeId { get; set; }
         public string NameVi { get; set; }
         public string NameEn { get; set; }
+        private Color _color;
+        private Color _textColor;
 
         public RatingModel()
         {

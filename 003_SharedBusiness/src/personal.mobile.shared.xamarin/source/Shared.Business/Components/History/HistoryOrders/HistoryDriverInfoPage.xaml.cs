@@ -1,6 +1,5 @@
 using Shared.Connect.Controller.ApiHistory;
 using Shared.Core.Extender;
-using Shared.Core.Utils;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -9,10 +9,8 @@ using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Constant;
 using Shared.Business.Storage.Dao;
-using Shared.Core.AppSetting;
 using Shared.Connect.Controller;
 using Shared.Connect.Controller.Core;
-using Shared.Connect.Controller.FareProcessor;
 using Shared.Connect.Http;
 using Shared.Connect.Http.Core;
 using Shared.Core.Constant;
@@ -25,7 +23,6 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using ItemTappedEventArgs = Syncfusion.ListView.XForms.ItemTappedEventArgs;
 using Shared.Business.Resources;
-using Shared.Business.Utils;
 
 namespace Shared.Business.PartnerComponents.JalbeTor2023.Rating {
     public class RatingMainGridViewModel : MainViewModel {

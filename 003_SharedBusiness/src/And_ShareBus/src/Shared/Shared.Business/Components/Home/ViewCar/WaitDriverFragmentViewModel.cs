@@ -10,6 +10,8 @@ using Shared.Core.Widget;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Storage;
 using Shared.Business.Resources;
+using Colors = Shared.Business.Resources.Colors;
+using Strings = Shared.Business.Resources.Strings;
 using Shared.Business.Utilities;
 
 namespace Shared.Business.Components.Home.ViewCar

@@ -3,15 +3,9 @@ using Xamarin.Forms.Xaml;
 using Xamarin.Forms.GoogleMaps;
 using Shared.Business.Components.Home.Confirm;
 using Shared.Core.Extender;
-using Shared.Core.Util;
 using Shared.Core.Widget;
-using Shared.Business.Components.Home.Home;
 using Shared.Connect;
-using Shared.Connect.Message;
 using Shared.Core;
-using Shared.Core.Contract.Local;
-using Shared.Core.UI.View;
-using Shared.Core.Interface.View;
 
 namespace Shared.Business.Components.Branch.Delivery
 {

@@ -5,15 +5,16 @@ using System;
 using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;
+using Xamarin.Forms.Xaml;
 using Shared.Business.Resources;
 using System.Collections.Generic;
 using FFImageLoading;
 using System.Threading.Tasks;
 using Shared.Connect.Controller.Core;
-using static Shared.Business.BookingUtils;
+using static Shared.Business.Components.Home.Main.BookingUtils;
 using Xamarin.Essentials;
-using static Shared.Core.Extender.TaskExtender;
 using Shared.Business.Components.Home.Main.Maps.AndroidMap;
+using Map = Xamarin.Forms.GoogleMaps.Map;
 
 namespace Shared.Business.Components.Home.Main.Maps
 {
@@ -583,10 +584,10 @@ namespace Shared.Business.Components.Home.Main.Maps
 
                     { //new vehicle
                         var vehiclePin = MapManager.DrawVehicleMarker(
-                            icon: IcOnMap(carNear.CarType),
+                            iconName: IcOnMap(carNear.CarType),
                             position: new Position(carNear.Lat, carNear.Lng),
-                            source: BookingConfig.IsInfoWindowPlate ? carNear.VehiclePlate : string.Empty,
-                            tagId: carNear.VehiclePlate);
+                            id: BookingConfig.IsInfoWindowPlate ? carNear.VehiclePlate : string.Empty,
+                            tag: carNear.VehiclePlate);
 
                         if (vehiclePin != null)
                         {
@@ -678,10 +679,10 @@ namespace Shared.Business.Components.Home.Main.Maps
             };
 
             var vehiclePin = MapManager.DrawVehicleMarkerByResource(
-                icon: RequestIcon(carNear.CarType),
+                resource: RequestIcon(carNear.CarType),
                 position: new Position(carNear.Lat, carNear.Lng),
-                source: BookingConfig.IsInfoWindowPlate ? carNear.VehiclePlate : string.Empty,
-                tagId: pinTag);
+                id: BookingConfig.IsInfoWindowPlate ? carNear.VehiclePlate : string.Empty,
+                tag: pinTag);
 
             if (vehiclePin != null)
             {

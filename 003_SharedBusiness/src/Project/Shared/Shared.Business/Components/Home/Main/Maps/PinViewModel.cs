@@ -16,6 +16,8 @@ namespace Shared.Business.Components.Home.Main.Maps
 
         public string Label { get; set; }
 
+        public Color TinColor { get; set; }
+
         public void RemoveMarker(Map mapView)
         {
 

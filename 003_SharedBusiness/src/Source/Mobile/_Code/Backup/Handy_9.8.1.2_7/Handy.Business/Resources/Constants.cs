@@ -1,4 +1,3 @@
-using Shared.Business.Constant;
 using Shared.Core.Extender;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;

@@ -5,6 +5,8 @@ using Shared.Business.Components.Home.Main;
 using Shared.Business.Components.Home.Main.Maps;
 using Shared.Business.Config;
 using Shared.Business.Resources;
+using Colors = Shared.Business.Resources.Colors;
+using Images = Shared.Business.Resources.Images;
 using Shared.Business.Storage;
 using Shared.Business.Utilities;
 using Shared.Connect.Controller.ApiHistory;

@@ -1,8 +1,6 @@
 using System;
 using Shared.Business.Components.Home.Book;
 using Shared.Business.Components.Home.Main;
-using Shared.Business.PartnerComponents.JalbeTor2023.Main;
-using Shared.Business.PartnerComponents.JalbeTor2023.Payment;
 using Shared.Core.Extender;
 using Xamarin.Forms.Xaml;
 

@@ -1,0 +1,9 @@
+namespace Shared.Business.Config
+{
+    /// <summary>
+    /// A config object read from a JSON setting (ConfigParam.GetMapJsonObj) and kept in memory
+    /// </summary>
+    public interface IConstant
+    {
+    }
+}

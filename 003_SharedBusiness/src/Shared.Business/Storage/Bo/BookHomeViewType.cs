@@ -1,0 +1,11 @@
+namespace Shared.Business.Storage.Bo
+{
+    /// <summary>
+    /// Alert shown on the booking view; default (0) means the place is supported
+    /// </summary>
+    public enum BookHomeViewType
+    {
+        LandmarkNotSupport = 1,
+        CarTypeViewOnly = 2
+    }
+}

@@ -1,0 +1,10 @@
+namespace Shared.Business.Storage.Bo
+{
+    /// <summary>
+    /// InitBook's BookTripType
+    /// </summary>
+    public enum BookType
+    {
+        Normal = 0
+    }
+}

@@ -1,0 +1,10 @@
+namespace Shared.Business.Storage.Bo
+{
+    /// <summary>
+    /// Geography sent in InitBook when the booking has no landmark
+    /// </summary>
+    public enum GeoType
+    {
+        Inside = 0
+    }
+}
