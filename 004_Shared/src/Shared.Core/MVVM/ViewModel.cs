@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Shared.Core.Dialog;
 using Shared.Core.Utilities;
@@ -10,6 +11,11 @@ namespace Shared.Core.MVVM
     public class ViewModel : BindableBase
     {
         private string _title;
+
+        /// <summary>
+        /// Id of the page the view model is bound to (set by LfContentPage)
+        /// </summary>
+        public Guid Id { get; set; }
 
         public string Title
         {

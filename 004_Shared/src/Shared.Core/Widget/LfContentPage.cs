@@ -32,6 +32,15 @@ namespace Shared.Core.Widget
             return true;
         }
 
+        protected override void OnBindingContextChanged()
+        {
+            base.OnBindingContextChanged();
+            if (ViewModel != null)
+            {
+                ViewModel.Id = Id;
+            }
+        }
+
         protected override void OnAppearing()
         {
             base.OnAppearing();

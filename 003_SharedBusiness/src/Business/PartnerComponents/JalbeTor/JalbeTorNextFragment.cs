@@ -13,6 +13,7 @@ using Shared.Connect.Tcp.Reader;
 using Shared.Connect.Tcp.Writer;
 using Shared.Core.Extender;
 using Shared.Core.MVVM;
+using Xamarin.Forms;
 
 namespace Shared.Business.PartnerComponents.JalbeTor
 {

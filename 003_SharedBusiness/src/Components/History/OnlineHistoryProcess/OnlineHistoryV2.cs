@@ -8,6 +8,7 @@ using Shared.Connect.Http.ApiHistory;
 using Shared.Connect.Http.Core;
 using Shared.Core.Log;
 using Shared.Core.MVVM;
+using Shared.Core.Widget;
 using Syncfusion.DataSource.Extensions;
 
 namespace Shared.Business.Components.History

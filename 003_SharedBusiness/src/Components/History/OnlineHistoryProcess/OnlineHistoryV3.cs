@@ -11,6 +11,7 @@ using Shared.Connect.Http.Core;
 using Shared.Core.Extender;
 using Shared.Core.Log;
 using Shared.Core.MVVM;
+using Shared.Core.Widget;
 using Syncfusion.DataSource.Extensions;
 
 namespace Shared.Business.Components.History

@@ -8,7 +8,7 @@ using Shared.Core.Utilities;
 
 namespace Shared.Business.Components.MemberCard
 {
-    public class HistoryPaymentCardViewModel : ViewViewModel<HistoryPaymentCardV3>
+    public partial class HistoryPaymentCardViewModel : ViewViewModel<HistoryPaymentCardV3>
     {
         public string DriverName { get; set; }
         public string VehiclePlate { get; set; }

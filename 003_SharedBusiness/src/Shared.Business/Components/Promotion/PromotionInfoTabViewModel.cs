@@ -24,13 +24,18 @@ namespace Shared.Business.Components.Promotion
             get => _selectedIndex;
             set
             {
+                var previous = _selectedIndex;
                 if (!SetProperty(ref _selectedIndex, value))
                 {
                     return;
                 }
 
                 SelectedChanged?.Invoke(value);
-                SelectedTab?.Update();
+                if (previous >= 0)
+                {
+                    // A switch by the user; the first list is loaded by the tab's reload.
+                    SelectedTab?.Update();
+                }
             }
         }
 

@@ -116,7 +116,7 @@ namespace Shared.Business.Components.Register
         /// <summary>
         /// Hàm thực hiện đăng ký (V5)
         /// </summary>
-        public static async Task DoRegisterV5(User newUser, Action<RegisterV5Response, string, User> action, ActionCommandType commandType)
+        public static async Task DoRegisterV5(User newUser, Action<RegisterV5Response, string, User> action, ActionCommandType commandType = ActionCommandType.Add)
         {
             var uuid = SharedCache.RegisterUuid;
             if (string.IsNullOrEmpty(uuid)) // Tạo ra device key nếu cần thiết
@@ -380,7 +380,7 @@ namespace Shared.Business.Components.Register
         /// <summary>
         /// Hàm cập nhật vào db
         /// </summary>
-        public static void UpdateUserInDatabase(User user, ActionCommandType type)
+        public static void UpdateUserInDatabase(User user, ActionCommandType type = ActionCommandType.Update)
         {
             if (user.Id > 0 && type == ActionCommandType.Update)
                 UserDao.Update(user);

@@ -15,11 +15,19 @@ namespace Shared.Business.PartnerComponents.JalbeTor
             set => SetProperty(ref _desc, value);
         }
 
+        /// <summary>The company's icon, as the confirm screen binds it.</summary>
+        public string Source => Image;
+
+        /// <summary>The company's name, as the confirm screen binds it.</summary>
+        public string Text => Name;
+
         public FavoriteCompanyModel UpdateWhenSelected(Company company)
         {
             if (company != null)
             {
                 Update(company);
+                OnPropertyChanged(nameof(Source));
+                OnPropertyChanged(nameof(Text));
             }
 
             return this;

@@ -75,7 +75,7 @@ namespace Shared.Business.PartnerComponents.JalbeTor2023.Dashboard
             }
             catch (Exception exception)
             {
-                Log.Logger.Debug(nameof(OnSelectionChanged), exception);
+                Core.Log.Logger.Debug(nameof(OnSelectionChanged), exception);
             }
         }
     }

@@ -304,7 +304,7 @@ namespace Shared.Business.PartnerComponents.GalteTix.Dashboard
                     var tap = new TapGestureRecognizer();
                     tap.SetBinding(TapGestureRecognizer.CommandProperty, nameof(DashboardTabViewGalteTixViewModel.RecommendSlide)
                         + "." +
-                        nameof(RecoItemModel.Command));
+                        "Command");
                     ContentView content = new ContentView()
                     {
                         Margin = new Thickness(10, 0),
@@ -366,7 +366,7 @@ namespace Shared.Business.PartnerComponents.GalteTix.Dashboard
                     tap.SetBinding(TapGestureRecognizer.CommandProperty,
                         nameof(DashboardTabViewGalteTixViewModel.RecommendSlide)
                         + "." +
-                        nameof(AdvertiseModel.Command)
+                        "Command"
                     );
                     ContentView content = new ContentView()
                     {
@@ -425,7 +425,7 @@ namespace Shared.Business.PartnerComponents.GalteTix.Dashboard
                     var tap = new TapGestureRecognizer();
                     tap.SetBinding(TapGestureRecognizer.CommandProperty,
                         nameof(DashboardTabViewGalteTixViewModel.PromotionHighLightList) + "." +
-                        nameof(PromotionHighLightModel.Url)
+                        "Url"
                     );
                     ContentView g = new ContentView()
                     {
@@ -502,7 +502,7 @@ namespace Shared.Business.PartnerComponents.GalteTix.Dashboard
                     );
 
                     var tap = new TapGestureRecognizer();
-                    tap.SetBinding(TapGestureRecognizer.CommandProperty, nameof(PromotionHighLightModel.Url));
+                    tap.SetBinding(TapGestureRecognizer.CommandProperty, "Url");
                     var g = new ContentView
                     {
                         Margin = new Thickness(0, 5),

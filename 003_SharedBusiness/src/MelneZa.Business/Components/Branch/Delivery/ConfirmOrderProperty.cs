@@ -284,5 +284,21 @@ namespace Shared.Business.Components.Branch.Delivery
     public class OrderVehicleType : Shared.Business.Storage.Bo.VehicleType
     {
         public Shared.Connect.Controller.OrderTrip.VehicleWithPriceV3 VehicleWithPriceV3 { set; get; }
+
+        /// <summary>
+        /// Takes every property of the vehicle type
+        /// </summary>
+        public OrderVehicleType MappingByParent(Shared.Business.Storage.Bo.VehicleType parent)
+        {
+            foreach (var property in typeof(Shared.Business.Storage.Bo.VehicleType).GetProperties())
+            {
+                if (property.CanRead && property.CanWrite && property.GetIndexParameters().Length == 0)
+                {
+                    property.SetValue(this, property.GetValue(parent));
+                }
+            }
+
+            return this;
+        }
     }
 }

@@ -18,7 +18,7 @@ namespace Shared.Business.Components.Home.Main
         /// <summary>
         /// Route code of the dashboard's "book for another person" route
         /// </summary>
-        public const string OtherBookRouteCode = "TUYENDATHO";
+        private const string OtherBookRouteCode = "TUYENDATHO";
 
         /// <summary>
         /// Whether the account may book for another person, and edit that person

@@ -11,7 +11,7 @@ namespace Shared.Business.Components.Home.Main
         /// <summary>
         /// Route code of the delivery (goods) route
         /// </summary>
-        public const string DeliveryRouteCode = "SHIP";
+        private const string DeliveryRouteCode = "SHIP";
 
         /// <summary>
         /// The active route sends goods (orders) instead of people

@@ -145,7 +145,7 @@ namespace Shared.Business.Components.Home.Confirm
 				AutoFitMode = AutoFitMode.Height,
 				SelectionMode = Syncfusion.ListView.XForms.SelectionMode.Multiple,
 				SelectionBackgroundColor = primary,
-				ItemTemplate = new DataTemplate(LoadItemTemplate)
+				ItemTemplate = new DataTemplate(CreatePromotionItemView)
 			};
 			listView.SetBinding(SfListView.ItemsSourceProperty, "DataSet");
 			listView.SetBinding(SfListView.TapCommandProperty, "ListViewTapCommand");

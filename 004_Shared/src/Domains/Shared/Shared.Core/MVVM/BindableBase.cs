@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 
 namespace Shared.Core.MVVM
 {
-    public class BindableBase : INotifyPropertyChanged
+    public partial class BindableBase : INotifyPropertyChanged
     {
         protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {

@@ -95,7 +95,7 @@ namespace Shared.Business.PartnerComponents.GalteTix.Dashboard
 
 namespace Shared.Business.PartnerComponents.GalteTix.Dashboard
 {
-    public class DashboardTabViewGalteTixViewModel : Components.Dashboard.DashboardTabViewViewModel
+    public partial class DashboardTabViewGalteTixViewModel : Components.Dashboard.DashboardTabViewViewModel
     {
         #region Private Properties
 

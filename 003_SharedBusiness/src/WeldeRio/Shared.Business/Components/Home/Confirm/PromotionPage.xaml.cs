@@ -248,7 +248,7 @@ namespace Shared.Business.Components.Home.Confirm
             Grid.SetColumn(brandListView, 0);
             Grid.SetColumnSpan(brandListView, 2);
             Grid.SetRow(brandListView, 1);
-            brandListView.SetValue(Layout.PaddingProperty, new Thickness(10, 0));
+            brandListView.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(10, 0));
             brandListView.SetBinding(VisualElement.HeightRequestProperty, new Binding("BrandList.Count", converter: GetConverter("ListHeightRequestConverter")));
             brandListView.SetBinding(VisualElement.IsVisibleProperty, new Binding("BrandList", converter: GetConverter("ListNotEmptyConverter")));
             brandListView.SetBinding(SfListView.ItemsSourceProperty, new Binding("BrandList"));

@@ -4,7 +4,7 @@ using Shared.Connect.Http;
 using Xamarin.Forms;
 
 namespace Shared.Business.PartnerComponents.JalbeTor2023.Rating {
-    public class RatingItemViewModel : BaseViewModel {
+    public partial class RatingItemViewModel : BaseViewModel {
         private bool _isActive; 
 
         public RatingItemViewModel() { }

@@ -25,7 +25,7 @@ using ItemTappedEventArgs = Syncfusion.ListView.XForms.ItemTappedEventArgs;
 using Shared.Business.Resources;
 
 namespace Shared.Business.PartnerComponents.JalbeTor2023.Rating {
-    public class RatingMainGridViewModel : MainViewModel {
+    public partial class RatingMainGridViewModel : MainViewModel {
         public DelegateCommand BackCommand { get; set; }
         public DelegateCommand SendRatingCommand { get; set; }
         public DelegateCommand TappedCommand { get; set; }

@@ -1,0 +1,89 @@
+using Shared.Business.Form;
+using Shared.Core.Resources;
+using Shared.Core.Widget;
+using Xamarin.Forms;
+
+namespace Shared.Business.Components.Home.Confirm
+{
+    /// <summary>
+    /// The confirm step of the home booking page: addresses, vehicle, promotion, note and the booking button
+    /// </summary>
+    public partial class ConfirmFragment
+    {
+        private DateTimePicker DateTimePicker;
+
+        private void InitializeComponent()
+        {
+            BindingContext = new ConfirmFragmentViewModel();
+            VerticalOptions = LayoutOptions.End;
+            DateTimePicker = new DateTimePicker { IsVisible = false };
+
+            var from = new FromAddressLayout { IsVisibleRight = false };
+            from.SetBinding(AddressLayout.TextProperty, "Property.SrcAddressVm.Text");
+            AddTap(from, "Property.SrcAddressVm.Command");
+
+            var to = new ToAddressLayout();
+            to.SetBinding(AddressLayout.TextProperty, "Property.DstAddressVm.Text");
+            AddTap(to, "Property.DstAddressVm.Command");
+
+            var to2 = new ToAddressLayout();
+            to2.SetBinding(AddressLayout.TextProperty, "Property.DstAddressVm2.Text");
+            to2.SetBinding(IsVisibleProperty, "Property.DstAddressVm2.IsVisible");
+            AddTap(to2, "Property.DstAddressVm2.Command");
+
+            var vehicle = Row("ConfirmBookingProperty.ActiveVehicleTypeModel.VehicleName", "ConfirmBookingProperty.ShowVehicleTypes");
+            var price = new Label { FontSize = FontDimen.Medium, FontAttributes = FontAttributes.Bold };
+            price.SetBinding(Label.TextProperty, "ConfirmBookingProperty.ActiveVehicleTypeModel.PriceEstimate.Text");
+
+            var promotion = Row("ConfirmBookingProperty.PromotionViewModel.Text", "ConfirmBookingProperty.PromotionViewModel.Command");
+            var note = Row("ConfirmBookingProperty.NoteViewModel.Text", "ConfirmBookingProperty.NoteViewModel.Command");
+            var schedule = Row("Property.BookSchedule.Text", "Property.BookSchedule.Command");
+            schedule.SetBinding(IsVisibleProperty, "Property.BookSchedule.IsVisible");
+            var bookForOther = Row("ConfirmBookingProperty.BookForOther.Text", "ConfirmBookingProperty.BookForOther.Command");
+            bookForOther.SetBinding(IsVisibleProperty, "ConfirmBookingProperty.BookForOther.IsVisible");
+            var call = Row("ConfirmBookingProperty.CallButton.Text", "ConfirmBookingProperty.CallButton.Command");
+            call.SetBinding(IsVisibleProperty, "ConfirmBookingProperty.CallButton.IsVisible");
+
+            var booking = new IconTextButton
+            {
+                CornerRadius = 8,
+                BackgroundColor = Business.Resources.Colors.BookingButton,
+                IconText = "\uF1B9",
+                IconFontFamily = FontFamilyCore.FontAwesome5Solid,
+                IconColor = Color.White,
+                TextColor = Color.White,
+                TextAttributes = FontAttributes.Bold
+            };
+            booking.SetBinding(IconTextButton.TextProperty, "TextBookTaxiBtn");
+            booking.SetBinding(IconTextButton.CommandProperty, "Property.BookingCarCommand");
+
+            Children.Add(new JFrame
+            {
+                CornerRadius = 10,
+                BackgroundColor = Color.White,
+                Margin = new Thickness(8),
+                Padding = new Thickness(8),
+                Content = new StackLayout
+                {
+                    Spacing = 6,
+                    Children = { from, to, to2, vehicle, price, promotion, note, schedule, bookForOther, call, booking, DateTimePicker }
+                }
+            });
+        }
+
+        private static Label Row(string textPath, string commandPath)
+        {
+            var label = new Label { FontSize = FontDimen.Medium };
+            label.SetBinding(Label.TextProperty, textPath);
+            AddTap(label, commandPath);
+            return label;
+        }
+
+        private static void AddTap(View view, string commandPath)
+        {
+            var tap = new TapGestureRecognizer();
+            tap.SetBinding(TapGestureRecognizer.CommandProperty, commandPath);
+            view.GestureRecognizers.Add(tap);
+        }
+    }
+}
