@@ -53,6 +53,7 @@ namespace Shared.Business.Components.HighlightLocation
         private string _searchTypeIcon;
         private readonly AutoSearchType _autoSearchType;
         private string _addressTypeIcon;
+        private Color _iconColor;
 
         public AutoCompleteViewModel AutoCompleteVm { get; set; }
         public AddFavouriteLocationParams Param { private get; set; }

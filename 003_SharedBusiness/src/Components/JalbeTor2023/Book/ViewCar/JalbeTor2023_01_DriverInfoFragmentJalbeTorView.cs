@@ -46,6 +46,7 @@ namespace Shared.Business.PartnerComponents.JalbeTor2023.Book.ViewCar
 
         }
 
+        Color _linkAvatarTinColor;
         public Color LinkAvatarTinColor
         {
             get => _linkAvatarTinColor;

@@ -128,6 +128,7 @@ namespace Shared.Business.PartnerComponents.GalteTix.AboutMe
         public string TypeStr { get; set; }
 
         public string TypeIcon { get; set; }
+        public Color TypeColor { get; set; }
         public string DateTimeStr { get; set; }
         public PointExchangeType PointExchangeType { get; set; }
         public string Note { get; set; }

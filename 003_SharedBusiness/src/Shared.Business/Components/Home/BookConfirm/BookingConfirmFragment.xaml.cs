@@ -206,7 +206,7 @@ namespace Shared.Business.PartnerComponents.GalteTix.Book
                 .ToList();
 
             Update(ActiveBooked.UtilitiesServices);
-            await CheckPriceAndSaleOffCode(isFromWallet: false);
+            await CheckPriceAndSaleOffCode();
         }
 
         private async Task RefreshWalletMoney(bool isWaiting)

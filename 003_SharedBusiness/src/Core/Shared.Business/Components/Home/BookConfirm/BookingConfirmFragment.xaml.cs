@@ -145,7 +145,7 @@ namespace Shared.Business.Components.Home.BookConfirm
             ActiveBooked.ResetPromotion();
         }
 
-        public async Task CheckPriceAndSaleOffCode(PromotionActionType type, bool isChangeAddress = false)
+        public async Task CheckPriceAndSaleOffCode(PromotionActionType type = PromotionActionType.CallFromApp, bool isChangeAddress = false)
         {
             if (CenterMarkerViewModel.IsMoveMap)
             {

@@ -18,6 +18,7 @@ namespace Shared.Business.PartnerComponents.GalteTix.Book.ViewCar
     {
         string _estimateTime;
         double _totalMoney;
+        Color _linkAvatarTinColor;
 
         public string EstimateTime
         {
