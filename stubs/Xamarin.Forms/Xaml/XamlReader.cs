@@ -165,7 +165,8 @@ namespace Xamarin.Forms.Xaml
             }
             ApplyAttributes(element, instance, scope, parents);
             var inner = new List<object>(parents) { instance };
-            if (instance is ElementTemplate template)
+            // a DataTemplateSelector is a DataTemplate without a body: it picks one of the templates it is given
+            if (instance is ElementTemplate template && !(instance is DataTemplateSelector))
             {
                 template.LoadTemplate = TemplateBody(element, scope, inner);
                 return;

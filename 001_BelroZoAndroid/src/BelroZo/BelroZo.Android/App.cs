@@ -1,0 +1,8 @@
+using Shared.Business;
+
+namespace BelroZo.Droid
+{
+    public class App : BaseApp
+    {
+    }
+}

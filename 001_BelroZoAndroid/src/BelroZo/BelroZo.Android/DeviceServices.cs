@@ -1,0 +1,228 @@
+// The Android platform code of the app (its INativeHelper, INativePermission, IToast ... implementations) is not in
+// the tree. These plain device implementations stand in for it: only the interfaces the start and sign-in reach, registered
+// with the DependencyService the way the platform project would, answering from the device's state (Essentials).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Shared.Core.Constant;
+using Shared.Core.Dependency;
+using Shared.Core.Dialog;
+using Shared.Core.Interface;
+using Shared.Core.Model;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+using Color = Xamarin.Forms.Color;
+
+namespace BelroZo.Droid
+{
+    public static class DeviceServices
+    {
+        public static void Register()
+        {
+            DependencyService.Register<INativeHelper, NativeHelper>();
+            DependencyService.Register<INativePermission, NativePermission>();
+            DependencyService.Register<IToast, DeviceToast>();
+            DependencyService.Register<IListenToSmsRetriever, SmsRetriever>();
+        }
+    }
+
+    public class NativeHelper : INativeHelper
+    {
+        private const string DeviceKeyName = "DeviceKey";
+
+        public event EventHandler BackgroundAppReceived;
+
+        public int TargetSdkVersion => 33;
+
+        public int BuildSdkVersion => 33;
+
+        public void OpenAppSetting(string action = "")
+        {
+            DeviceState.OpenedUris.Add("settings:" + (string.IsNullOrEmpty(action) ? DeviceState.PackageName : action));
+        }
+
+        public void OpenWifiSettings(int requestCode)
+        {
+            DeviceState.OpenedUris.Add("settings:wifi");
+        }
+
+        public void OpenRoamingSetting(int requestCode, Action<bool> callback = null)
+        {
+            DeviceState.OpenedUris.Add("settings:roaming");
+        }
+
+        public void OpenAppStore(string packageName)
+        {
+            DeviceState.OpenedUris.Add("market://details?id=" + packageName);
+        }
+
+        public void CloseKeyboard()
+        {
+        }
+
+        public Tuple<bool, string> GetDeviceKey()
+        {
+            var key = Preferences.Get(DeviceKeyName, null);
+            if (string.IsNullOrEmpty(key))
+            {
+                key = Guid.NewGuid().ToString("N");
+                Preferences.Set(DeviceKeyName, key);
+            }
+            return Tuple.Create(true, key);
+        }
+
+        public void RemoveDeviceKey()
+        {
+            Preferences.Set(DeviceKeyName, null);
+        }
+
+        public string GetNetworkOperatorName() => "";
+
+        public void CheckPermissions(string[] permissions, Action<PermissionState> callback, int requestCode)
+        {
+            NativePermission.Ask(permissions, callback);
+        }
+
+        public List<ApplicationInformation> GetAppPermissionMockLocation() => new List<ApplicationInformation>();
+
+        public string GetDatabasePath(string databaseName) => Path.Combine(FileSystem.AppDataDirectory, databaseName);
+
+        public Thickness GetSafeAreaInset() => new Thickness(0);
+
+        public void SetStatusBarColor(Color color)
+        {
+        }
+
+        public void FinishActivity()
+        {
+            foreach (var activity in Android.App.ActivityThread.Activities)
+            {
+                activity.Finish();
+            }
+        }
+
+        public void RestartActivity()
+        {
+            Application.Current?.SendStart();
+        }
+
+        public void NextToBackgroundApp()
+        {
+            Application.Current?.SendSleep();
+        }
+    }
+
+    public class NativePermission : INativePermission
+    {
+        public bool CheckStatus(string permission) => Status(permission) == PermissionStatus.Granted;
+
+        public bool CheckStatus(IReadOnlyCollection<string> permissions) => permissions.All(CheckStatus);
+
+        public void Request(string[] permissions, Action<PermissionState> callback, int requestAppSetting)
+        {
+            Ask(permissions, callback);
+        }
+
+        public Task<PermissionStatus> RequestAsync(string permission) => Task.FromResult(Answer(permission));
+
+        internal static void Ask(string[] permissions, Action<PermissionState> callback)
+        {
+            var granted = permissions.Select(Answer).ToList().All(s => s == PermissionStatus.Granted);
+            callback?.Invoke(granted ? PermissionState.Granted : PermissionState.Denied);
+        }
+
+        /// <summary>The Essentials permission an Android permission belongs to (null: one Essentials has no class for).</summary>
+        private static Type Kind(string permission)
+        {
+            switch (permission)
+            {
+                case "android.permission.ACCESS_FINE_LOCATION":
+                case "android.permission.ACCESS_COARSE_LOCATION":
+                    return typeof(Permissions.LocationWhenInUse);
+                case "android.permission.ACCESS_BACKGROUND_LOCATION":
+                    return typeof(Permissions.LocationAlways);
+                case "android.permission.CAMERA":
+                    return typeof(Permissions.Camera);
+                case "android.permission.READ_CONTACTS":
+                    return typeof(Permissions.ContactsRead);
+                case "android.permission.READ_MEDIA_IMAGES":
+                    return typeof(Permissions.Photos);
+                case "android.permission.READ_EXTERNAL_STORAGE":
+                    return typeof(Permissions.StorageRead);
+                case "android.permission.WRITE_EXTERNAL_STORAGE":
+                    return typeof(Permissions.StorageWrite);
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>Status of the permissions Essentials has no class for (e.g. POST_NOTIFICATIONS)</summary>
+        private static readonly Dictionary<string, PermissionStatus> Others = new Dictionary<string, PermissionStatus>();
+
+        private static PermissionStatus Status(string permission)
+        {
+            var kind = Kind(permission);
+            lock (DeviceState.Permissions)
+            {
+                var known = kind != null
+                    ? DeviceState.Permissions.TryGetValue(kind, out var status)
+                    : Others.TryGetValue(permission, out status);
+                return known ? status : DeviceState.PermissionUnknownStatus;
+            }
+        }
+
+        /// <summary>The user's answer to the system's request (DeviceState), kept as the permission's status.</summary>
+        private static PermissionStatus Answer(string permission)
+        {
+            var kind = Kind(permission);
+            lock (DeviceState.Permissions)
+            {
+                var answer = kind != null && DeviceState.PermissionAnswers.TryGetValue(kind, out var given)
+                    ? given
+                    : DeviceState.PermissionDefaultAnswer;
+                if (kind != null)
+                {
+                    DeviceState.Permissions[kind] = answer;
+                }
+                else
+                {
+                    Others[permission] = answer;
+                }
+                return answer;
+            }
+        }
+    }
+
+    public class DeviceToast : IToast
+    {
+        public void Show(string msg, ToastDuration duration)
+        {
+            Screen.Current.ShowToast(msg);
+        }
+
+        public void Hide()
+        {
+            Screen.Current.HideToast();
+        }
+    }
+
+    /// <summary>The SMS user-consent listener: no SMS reaches this phone (the stand-in server logs the code),
+    /// so it only holds the app's callback until the app lets it go; the user types the code.</summary>
+    public class SmsRetriever : IListenToSmsRetriever
+    {
+        private Action<bool, string> _callback;
+
+        public void RegisterSmsUserConsentApi(Action<bool, string> callback)
+        {
+            _callback = callback;
+        }
+
+        public void UnregisterSmsUserConsentApi()
+        {
+            _callback = null;
+        }
+    }
+}

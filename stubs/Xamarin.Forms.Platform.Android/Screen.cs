@@ -1,0 +1,687 @@
+// Stand-in for the phone's screen and touch (Android and the phone are not here): the device's part of the
+// Android platform stand-in. It shows the app's top page as text and takes touches, from standard input (Run)
+// or from tests in-process (Tap, Type, Item, Back, Map, Gps, Push, Wait, Render).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Text.Json;
+using System.Threading;
+using System.Threading.Tasks;
+using Android.App;
+using FFImageLoading.Forms;
+using Rg.Plugins.Popup.Services;
+using Syncfusion.ListView.XForms;
+using Syncfusion.XForms.Buttons;
+using Xamarin.Essentials;
+using Xamarin.Forms.GoogleMaps;
+using Xamarin.Forms.Internals;
+using Map = Xamarin.Forms.GoogleMaps.Map;
+
+namespace Xamarin.Forms.Platform.Android
+{
+    /// <summary>
+    /// The device's screen. After each step it shows the top popup, else the top modal page, else the main page
+    /// (a NavigationPage's current page): the title, then what is visible in tree order, numbered: labels, buttons,
+    /// entries, check boxes, images, web views, the map, list items and tappable elements; then toasts and dialogs.
+    /// Every touch runs on the app's main thread, then waits until the screen settles.
+    /// </summary>
+    public sealed class Screen
+    {
+        sealed class Target
+        {
+            public Element Element;
+            public string Text;
+            public SfListView List;
+            public int Row = -1;
+            public Span Span;
+            public Label SpanLabel;
+            public string DialogButton;
+        }
+
+        sealed class Dialog
+        {
+            public string Title;
+            public string Message;
+            public string[] Buttons;
+            public TaskCompletionSource<string> Answer;
+        }
+
+        static readonly ConditionalWeakTable<ItemsView, Dictionary<object, View>> MadeViews = new ConditionalWeakTable<ItemsView, Dictionary<object, View>>();
+
+        // longest time a step waits for the screen to settle
+        const int SettleTimeoutMs = 10000;
+
+        readonly object _gate = new object();
+        readonly List<Dialog> _dialogs = new List<Dialog>();
+        List<Target> _targets = new List<Target>();
+        List<Target> _items = new List<Target>();
+        Application _application;
+        Activity _activity;
+        Element _drawn;
+        string _toast;
+        DateTime _toastUntil;
+
+        Screen()
+        {
+        }
+
+        public static Screen Current { get; } = new Screen();
+
+        /// <summary>Set by the app's start: delivers a push message (its data) to the app, which is in the foreground
+        /// while the screen shows it; called on the main thread.</summary>
+        public static Action<IDictionary<string, string>> PushReceived { get; set; }
+
+
+        /// <summary>The text shown after the last step.</summary>
+        public string Text { get; private set; } = "";
+
+        internal void Show(Application application, Activity activity)
+        {
+            _application = application;
+            _activity = activity;
+        }
+
+        // what the platform shows on top of the app
+
+        /// <summary>A toast: shown for the given time (or until HideToast).</summary>
+        public void ShowToast(string text, int durationMs = 3500)
+        {
+            lock (_gate)
+            {
+                _toast = text;
+                _toastUntil = DateTime.UtcNow.AddMilliseconds(durationMs);
+            }
+        }
+
+        public void HideToast()
+        {
+            lock (_gate)
+                _toast = null;
+        }
+
+        /// <summary>A system dialog: the task ends with the text of the button tapped (null: closed with back).</summary>
+        public Task<string> ShowDialog(string title, string message, params string[] buttons)
+        {
+            var dialog = new Dialog { Title = title, Message = message, Buttons = buttons, Answer = new TaskCompletionSource<string>() };
+            lock (_gate)
+                _dialogs.Add(dialog);
+            return dialog.Answer.Task;
+        }
+
+        // touches (from the host thread; each waits until the screen settles)
+
+        /// <summary>Taps the element numbered n in the last rendering (a plain label passes the touch to the tappable
+        /// element holding it).</summary>
+        public string Tap(int n) => Touch(() => TapTarget(Numbered(_targets, n)));
+
+        /// <summary>Taps the numbered element whose text is the given text (else the first that contains it).</summary>
+        public string Tap(string text)
+        {
+            var target = Find(text);
+            return Touch(() => TapTarget(target));
+        }
+
+        /// <summary>Types the text into the entry numbered n (it replaces the entry's text).</summary>
+        public string Type(int n, string text) => Touch(() =>
+        {
+            var target = Numbered(_targets, n);
+            if (!(target.Element is InputView input))
+                throw new InvalidOperationException($"[{n}] is not an entry.");
+            input.Text = text;
+        });
+
+        /// <summary>Taps list item n (numbered across the lists on screen, in order).</summary>
+        public string Item(int n) => Touch(() =>
+        {
+            var target = Numbered(_items, n);
+            TapTarget(target);
+        });
+
+        /// <summary>The back key: a dialog closes, a popup closes unless it takes the key, else the activity gets it.</summary>
+        public string Back() => Touch(() =>
+        {
+            Dialog dialog;
+            lock (_gate)
+                dialog = _dialogs.LastOrDefault();
+            if (dialog != null)
+            {
+                Answer(dialog, null);
+                return;
+            }
+            var popup = PopupNavigation.Instance.PopupStack.LastOrDefault();
+            if (popup != null)
+            {
+                if (!popup.SendBackButtonPressed())
+                    PopupNavigation.Instance.PopAsync();
+                return;
+            }
+            Top()?.OnBackPressed();
+        });
+
+        /// <summary>The user drags the map on screen to this centre.</summary>
+        public string Map(double latitude, double longitude) => Touch(() =>
+        {
+            var map = Visible().OfType<Map>().FirstOrDefault() ?? throw new InvalidOperationException("No map on screen.");
+            map.MoveCameraByUser(new Position(latitude, longitude));
+        });
+
+        /// <summary>The phone's location service now reports this fix.</summary>
+        public string Gps(double latitude, double longitude) => Touch(() => DeviceState.Location = new Location(latitude, longitude));
+
+        /// <summary>A push message arrives (a JSON object; its values become the message's data).</summary>
+        public string Push(string json) => Touch(() =>
+        {
+            var data = new Dictionary<string, string>();
+            using (var document = JsonDocument.Parse(json))
+                foreach (var property in document.RootElement.EnumerateObject())
+                    data[property.Name] = property.Value.ValueKind == JsonValueKind.String ? property.Value.GetString() : property.Value.GetRawText();
+            var handler = PushReceived ?? throw new InvalidOperationException("The app takes no push messages (Screen.PushReceived is not set).");
+            handler(data);
+        });
+
+        /// <summary>Lets the time pass (timers fire, replies arrive), then shows the screen.</summary>
+        public string Wait(int milliseconds)
+        {
+            MainThread.RunFor(milliseconds);
+            return Settle();
+        }
+
+        /// <summary>Waits until the screen shows the text; false when it does not within the time.</summary>
+        public bool WaitFor(string text, int timeoutMs = 10000)
+        {
+            var deadline = DateTime.UtcNow.AddMilliseconds(timeoutMs);
+            while (!Render().Contains(text))
+            {
+                if (DateTime.UtcNow > deadline)
+                    return false;
+                MainThread.RunFor(100);
+            }
+            return true;
+        }
+
+        /// <summary>Shows the screen as it is now (and numbers its elements for the next touch).</summary>
+        public string Render()
+        {
+            string text = null;
+            MainThread.InvokeOnMainThreadAsync(() => text = Draw()).GetAwaiter().GetResult();
+            return Text = text;
+        }
+
+        /// <summary>The command loop: one command a line (tap N|"text", type N text, item N, back, map LAT LNG,
+        /// gps LAT LNG, push JSON, wait MS, show, quit); the screen is written after each.</summary>
+        public void Run(TextReader input, TextWriter output)
+        {
+            Step(output, Settle);
+            string line;
+            while ((line = input.ReadLine()) != null)
+            {
+                line = line.Trim();
+                if (line.Length == 0)
+                    continue;
+                var space = line.IndexOf(' ');
+                var command = space < 0 ? line : line.Substring(0, space);
+                var rest = space < 0 ? "" : line.Substring(space + 1).Trim();
+                if (command == "quit")
+                    break;
+                Step(output, () => Command(command, rest));
+            }
+        }
+
+        // a step that fails (a bad command, or the app's own error) is reported, and the screen shown as it is
+        void Step(TextWriter output, Func<string> step)
+        {
+            try
+            {
+                output.WriteLine(step());
+            }
+            catch (Exception e)
+            {
+                output.WriteLine("error: " + (e is AggregateException a ? string.Join("; ", a.InnerExceptions.Select(x => x.GetType().Name + ": " + x.Message)) : e.Message));
+                output.WriteLine(Render());
+            }
+        }
+
+        string Command(string command, string rest)
+        {
+            var words = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            switch (command)
+            {
+                case "tap":
+                    return rest.StartsWith("\"") ? Tap(rest.Trim('"')) : Tap(int.Parse(rest));
+                case "type":
+                    var space = rest.IndexOf(' ');
+                    return Type(int.Parse(space < 0 ? rest : rest.Substring(0, space)), space < 0 ? "" : rest.Substring(space + 1));
+                case "item":
+                    return Item(int.Parse(rest));
+                case "back":
+                    return Back();
+                case "map":
+                    return Map(Number(words[0]), Number(words[1]));
+                case "gps":
+                    return Gps(Number(words[0]), Number(words[1]));
+                case "push":
+                    return Push(rest);
+                case "wait":
+                    return Wait(int.Parse(rest));
+                case "show":
+                    return Render();
+                default:
+                    throw new InvalidOperationException("Unknown command: " + command);
+            }
+        }
+
+        static double Number(string text) => double.Parse(text, CultureInfo.InvariantCulture);
+
+        string Touch(Action touch)
+        {
+            if (_targets.Count == 0 && _items.Count == 0)
+                Render();
+            MainThread.InvokeOnMainThreadAsync(touch).GetAwaiter().GetResult();
+            return Settle();
+        }
+
+        /// <summary>Waits until the main thread is idle and the screen stops changing for a moment.</summary>
+        string Settle()
+        {
+            MainThread.RunUntilIdle(SettleTimeoutMs);
+            var deadline = DateTime.UtcNow.AddMilliseconds(SettleTimeoutMs);
+            var last = Render();
+            var stableSince = DateTime.UtcNow;
+            while (DateTime.UtcNow < deadline && DateTime.UtcNow - stableSince < TimeSpan.FromMilliseconds(500))
+            {
+                MainThread.RunFor(100);
+                var now = Render();
+                if (now != last)
+                {
+                    last = now;
+                    stableSince = DateTime.UtcNow;
+                }
+            }
+            return last;
+        }
+
+        static Target Numbered(List<Target> targets, int n)
+        {
+            if (n < 1 || n > targets.Count)
+                throw new InvalidOperationException($"There is no [{n}] on screen.");
+            return targets[n - 1];
+        }
+
+        Target Find(string text)
+        {
+            Render();
+            return _targets.FirstOrDefault(t => string.Equals(t.Text, text, StringComparison.OrdinalIgnoreCase))
+                   ?? _targets.FirstOrDefault(t => t.Text != null && t.Text.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0)
+                   ?? throw new InvalidOperationException($"Nothing on screen reads \"{text}\".");
+        }
+
+        Activity Top() => ActivityThread.Activities.LastOrDefault(a => !a.IsFinishing);
+
+        // a touch on one element: dialogs' buttons answer, buttons click, tap gestures fire, check boxes flip,
+        // list rows are tapped through their list; anything else passes the touch to the element holding it
+        void TapTarget(Target target)
+        {
+            if (target.DialogButton != null)
+            {
+                Dialog dialog;
+                lock (_gate)
+                    dialog = _dialogs.LastOrDefault();
+                Answer(dialog, target.DialogButton);
+                return;
+            }
+            if (target.Span != null)
+            {
+                foreach (var tap in target.Span.GestureRecognizers.OfType<TapGestureRecognizer>())
+                    tap.SendTapped(target.SpanLabel);
+                return;
+            }
+            if (target.List != null)
+            {
+                target.List.TapItem(target.Row);
+                return;
+            }
+            for (var element = target.Element; element != null; element = element.Parent)
+            {
+                if (element is VisualElement visual && !visual.IsEnabled)
+                    throw new InvalidOperationException("It is disabled.");
+                if (Touch(element))
+                    return;
+                var list = element.Parent as SfListView;
+                var row = list?.ItemViews.ToList().IndexOf(element) ?? -1;
+                if (row >= 0)
+                {
+                    list.TapItem(row);
+                    return;
+                }
+            }
+            throw new InvalidOperationException("Nothing there takes a tap.");
+        }
+
+        static bool Touch(Element element)
+        {
+            switch (element)
+            {
+                case Button button:
+                    button.SendClicked();
+                    return true;
+                case CheckBox checkBox:
+                    checkBox.IsChecked = !checkBox.IsChecked;
+                    return true;
+                case RadioButton radio:
+                    radio.IsChecked = true;
+                    return true;
+                case InputView input:
+                    input.Focus();
+                    return true;
+            }
+            var taps = (element as View)?.GestureRecognizers.OfType<TapGestureRecognizer>().ToList();
+            if (taps != null && taps.Count > 0)
+            {
+                foreach (var tap in taps)
+                    tap.SendTapped((View)element);
+                return true;
+            }
+            if (element is ToggleButton toggle)
+            {
+                toggle.IsChecked = !toggle.IsChecked;
+                return true;
+            }
+            return false;
+        }
+
+        void Answer(Dialog dialog, string button)
+        {
+            lock (_gate)
+                _dialogs.Remove(dialog);
+            dialog.Answer.TrySetResult(button);
+        }
+
+        // drawing
+
+        Element TopPage(out string header)
+        {
+            var popup = PopupNavigation.Instance.PopupStack.LastOrDefault();
+            if (popup != null)
+            {
+                header = "popup " + popup.GetType().Name;
+                return popup;
+            }
+            var main = _application?.MainPage;
+            var modal = main?.Navigation.ModalStack.LastOrDefault();
+            Page page = modal ?? main;
+            while (page is NavigationPage navigation && navigation.CurrentPage != null)
+                page = navigation.CurrentPage;
+            header = page?.GetType().Name;
+            return page;
+        }
+
+        IEnumerable<Element> Visible()
+        {
+            var root = TopPage(out _);
+            return root == null ? Enumerable.Empty<Element>() : Walk(root);
+        }
+
+        static IEnumerable<Element> Walk(Element element)
+        {
+            if (element is VisualElement visual && !visual.IsVisible)
+                yield break;
+            yield return element;
+            foreach (var child in element.LogicalChildren.ToList())
+                foreach (var e in Walk(child))
+                    yield return e;
+        }
+
+        string Draw()
+        {
+            var targets = new List<Target>();
+            var items = new List<Target>();
+            var text = new StringBuilder();
+            if (Top() == null && _activity != null)
+            {
+                text.AppendLine("(the app is closed)");
+            }
+            else
+            {
+                var page = _drawn = TopPage(out var header);
+                if (page == null)
+                {
+                    text.AppendLine("(no page)");
+                }
+                else
+                {
+                    var title = (page as Page)?.Title;
+                    text.AppendLine("== " + header + " ==");
+                    if (!string.IsNullOrEmpty(title))
+                        text.AppendLine("title \"" + title + "\"");
+                    DrawTree(page, 0, false, text, targets, items);
+                }
+            }
+            lock (_gate)
+            {
+                if (_toast != null && DateTime.UtcNow < _toastUntil)
+                    text.AppendLine("toast: \"" + _toast + "\"");
+                var dialog = _dialogs.LastOrDefault();
+                if (dialog != null)
+                {
+                    text.AppendLine("dialog: \"" + dialog.Title + "\" " + dialog.Message);
+                    foreach (var button in dialog.Buttons)
+                        Line(text, targets, new Target { DialogButton = button, Text = button }, 1, "[button] \"" + button + "\"");
+                }
+            }
+            _targets = targets;
+            _items = items;
+            return text.ToString();
+        }
+
+        static void Line(StringBuilder text, List<Target> targets, Target target, int depth, string what)
+        {
+            targets.Add(target);
+            text.Append(new string(' ', depth * 2)).Append('[').Append(targets.Count).Append("] ").AppendLine(what);
+        }
+
+        // inside a tappable element, plain text and images are part of its own line
+        void DrawTree(Element element, int depth, bool inTappable, StringBuilder text, List<Target> targets, List<Target> items)
+        {
+            if (element is VisualElement visual && !visual.IsVisible)
+                return;
+            if (element is GestureRecognizer || element is Page && element != _drawn)
+                return;
+            var tappable = !(element is Button) && !(element is Label) && (element as View)?.GestureRecognizers.OfType<TapGestureRecognizer>().Any() == true;
+            var disabled = element is VisualElement v && !v.IsEnabled ? " (disabled)" : "";
+            string what = null;
+            string plain = null;
+            switch (element)
+            {
+                case Label label:
+                    var labelText = LabelText(label);
+                    if (!string.IsNullOrWhiteSpace(labelText))
+                    {
+                        if (label.GestureRecognizers.OfType<TapGestureRecognizer>().Any())
+                            what = "(tap) \"" + labelText + "\"";
+                        else
+                            plain = "\"" + labelText + "\"";
+                    }
+                    break;
+                case Button button:
+                    what = "[button] \"" + button.Text + "\"";
+                    break;
+                case InputView input:
+                    var shown = (element as Entry)?.IsPassword == true && !string.IsNullOrEmpty(input.Text) ? new string('*', input.Text.Length) : input.Text;
+                    what = "[entry] \"" + shown + "\"" + (string.IsNullOrEmpty(input.Placeholder) ? "" : " (placeholder \"" + input.Placeholder + "\")");
+                    break;
+                case CheckBox checkBox:
+                    what = (checkBox.IsChecked ? "[x]" : "[ ]") + " check box";
+                    break;
+                case RadioButton radio:
+                    what = (radio.IsChecked ? "(o) " : "( ) ") + "\"" + radio.Content + "\"";
+                    break;
+                case ToggleButton toggle:
+                    what = (toggle.IsChecked ? "(o) " : "( ) ") + "\"" + toggle.Text + "\"";
+                    break;
+                case Image image when image.Source != null:
+                    plain = "image \"" + image.Source + "\"";
+                    break;
+                case CachedImage cached when cached.Source != null:
+                    plain = "image \"" + cached.Source + "\"";
+                    break;
+                case ActivityIndicator indicator when indicator.IsRunning:
+                    plain = "(busy)";
+                    break;
+                case WebView web:
+                    what = "web \"" + web.Source + "\"";
+                    break;
+                case Map map:
+                    var centre = map.CameraPosition?.Target;
+                    what = "map" + (centre == null ? "" : " centre " + Coordinates(centre.Value) + " zoom " + map.CameraPosition.Zoom.ToString(CultureInfo.InvariantCulture))
+                           + string.Concat(map.Pins.Select(p => "; pin \"" + p.Label + "\" " + Coordinates(p.Position)));
+                    break;
+            }
+            if (tappable && what == null)
+                what = "(tap) \"" + string.Join(" | ", Texts(element)) + "\"";
+            if (what != null)
+            {
+                Line(text, targets, new Target { Element = element, Text = TargetText(element, what) }, depth, what + disabled);
+                depth++;
+            }
+            else if (plain != null && !inTappable)
+            {
+                Line(text, targets, new Target { Element = element, Text = TargetText(element, plain) }, depth, plain);
+            }
+            if (element is Label withSpans && withSpans.FormattedText != null)
+            {
+                foreach (var span in withSpans.FormattedText.Spans.Where(s => s.GestureRecognizers.OfType<TapGestureRecognizer>().Any()))
+                    Line(text, targets, new Target { Span = span, SpanLabel = withSpans, Text = span.Text }, depth + 1, "(tap) \"" + span.Text + "\"");
+                return;
+            }
+            if (element is ItemsView itemsView)
+            {
+                foreach (var view in ItemViews(itemsView).Where(v => v.IsVisible))
+                {
+                    var item = new Target { Element = view, Text = string.Join(" | ", Texts(view)) };
+                    items.Add(item);
+                    Line(text, targets, item, depth, "item " + items.Count + ": \"" + item.Text + "\"");
+                    foreach (var part in view.LogicalChildren.ToList())
+                        DrawTree(part, depth + 1, true, text, targets, items);
+                }
+                return;
+            }
+            if (element is SfListView list)
+            {
+                var rows = list.ItemViews.ToList();
+                foreach (var child in element.LogicalChildren.ToList())
+                {
+                    var row = rows.IndexOf(child);
+                    if (row < 0 || child is VisualElement hidden && !hidden.IsVisible)
+                    {
+                        DrawTree(child, depth, inTappable, text, targets, items);
+                        continue;
+                    }
+                    var item = new Target { Element = child, List = list, Row = row, Text = string.Join(" | ", Texts(child)) };
+                    items.Add(item);
+                    Line(text, targets, item, depth, "item " + items.Count + ": \"" + item.Text + "\"");
+                    foreach (var part in child.LogicalChildren.ToList())
+                        DrawTree(part, depth + 1, true, text, targets, items);
+                }
+                return;
+            }
+            foreach (var child in element.LogicalChildren.ToList())
+                DrawTree(child, depth, inTappable || tappable, text, targets, items);
+        }
+
+        // an ItemsView (CarouselView) builds no views itself: the screen makes one per item from ItemTemplate, with the
+        // item as BindingContext, and keeps it in the ItemsView's tree while the item is there
+        static List<View> ItemViews(ItemsView itemsView)
+        {
+            var made = MadeViews.GetValue(itemsView, _ => new Dictionary<object, View>());
+            var items = itemsView.ItemsSource?.Cast<object>().ToList() ?? new List<object>();
+            foreach (var gone in made.Keys.Where(item => !items.Contains(item)).ToList())
+            {
+                made[gone].Parent = null;
+                made.Remove(gone);
+            }
+            var views = new List<View>();
+            if (itemsView.ItemTemplate == null)
+                return views;
+            foreach (var item in items)
+            {
+                if (!made.TryGetValue(item, out var view))
+                {
+                    view = (View)itemsView.ItemTemplate.CreateContent(item, itemsView);
+                    view.BindingContext = item;
+                    view.Parent = itemsView;
+                    made[item] = view;
+                }
+                views.Add(view);
+            }
+            return views;
+        }
+
+        static string TargetText(Element element, string what)
+        {
+            switch (element)
+            {
+                case Label label:
+                    return LabelText(label);
+                case Button button:
+                    return button.Text;
+                case InputView input:
+                    return string.IsNullOrEmpty(input.Text) ? input.Placeholder : input.Text;
+                case ToggleButton toggle:
+                    return toggle.Text;
+                case RadioButton radio:
+                    return radio.Content?.ToString();
+            }
+            var texts = Texts(element).ToList();
+            return texts.Count > 0 ? string.Join(" | ", texts) : what;
+        }
+
+        static string LabelText(Label label) => Glyphs(label.FormattedText != null ? label.FormattedText.ToString() : label.Text);
+
+        // an icon font's glyph (a private-use character) is shown by its code, e.g. <f078>
+        static string Glyphs(string text)
+        {
+            if (text == null || !text.Any(c => c >= '\uE000' && c <= '\uF8FF'))
+                return text;
+            return string.Concat(text.Select(c => c >= '\uE000' && c <= '\uF8FF' ? "<" + ((int)c).ToString("x4") + ">" : c.ToString()));
+        }
+
+        // the visible text of an element and what it holds
+        static IEnumerable<string> Texts(Element element)
+        {
+            foreach (var e in Walk(element))
+            {
+                string text = null;
+                switch (e)
+                {
+                    case Label label:
+                        text = LabelText(label);
+                        break;
+                    case Button button:
+                        text = button.Text;
+                        break;
+                    case InputView input:
+                        text = input.Text;
+                        break;
+                    case ToggleButton toggle:
+                        text = toggle.Text;
+                        break;
+                    case Image image when image.Source != null:
+                        text = "image " + image.Source;
+                        break;
+                    case CachedImage cached when cached.Source != null:
+                        text = "image " + cached.Source;
+                        break;
+                }
+                if (!string.IsNullOrWhiteSpace(text))
+                    yield return text;
+            }
+        }
+
+        static string Coordinates(Position position) =>
+            position.Latitude.ToString("0.######", CultureInfo.InvariantCulture) + "," + position.Longitude.ToString("0.######", CultureInfo.InvariantCulture);
+    }
+}
