@@ -70,6 +70,11 @@ namespace Shared.Core.Widget
             set => SetValue(CommandProperty, value);
         }
 
+        /// <summary>
+        /// The label that shows Text, for subclasses that lay it out beside other views.
+        /// </summary>
+        protected Label TextLabel => _label;
+
         protected override void OnPropertyChanged(string propertyName = null)
         {
             base.OnPropertyChanged(propertyName);
