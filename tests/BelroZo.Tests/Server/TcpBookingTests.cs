@@ -62,7 +62,7 @@ namespace BelroZo.Tests.Server
         {
             _server = ApiServer.Start(0, timings: timings);
             _server.State.Customers[Phone] = new Customer { Phone = Phone, Password = "secret", Active = true };
-            NetStore.Current.RegistryMinorDomain(_server.State.Host, _server.State.TcpPort, _server.Url, null);
+            NetStore.Current.RegistryMajorDomain(_server.State.Host, _server.State.TcpPort, _server.Url, null);
             Assert.True(WorkerThreadTcp.Instance.Connect());
             WorkerThreadTcp.Instance.Start(_receiver, null);
         }

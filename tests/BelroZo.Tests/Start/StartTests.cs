@@ -3,7 +3,6 @@ using System.IO;
 using Android.App;
 using BelroZo.Droid;
 using BelroZo.Server;
-using Shared.Connect;
 using Shared.Data;
 using Shared.Data.RealmEntity;
 using Xamarin.Essentials;
@@ -39,8 +38,6 @@ namespace BelroZo.Tests.Start
             {
                 IpAddress = "127.0.0.1", Port = _server.State.TcpPort, Http = _server.Url, Admin = _server.Url
             };
-            // other tests of this process may have left a minor domain (it wins over the major one)
-            NetStore.Current.RegistryMinorDomain("127.0.0.1", _server.State.TcpPort, _server.Url, _server.Url);
 
             ActivityThread.Launch(typeof(SplashActivity).Assembly);
 
