@@ -17,9 +17,9 @@ namespace Shared.Business.Storage.Bo
         public Company Company { get; set; }
         public VehicleType VehicleType { get; set; }
         public Route Route { get; set; }
-        public BaAddress SrcAddress { get; set; }
-        public BaAddress DstAddress { get; set; }
-        public BaAddress DstAddress2 { get; set; }
+        public BaAddress SrcAddress { get; set; } = new BaAddress();
+        public BaAddress DstAddress { get; set; } = new BaAddress();
+        public BaAddress DstAddress2 { get; set; } = new BaAddress();
         public DateTimeOffset CaughtTime { get; set; }
         public int CountCar { get; set; }
         public string Comment { get; set; }
