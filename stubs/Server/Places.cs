@@ -118,8 +118,8 @@ namespace BelroZo.Server
         private static List<SearchAddressModel> Search(ServerState s, JObject body)
         {
             var request = body.ToObject<SearchViewRequest>();
-            var lat = request.Lat != 0 ? request.Lat : (double?)body["location"]?["lat"] ?? 0;
-            var lng = request.Lng != 0 ? request.Lng : (double?)body["location"]?["lng"] ?? 0;
+            var lat = request.Lat != 0 ? request.Lat : (double?)(body["location"] as JObject)?["lat"] ?? 0;
+            var lng = request.Lng != 0 ? request.Lng : (double?)(body["location"] as JObject)?["lng"] ?? 0;
             var words = Geo.Fold(request.Keys).Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
             var found = s.Seed.Places
                 .Where(p => words.All(w => Geo.Fold(p.Name + " " + p.Address).Contains(w)))
