@@ -18,10 +18,13 @@ namespace BelroZo.Server
                 var companyId = (int?)r["CompanyId"] ?? 0;
                 var package = (string)r["PackageName"];
                 var test = (bool?)r["UseServerTest"] ?? false;
-                var app = s.Seed.Apps.FirstOrDefault(a => companyId > 0 && a.CompanyId == companyId)
-                          ?? s.Seed.Apps.FirstOrDefault(a => package != null && (a.AndroidPackage == package || a.IOSPackage == package))
+                // the app chosen by its package (a company may have a normal and a test app), else the company's app on the
+                // server asked for
+                var app = s.Seed.Apps.FirstOrDefault(a => package != null && (a.AndroidPackage == package || a.IOSPackage == package))
+                          ?? s.Seed.Apps.FirstOrDefault(a => companyId > 0 && a.CompanyId == companyId && a.IsTest == test)
                           ?? s.Seed.Apps.FirstOrDefault(a => a.IsTest == test)
                           ?? throw new Refused("Unknown company app");
+                Log.Write($"gateway: {package} (company {companyId}{(test ? ", test server" : "")}) uses {app.CompanyName}");
                 return new
                 {
                     app.CompanyId,

@@ -105,6 +105,7 @@ namespace BelroZo.Server
 
                 c.DeviceToken = r.TokenKey;
                 c.OsType = r.OsType;
+                Log.Write($"push token of {c.Phone}: {r.TokenKey}");
                 return new UpLoadTokenReponse { Status = true };
             });
             api.On("TestPushNotification", (TestPushNotificationRequest r) =>
@@ -114,9 +115,14 @@ namespace BelroZo.Server
                     throw new Refused("No device token");
                 }
 
+                // a notification (NotificationType.Notification): tapped, the app opens its link
                 var data = JsonConvert.SerializeObject(new { title = "Test notification", linkNotify = s.Http });
-                s.Pushes.Add((r.DeviceToken, JsonConvert.SerializeObject(new Dictionary<string, string> { ["type"] = "0", ["datas"] = data })));
-                Log.Write($"test push recorded for device {r.DeviceToken}");
+                var push = JsonConvert.SerializeObject(new Dictionary<string, string>
+                {
+                    ["title"] = "Test notification", ["body"] = "A test push from the server", ["type"] = "1", ["datas"] = data
+                });
+                s.Pushes.Add((r.DeviceToken, push));
+                Log.Write($"test push for device {r.DeviceToken} (deliver with: push {push})");
                 return new TestPushNotificationResponse { Msg = "Sent to " + r.DeviceToken };
             });
         }

@@ -26,7 +26,8 @@ namespace Xamarin.Forms.Platform.Android
     /// <summary>
     /// The device's screen. After each step it shows the top popup, else the top modal page, else the main page
     /// (a NavigationPage's current page): the title, then what is visible in tree order, numbered: labels, buttons,
-    /// entries, check boxes, images, web views, the map, list items and tappable elements; then toasts and dialogs.
+    /// entries, check boxes, images, web views, the map, list items and tappable elements; then toasts, dialogs and the
+    /// notification bar.
     /// Every touch runs on the app's main thread, then waits until the screen settles.
     /// </summary>
     public sealed class Screen
@@ -40,6 +41,16 @@ namespace Xamarin.Forms.Platform.Android
             public Span Span;
             public Label SpanLabel;
             public string DialogButton;
+            public Notice Notice;
+        }
+
+        // a notification in the notification bar
+        sealed class Notice
+        {
+            public string Id;
+            public string Title;
+            public string Message;
+            public Action Open;
         }
 
         sealed class Dialog
@@ -57,6 +68,7 @@ namespace Xamarin.Forms.Platform.Android
 
         readonly object _gate = new object();
         readonly List<Dialog> _dialogs = new List<Dialog>();
+        readonly List<Notice> _notices = new List<Notice>();
         List<Target> _targets = new List<Target>();
         List<Target> _items = new List<Target>();
         Application _application;
@@ -110,6 +122,23 @@ namespace Xamarin.Forms.Platform.Android
             lock (_gate)
                 _dialogs.Add(dialog);
             return dialog.Answer.Task;
+        }
+
+        /// <summary>The notification bar: the notification shows (in place of one with the same id) until it is tapped,
+        /// which removes it and runs open on the main thread, or until it is removed.</summary>
+        public void ShowNotification(string id, string title, string message, Action open = null)
+        {
+            lock (_gate)
+            {
+                _notices.RemoveAll(n => n.Id == id);
+                _notices.Add(new Notice { Id = id, Title = title, Message = message, Open = open });
+            }
+        }
+
+        public void RemoveNotification(string id)
+        {
+            lock (_gate)
+                _notices.RemoveAll(n => n.Id == id);
         }
 
         // touches (from the host thread; each waits until the screen settles)
@@ -325,6 +354,12 @@ namespace Xamarin.Forms.Platform.Android
         // list rows are tapped through their list; anything else passes the touch to the element holding it
         void TapTarget(Target target)
         {
+            if (target.Notice != null)
+            {
+                RemoveNotification(target.Notice.Id);
+                target.Notice.Open?.Invoke();
+                return;
+            }
             if (target.DialogButton != null)
             {
                 Dialog dialog;
@@ -471,6 +506,8 @@ namespace Xamarin.Forms.Platform.Android
                     foreach (var button in dialog.Buttons)
                         Line(text, targets, new Target { DialogButton = button, Text = button }, 1, "[button] \"" + button + "\"");
                 }
+                foreach (var notice in _notices)
+                    Line(text, targets, new Target { Notice = notice, Text = notice.Title }, 0, "notification \"" + notice.Title + "\" " + notice.Message);
             }
             _targets = targets;
             _items = items;

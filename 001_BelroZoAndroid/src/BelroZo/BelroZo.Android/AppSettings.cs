@@ -6,7 +6,7 @@ namespace BelroZo.Droid
 {
     /// <summary>
     /// The settings shipped with the app (Assets/appsettings.json next to the app): the address of the back end,
-    /// registered as the major domain at start.
+    /// registered as the major domain at start, and of the gateway.
     /// </summary>
     public static class AppSettings
     {
@@ -41,5 +41,22 @@ namespace BelroZo.Droid
 
         /// <summary>Base URL of the web site</summary>
         public string Admin { get; set; }
+
+        private string _gateway1, _gateway2;
+
+        /// <summary>Base URL of the gateway (GateWayProcess.HttpGw1), which tells an app its company's servers; the Api's
+        /// when the settings name none</summary>
+        public string Gateway1
+        {
+            get => string.IsNullOrEmpty(_gateway1) ? Http : _gateway1;
+            set => _gateway1 = value;
+        }
+
+        /// <summary>Base URL of the second gateway (GateWayProcess.HttpGw2), asked when the first does not answer</summary>
+        public string Gateway2
+        {
+            get => string.IsNullOrEmpty(_gateway2) ? Gateway1 : _gateway2;
+            set => _gateway2 = value;
+        }
     }
 }

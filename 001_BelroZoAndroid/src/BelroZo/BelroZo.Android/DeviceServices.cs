@@ -1,14 +1,17 @@
 // The Android platform code of the app (its INativeHelper, INativePermission, IToast ... implementations) is not in
-// the tree. These plain device implementations stand in for it: only the interfaces the start and sign-in reach, registered
-// with the DependencyService the way the platform project would, answering from the device's state (Essentials).
+// the tree. These plain device implementations stand in for it: only the interfaces the app reaches, registered
+// with the DependencyService the way the platform project would, answering from the device's state (Essentials), and the
+// platform's push service.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using Shared.Core;
 using Shared.Core.Constant;
 using Shared.Core.Dependency;
 using Shared.Core.Dialog;
+using Shared.Core.FcmApns;
 using Shared.Core.Interface;
 using Shared.Core.Model;
 using Xamarin.Essentials;
@@ -26,6 +29,8 @@ namespace BelroZo.Droid
             DependencyService.Register<INativePermission, NativePermission>();
             DependencyService.Register<IToast, DeviceToast>();
             DependencyService.Register<IListenToSmsRetriever, SmsRetriever>();
+            DependencyService.Register<INotificationBar, NotificationBar>();
+            DependencyService.Register<IFileSystem, DeviceFileSystem>();
         }
     }
 
@@ -206,6 +211,74 @@ namespace BelroZo.Droid
         public void Hide()
         {
             Screen.Current.HideToast();
+        }
+    }
+
+    /// <summary>The platform's push service (Firebase messaging): the phone's push token, made once and kept on the phone,
+    /// is the app's at start; a push the phone receives (the screen's push command) goes to the app's receive path and to
+    /// the notification bar, and tapping it there opens it through that path.</summary>
+    public static class PushService
+    {
+        private const string TokenName = "PushToken";
+        private static int _received;
+
+        public static void Start()
+        {
+            var token = Preferences.Get(TokenName, null);
+            if (string.IsNullOrEmpty(token))
+            {
+                token = Guid.NewGuid().ToString("N");
+                Preferences.Set(TokenName, token);
+            }
+            CoreStore.Current.TokenFirebase = token;
+            Screen.PushReceived = Received;
+        }
+
+        private static void Received(IDictionary<string, string> data)
+        {
+            NotificationManager.Current.Receive(new NotificationEventArgs(data, true));
+            data.TryGetValue("title", out var title);
+            data.TryGetValue("body", out var body);
+            Screen.Current.ShowNotification("push" + ++_received, title ?? AppInfo.Name, body,
+                () => NotificationManager.Current.Receive(new NotificationEventArgs(data, false)));
+        }
+    }
+
+    /// <summary>The app's own notification in the notification bar; tapped, it only brings the app to the front.</summary>
+    public class NotificationBar : INotificationBar
+    {
+        private const string Id = "app";
+
+        public void Show(string title, string message)
+        {
+            Screen.Current.ShowNotification(Id, title, message);
+        }
+
+        public void Remove()
+        {
+            Screen.Current.RemoveNotification(Id);
+        }
+    }
+
+    /// <summary>The phone's files: its shared storage is "storage" in the phone's home; a capture of the (text) screen is
+    /// what it shows, saved under Pictures there.</summary>
+    public class DeviceFileSystem : IFileSystem
+    {
+        public string PublicExternalFolder => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "storage");
+
+        public Task CaptureAndSaveAsync(string fileName, Action<string> callback, string title)
+        {
+            var path = Path.Combine(Directory.CreateDirectory(Path.Combine(PublicExternalFolder, "Pictures")).FullName, fileName);
+            try
+            {
+                File.WriteAllText(path, Screen.Current.Text);
+            }
+            catch (IOException)
+            {
+                path = null;
+            }
+            callback?.Invoke(path);
+            return Task.CompletedTask;
         }
     }
 

@@ -1,6 +1,9 @@
 using Android.App;
 using Android.OS;
+using Shared.Business.GetWay;
 using Shared.Business.Storage;
+using Shared.Core;
+using Xamarin.Essentials;
 using Xamarin.Forms;
 
 namespace BelroZo.Droid
@@ -14,9 +17,13 @@ namespace BelroZo.Droid
 
             global::Xamarin.Forms.Forms.Init(this, savedInstanceState);
             DeviceServices.Register();
+            CoreStore.Current.ApplicationId = AppInfo.PackageName;
+            PushService.Start();
 
             var server = AppSettings.Server;
             SessionStore.RegistryDomain(server.IpAddress, server.Port, server.Http, server.Admin);
+            GateWayProcess.HttpGw1 = server.Gateway1;
+            GateWayProcess.HttpGw2 = server.Gateway2;
 
             LoadApplication(new App());
         }

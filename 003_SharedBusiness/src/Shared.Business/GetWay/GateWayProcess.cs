@@ -15,8 +15,8 @@ namespace Shared.Business.GetWay
     public static class GateWayProcess
     {
         #region Implement Function
-        public const string HttpGw1 = "http://releasegw1.gateway.example";
-        private const string HttpGw2 = "http://releasegw2.gateway.example";
+        public static string HttpGw1 = "http://releasegw1.gateway.example";
+        public static string HttpGw2 = "http://releasegw2.gateway.example";
 
         private static HostRealmEntity GetHttpGw1(HostRealmEntity entity)
         {

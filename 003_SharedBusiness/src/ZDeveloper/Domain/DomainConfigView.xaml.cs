@@ -13,6 +13,7 @@ using Shared.Core.Extender;
 using Shared.Core.Log;
 using Shared.Core.Resources;
 using Shared.Core.Utilities;
+using Shared.Business.GetWay;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Dao;
@@ -100,7 +101,7 @@ namespace Shared.Business.ZDeveloper.Domain
             await new GetAllCompTestController()
                 .IsWaiting()
                 .OnSubscribe(new GetAllCompTestRequest())
-                .SetUrl("http://releasegw1.example")
+                .SetUrl(GateWayProcess.HttpGw1)
                 .IsError(response => response.Data.Companies == null || response.Data.Companies.Count == 0)
                 .OnError((code, httpResponse) =>
                 {
@@ -150,7 +151,7 @@ namespace Shared.Business.ZDeveloper.Domain
             await new GetAllCompController()
                 .IsWaiting()
                 .OnSubscribe(new GetAllCompanyRequest())
-                .SetUrl("http://releasegw1.example")
+                .SetUrl(GateWayProcess.HttpGw1)
                 .IsError(response => response.Data.Companies == null || response.Data.Companies.Count == 0)
                 .OnError((code, httpResponse) =>
                 {

@@ -1,5 +1,6 @@
 using System;
 using Shared.Core.Log;
+using Xamarin.Forms;
 
 namespace Shared.Core.FcmApns
 {
@@ -28,6 +29,7 @@ namespace Shared.Core.FcmApns
         public static void AddNotification(string title, string message)
         {
             Logger.WriteFile(nameof(AddNotification), $"{title}: {message}");
+            DependencyService.Get<INotificationBar>()?.Show(title, message);
         }
 
         /// <summary>
@@ -36,6 +38,7 @@ namespace Shared.Core.FcmApns
         public static void RemoveNotification()
         {
             Logger.WriteFile(nameof(RemoveNotification));
+            DependencyService.Get<INotificationBar>()?.Remove();
         }
     }
 }

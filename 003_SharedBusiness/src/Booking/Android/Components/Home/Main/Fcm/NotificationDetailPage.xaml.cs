@@ -421,6 +421,7 @@ namespace Shared.Business.Components.Home.Main.Fcm
         public static void Start()
         {
             Logger.Debug("NotificationRecvUtils Start >>>>>");
+            Core.FcmApns.NotificationManager.Current.NotificationReceived -= NotificationReceived;
             Core.FcmApns.NotificationManager.Current.NotificationReceived += NotificationReceived;
         }
 
