@@ -48,9 +48,14 @@ namespace Shared.Connect
         /// </summary>
         public List<TcpLogModel> TcpLogModels => TcpLogModelUtils.TcpLogModels;
 
+        /// <summary>
+        /// The app's own server, registered at start: a company's server (minor domain) from before is gone until the
+        /// load screen registers it again
+        /// </summary>
         public void RegistryMajorDomain(string ipAddress, int port, string http, string admin)
         {
             MajorDomain = new NetDomain { IpAddress = ipAddress, Port = port, Http = http, Admin = admin };
+            _minorDomain = null;
         }
 
         public void RegistryMinorDomain(string ipAddress, int port, string http, string admin)
