@@ -30,7 +30,7 @@ namespace BelroZo.Server
                 return new CustLoginV3Response
                 {
                     Code = code, Message = Message(code), RandomKey = c?.Uuid, Name = c?.Name, Address = c?.Address,
-                    Email = c?.Email, RefId = c?.ReferCode, ReferCode = c?.ReferCode, ReferUser = c?.Reference,
+                    Email = c?.Email, RefId = c?.ReferCode, ReferCode = c?.Reference, ReferUser = Referrer(s, c)?.Name,
                     DateOfBirth = c?.DateOfBirth ?? 0, Gender = c?.Gender ?? default
                 };
             });
@@ -56,10 +56,16 @@ namespace BelroZo.Server
                 RegisterCode code;
                 if (r.ActionCommandType == ActionCommandType.Update)
                 {
-                    // profile edit from the account page: the session's own pair, no new code
+                    // profile edit from the account page: the session's own pair, no new code; a referral code is
+                    // taken once (AccountExist: the first one stays)
                     c = s.Check(r.Phone, r.Password);
-                    Profile(c, r.Name, r.Email, null, r.Language);
-                    code = RegisterCode.Success;
+                    code = string.IsNullOrWhiteSpace(r.Reference) ? RegisterCode.SuccessfulRegister
+                        : !string.IsNullOrEmpty(c.Reference) ? RegisterCode.AccountExist
+                        : Refer(s, c, r.Reference) ? RegisterCode.SuccessfulRegister : RegisterCode.InvalidReference;
+                    if (code != RegisterCode.InvalidReference)
+                    {
+                        Profile(c, r.Name, r.Email, null, r.Language, true);
+                    }
                 }
                 else
                 {
@@ -75,7 +81,7 @@ namespace BelroZo.Server
                 return new RegisterV5Response
                 {
                     Code = code, Time = ServerState.Now, Message = Message(code), RefId = c?.ReferCode,
-                    ReferCode = c?.ReferCode, ReferUser = c?.Reference
+                    ReferCode = c?.Reference, ReferUser = Referrer(s, c)?.Name
                 };
             });
             api.On(Api.Route<CustLoginOnSignController>(), (CustLoginOnSignRequest r) =>
@@ -88,11 +94,11 @@ namespace BelroZo.Server
 
                 var c = s.Find(r.Phone) ?? New(s, r.Phone);
                 Profile(c, r.Name, r.Email, null, r.Language);
-                c.Reference = r.Reference ?? c.Reference;
+                Refer(s, c, r.Reference);
                 c.Uuid = r.Uuid ?? c.Uuid;
                 c.Password = r.Password;
                 c.Active = true;
-                return new CustLoginOnSignResponse { Mobile = c.Phone, RefId = c.ReferCode, ReferCode = c.ReferCode, ReferUser = c.Reference };
+                return new CustLoginOnSignResponse { Mobile = c.Phone, RefId = c.ReferCode, ReferCode = c.Reference, ReferUser = Referrer(s, c)?.Name };
             });
             api.On(Api.Route<ValidateController>(), (ValidateRequest r) =>
             {
@@ -109,7 +115,7 @@ namespace BelroZo.Server
             api.On(Api.Route<TrustController>(), (UpdateAccRequest r) =>
             {
                 var c = s.Check(r.PhoneNumber, r.Password);
-                Profile(c, r.Name, r.Email, r.Address, r.Language);
+                Profile(c, r.Name, r.Email, r.Address, r.Language, true);
                 if (!string.IsNullOrEmpty(r.ImageBase64))
                 {
                     c.Avatar = "data:image/jpeg;base64," + r.ImageBase64;
@@ -150,7 +156,8 @@ namespace BelroZo.Server
             return c;
         }
 
-        /// <summary>Registration (or a new code for it): keeps the details and sends a code.</summary>
+        /// <summary>Registration (or a new code for it): keeps the details and sends a code (JustSend, which the
+        /// registration page goes on with to the code page).</summary>
         private static RegisterCode Enroll(ServerState s, string phone, string name, string email, string address,
             string reference, string mrs, string uuid, short language, out Customer c)
         {
@@ -160,19 +167,19 @@ namespace BelroZo.Server
                 return RegisterCode.WrongInfo;
             }
 
-            if (!string.IsNullOrWhiteSpace(reference) && !ReferenceExists(s, reference, phone))
+            var referrer = string.IsNullOrWhiteSpace(reference) ? null : Find(s, reference, phone);
+            if (!string.IsNullOrWhiteSpace(reference) && referrer == null)
             {
                 return RegisterCode.InvalidReference;
             }
 
             c = s.Find(phone) ?? New(s, phone);
-            var code = Pending(c) ? RegisterCode.Success : RegisterCode.First;
             Profile(c, name, email, address, language);
             c.Mrs = mrs ?? c.Mrs;
-            c.Reference = string.IsNullOrWhiteSpace(reference) ? c.Reference : reference;
+            c.Reference = referrer?.ReferCode ?? c.Reference;
             c.Uuid = uuid ?? c.Uuid;
             s.SendSms(c);
-            return code;
+            return RegisterCode.JustSend;
         }
 
         /// <summary>The code sent last, if still good: gives the session password (first sign-in or again).</summary>
@@ -211,12 +218,18 @@ namespace BelroZo.Server
             return c;
         }
 
-        private static void Profile(Customer c, string name, string email, string address, short language)
+        /// <summary>Keeps the details given; an edit (clear) also empties a field sent empty, a field not sent (null) stays.</summary>
+        private static void Profile(Customer c, string name, string email, string address, short language, bool clear = false)
         {
-            c.Name = string.IsNullOrWhiteSpace(name) ? c.Name : name.Trim();
-            c.Email = string.IsNullOrWhiteSpace(email) ? c.Email : email.Trim();
-            c.Address = string.IsNullOrWhiteSpace(address) ? c.Address : address.Trim();
+            c.Name = Value(name, c.Name, clear);
+            c.Email = Value(email, c.Email, clear);
+            c.Address = Value(address, c.Address, clear);
             c.Language = language;
+        }
+
+        private static string Value(string value, string old, bool clear)
+        {
+            return !string.IsNullOrWhiteSpace(value) ? value.Trim() : clear && value != null ? null : old;
         }
 
         private static bool Pending(Customer c)
@@ -224,18 +237,33 @@ namespace BelroZo.Server
             return c.SmsCode != null && c.SmsExpire >= ServerState.Now;
         }
 
-        private static bool ReferenceExists(ServerState s, string reference, string phone)
+        /// <summary>The other active customer whose referral code (or phone) this is.</summary>
+        private static Customer Find(ServerState s, string reference, string phone)
         {
             foreach (var other in s.Customers.Values)
             {
                 if (other.Active && other.Phone != phone?.Trim()
                                  && (string.Equals(other.ReferCode, reference.Trim(), StringComparison.OrdinalIgnoreCase) || other.Phone == reference.Trim()))
                 {
-                    return true;
+                    return other;
                 }
             }
 
-            return false;
+            return null;
+        }
+
+        /// <summary>The customer who referred this one: the app keeps that person's code (ReferCode) and name (ReferUser).</summary>
+        private static Customer Referrer(ServerState s, Customer c)
+        {
+            return string.IsNullOrEmpty(c?.Reference) ? null : Find(s, c.Reference, c.Phone);
+        }
+
+        /// <summary>Takes a known referral code (or phone) as this customer's referrer.</summary>
+        private static bool Refer(ServerState s, Customer c, string reference)
+        {
+            var referrer = string.IsNullOrWhiteSpace(reference) ? null : Find(s, reference, c.Phone);
+            c.Reference = referrer?.ReferCode ?? c.Reference;
+            return referrer != null;
         }
 
         private static string Message(RegisterCode code)

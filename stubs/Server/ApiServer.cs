@@ -32,6 +32,9 @@ namespace BelroZo.Server
 
         public int Port { get; }
 
+        /// <summary>Cancelled when the host stops: SIGTERM or Ctrl+C (the host's console lifetime takes both signals).</summary>
+        public System.Threading.CancellationToken Stopping => _app.Lifetime.ApplicationStopping;
+
         private ApiServer(WebApplication app, TcpBooking tcp, ServerState state, Api api, int port)
         {
             _app = app;

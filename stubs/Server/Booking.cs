@@ -39,6 +39,8 @@ namespace BelroZo.Server
             public int CompanyId, Distance, Duration, Utilities, Surcharge;
             public string Polyline, OtherPolyline;
             public List<(int CarType, int Price, int MaxPrice)> Prices = new List<(int, int, int)>();
+            /// <summary>Per vehicle type: the fare of the distance (Price, MaxPrice) and the surcharges on it.</summary>
+            public List<PriceCarTypeItem> Increases = new List<PriceCarTypeItem>();
         }
 
         public static void Register(Api api, ServerState s)
@@ -58,7 +60,7 @@ namespace BelroZo.Server
                     SubCarTypeIds = new List<int>()
                 }).ToList();
                 response.Utilities = (r.Utilities ?? new List<UtilityRequestItem>()).Select(u => Utility(s, u.UtilityId, u.Amount)).Where(u => u != null).ToList();
-                response.CarTypeIncreasePrices = new List<PriceCarTypeItem>();
+                response.CarTypeIncreasePrices = q.Increases;
                 return response;
             });
             api.On(Api.Route<CheckPriceAndSaleOffCodeV4Controller>(), (CheckPriceAndSaleOffCodeRequestV4 r) =>
@@ -110,6 +112,11 @@ namespace BelroZo.Server
                     status = c == null ? PromotionStatus.InvalidCard : chosen?.LowBalance == true ? PromotionStatus.LowBalance : status;
                 }
 
+                if (c != null)
+                {
+                    c.PayByWallet = r.IsWallet && status == PromotionStatus.Valid;
+                }
+
                 var response = Fill(new CheckBeforeBookOrderResponse(), s, q, r.CarTypeId, r.SaleCode, status, p, r.WeightId);
                 response.Prices = items;
                 response.CardBalance = balance;
@@ -143,8 +150,8 @@ namespace BelroZo.Server
                     return new BookingScheduleResponse { Status = BookingScheduleStatus.IsBooking };
                 }
 
-                // a ride is scheduled at least 15 minutes ahead
-                if (r.FromAddress == null || r.FromAddress.IsOrigin() || r.CatchedTime < ServerState.Now + 900)
+                // a ride is scheduled at least 15 minutes ahead, to the minute (the app's picker has no seconds)
+                if (r.FromAddress == null || r.FromAddress.IsOrigin() || r.CatchedTime / 60 < (ServerState.Now + 900) / 60)
                 {
                     return new BookingScheduleResponse { Status = BookingScheduleStatus.None };
                 }
@@ -197,13 +204,26 @@ namespace BelroZo.Server
                     return new CustChangeAddressResponse { Status = false, Message = "The trip is not running" };
                 }
 
-                trip.To = r.ToAddress ?? trip.To;
-                trip.To2 = r.OtherAddress;
+                // the fare of the new route (the code kept if still good); the driver drives the new stops
+                var to = TcpSession.Point(r.ToAddress) == null ? trip.To : r.ToAddress;
+                var other = TcpSession.Point(r.OtherAddress) == null ? null : r.OtherAddress;
+                var q = Price(s, trip.CompanyId, 0, TcpSession.Point(trip.From), TcpSession.Point(to), TcpSession.Point(other),
+                    Enumerable.Empty<(int, double)>(), 0, 0);
+                var price = q.Prices.FirstOrDefault(x => x.CarType == trip.CarTypeId);
+                Promotions.Check(s, s.Find(trip.Phone), r.SaleOffCode, q.CompanyId, out var p);
+                trip.To = to;
+                trip.To2 = other;
                 trip.Note = r.Note ?? trip.Note;
-                trip.Distance = r.Distance;
-                trip.Fee = r.TripPrice;
-                trip.PromoCode = r.SaleOffCode;
-                trip.Discount = r.MoneySale;
+                trip.Distance = q.Distance;
+                trip.Fee = price.Price;
+                trip.Increases = q.Increases.FirstOrDefault(i => i.CarType == trip.CarTypeId)?.PriceIncreases ?? new List<PriceIncreaseItem>();
+                trip.PromoCode = p?.Code;
+                trip.Discount = Promotions.Discount(p, price.Price);
+                if (s.Rides.TryGetValue(trip.BookCode, out var ride))
+                {
+                    ride.Rerouted();
+                }
+
                 return new CustChangeAddressResponse { Status = true, Message = "The new destination was sent to the driver" };
             });
             api.On(Api.Route<AlertEmergencyController>(), (AlertEmergencyRequest r) =>
@@ -214,7 +234,13 @@ namespace BelroZo.Server
             api.On(Api.Route<CarTypeIncreaseGetByBookController>(), (CarTypeIncreaseGetByBookRequest r) =>
             {
                 var trip = s.Trips.FirstOrDefault(t => t.BookCode == r.BookId) ?? throw new Refused("Unknown trip");
-                return new CarTypeIncreaseGetByBookResponse { PriceIncreaseItems = new List<PriceIncreaseItem>(), MovePrice = trip.Fee };
+                return new CarTypeIncreaseGetByBookResponse { PriceIncreaseItems = trip.Increases, MovePrice = trip.Fee - trip.Increases.Sum(i => i.IncreaseMoney) };
+            });
+            api.On(Api.Route<GetUserBookForOtherConfigController>(), (GetUserBookForOtherRequest r) =>
+            {
+                // an account may book for another person (and change who) once it is active
+                var c = s.Find(r.Phonenumber);
+                return new GetUserBookForOtherResponse { IsBookForOtherEnable = c?.Active == true, IsBookForOtherEditable = true };
             });
         }
 
@@ -274,11 +300,27 @@ namespace BelroZo.Server
                 }
 
                 var km = q.Distance / 1000.0;
-                var price = Round(Math.Max(fare.MinPrice, fare.OpenPrice + Math.Max(0, km - fare.OpenKm) * fare.PerKm)) + q.Utilities + q.Surcharge;
+                var move = Round(Math.Max(fare.MinPrice, fare.OpenPrice + Math.Max(0, km - fare.OpenKm) * fare.PerKm)) + q.Utilities + q.Surcharge;
+                var increases = Increases(s, q.CompanyId, move, from, to, other);
+                q.Increases.Add(new PriceCarTypeItem { CarType = type, Price = move, MaxPrice = Round(move * 1.1), PriceIncreases = increases });
+                var price = move + increases.Sum(i => i.IncreaseMoney);
                 q.Prices.Add((type, price, Round(price * 1.1)));
             }
 
             return q;
+        }
+
+        /// <summary>The seed's surcharges on a fare of the company for a trip touching their zone.</summary>
+        private static List<PriceIncreaseItem> Increases(ServerState s, int companyId, int fare, params LatLng[] points)
+        {
+            return s.Seed.Surcharges
+                .Where(x => (x.CompanyId == 0 || x.CompanyId == companyId)
+                            && points.Any(p => p != null && (p.Latitude != 0 || p.Longitude != 0) && Geo.Distance(p.Latitude, p.Longitude, x.Lat, x.Lng) <= x.Radius))
+                .Select(x => new PriceIncreaseItem
+                {
+                    IncreaseGroup = x.Group, IncreaseType = x.Type, IncreasePercent = x.Percent, IncreaseMaxMoney = x.MaxMoney,
+                    IncreaseMoney = x.Type == IncreaseTypeEnum.Percent ? Math.Min(Round(fare * x.Percent / 100), x.MaxMoney > 0 ? x.MaxMoney : int.MaxValue) : x.Money
+                }).ToList();
         }
 
         private static Fare FareOf(ServerState s, int companyId, int carType)

@@ -109,10 +109,17 @@ namespace BelroZo.Server
             return t.Status == HistoryStatus.Success && !t.Rated && ServerState.Now - t.BookTime <= RateWindow;
         }
 
+        /// <summary>The path the driver drove (a seeded trip: the straight line from pickup to destination).</summary>
         private static string TrackingLog(Trip t)
         {
             return t.Status != HistoryStatus.Success || t.From == null || t.To == null || t.To.IsOrigin() ? null
-                : Geo.Polyline((t.From.Lat, t.From.Lng), (t.To.Lat, t.To.Lng));
+                : t.Track ?? Geo.Polyline((t.From.Lat, t.From.Lng), (t.To.Lat, t.To.Lng));
+        }
+
+        /// <summary>The trip's time as the app reads it: whole minutes, a started one counted.</summary>
+        private static int Minutes(Trip t)
+        {
+            return (t.TotalSecond + 59) / 60;
         }
 
         private static HistoryParserOrder V3(ServerState s, Trip t)
@@ -126,7 +133,7 @@ namespace BelroZo.Server
                 CarTypeVi = type?.NameVi, CarTypeEn = type?.NameEn, Plate = d?.Plate, CarNo = d?.PrivateCode, NameDrive = d?.Name,
                 PhoneNumber = d?.Phone, ImageLink = d?.ImageLink, AvatarLink = d?.ImageLink, Rating = t.Rated ? t.RateNumber : d?.Rating ?? 0,
                 TransportFee = t.Fee, Discount = t.Discount, PromoCode = t.PromoCode, UserNote = t.Note, TrackingLog = TrackingLog(t),
-                TotalSecond = t.TotalSecond, Distance = t.Distance, VehicleName = d?.VehicleName, VehicleColor = d?.Color,
+                TotalSecond = Minutes(t), Distance = t.Distance, VehicleName = d?.VehicleName, VehicleColor = d?.Color,
                 VehicleImage = d?.ImageLink, SeatNumber = d?.Seat ?? type?.Seat ?? 0, IsEnableRate = CanRate(t),
                 MainAccountFee = t.Fee - t.Discount, HistoryOrderTrip = t.Order
             };
@@ -145,7 +152,7 @@ namespace BelroZo.Server
                 ToAddress = t.To?.FormattedAddress, ToName = t.To?.Name, UserNote = t.Note, PromoCode = t.PromoCode,
                 Status = (byte)t.Status, NameDrive = d?.Name, Plate = d?.Plate, CarNo = d?.PrivateCode, PhoneNumber = d?.Phone,
                 ImageLink = d?.ImageLink, TransportFee = t.Fee, Discount = t.Discount, TrackingLog = TrackingLog(t),
-                HavingGuestKm = t.Distance / 1000f, TotalSecond = t.TotalSecond
+                HavingGuestKm = t.Distance / 1000f, TotalSecond = Minutes(t)
             };
         }
     }

@@ -24,7 +24,7 @@ namespace BelroZo.Server
                 var c = string.IsNullOrEmpty(r.Phone) ? null : s.Check(r.Phone, r.Password);
                 return new PopupNewsV3Response
                 {
-                    NewsV3s = Popups(s, r.LastSyncTime).Select(n => new NewsV3
+                    NewsV3s = Popups(s, r.LastSyncTime, c).Select(n => new NewsV3
                     {
                         Id = n.Id, Type = n.Type, Title = n.Title, Content = n.Content, ExternalLink = s.Expand(n.ExternalLink),
                         LinkWeb = s.Expand(n.LinkWeb), AllowedDisplayCount = n.AllowedDisplayCount, BeginTime = n.BeginTime,
@@ -121,10 +121,21 @@ namespace BelroZo.Server
             });
         }
 
-        private static IEnumerable<NewsV3> Popups(ServerState s, long lastSyncTime)
+        /// <summary>Pop-up news running now, newer than the app's last sync; a signed-in customer gets each one as many
+        /// times as it allows (AllowedDisplayCount; 0: any); a welcome only if they signed up after it began.</summary>
+        private static IEnumerable<PopupNews> Popups(ServerState s, long lastSyncTime, Customer c = null)
         {
             var now = ServerState.Now;
-            return s.Seed.PopupNews.Where(n => n.CreatedTime > lastSyncTime && n.BeginTime <= now && (n.EndTime == 0 || n.EndTime >= now));
+            var list = s.Seed.PopupNews.Where(n => n.CreatedTime > lastSyncTime && n.BeginTime <= now && n.EndTime >= now
+                                                   && (!n.ForNewCustomers || c?.CreatedTime >= n.BeginTime)
+                                                   && (c == null || n.AllowedDisplayCount == 0 || Shown(c, n) < n.AllowedDisplayCount)).ToList();
+            list.ForEach(n => c?.PopupsShown.Add(n));
+            return list;
+        }
+
+        private static int Shown(Customer c, NewsV3 n)
+        {
+            return c.PopupsShown.Count(x => x == n);
         }
 
         private static Shared.Connect.Http.News V1(ServerState s, NewsV3 n)
@@ -176,7 +187,7 @@ namespace BelroZo.Server
             return new BookScheduleSync
             {
                 BookId = trip.BookCode, VehiclePlate = d?.Plate, PrivateCode = d?.PrivateCode, DriverName = d?.Name, DriverMobile = d?.Phone,
-                FromAddress = trip.From, ToAddress = trip.To, ToAddress2 = trip.To2, GetScheduleStatus = GetScheduleStatus.Exits,
+                FromAddress = trip.From, ToAddress = trip.To ?? new Shared.Connect.Model.Address(), ToAddress2 = trip.To2 ?? new Shared.Connect.Model.Address(), GetScheduleStatus = GetScheduleStatus.Exits,
                 CompanyId = trip.CompanyId, SaleCode = trip.PromoCode, ValueSaleCode = trip.Discount,
                 PercentSaleCode = p?.Type == Shared.Connect.Constant.PromoteType.ByPercent ? p.Value : 0, TypeSaleCode = (int)(p?.Type ?? 0),
                 ScheduleStartTime = trip.BookTime, VehicleTypeId = trip.CarTypeId, MinPrice = trip.MinPrice - trip.Discount,

@@ -41,11 +41,10 @@ namespace BelroZo.Server
 
             api.On(Api.Route<GetHighLightAddressByTypeController>(), (GetHighLightAddressByTypeRequest r) =>
             {
-                // Normal lists every highlight place; another type lists the group of that number
-                var list = s.Seed.HighLights.Where(h => r.AddressType == HighLightAddressTypeEnum.Normal || h.Group?.GroupId == (int)r.AddressType);
+                // the type is the kind of list the app shows (Home: "more places"), not a group: every highlight place
                 return new GetHighLightAddressByTypeResponse
                 {
-                    HighlightAddressList = Page(list.OrderBy(h => h.Sort), r.PageNumber, r.PageSize).Select(h => new HighLightAddressItem
+                    HighlightAddressList = Page(s.Seed.HighLights.OrderBy(h => h.Sort), r.PageNumber, r.PageSize).Select(h => new HighLightAddressItem
                     {
                         Id = h.Id, Name = h.Name, Address = h.Address, Description = h.Description, Lat = h.Lat, Lng = h.Lng,
                         Saleoff = h.SaleOff, Imagelink = h.ImageLink, IsActive = true, CompanyId = r.CompanyId,

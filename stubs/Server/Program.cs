@@ -27,7 +27,8 @@ namespace BelroZo.Server
                 stop.Set();
             };
             AppDomain.CurrentDomain.ProcessExit += (s, e) => stop.Set();
-            Console.WriteLine($"BelroZo stand-in server listening on {server.Url}, booking on TCP port {server.State.TcpPort} (Ctrl+C stops it)");
+            server.Stopping.Register(stop.Set);
+            Console.WriteLine($"BelroZo stand-in server listening on {server.Url}, booking on TCP port {server.State.TcpPort} (Ctrl+C or SIGTERM stops it)");
             stop.Wait();
             server.Stop();
         }

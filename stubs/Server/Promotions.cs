@@ -32,7 +32,8 @@ namespace BelroZo.Server
                             Name = p.Name, PromotionModel = new PromotionCodeModel { Code = p.Code, PromoteType = p.Type, Banner = p.Image },
                             Money = p.Value, TimeEnd = p.TimeEnd, IsUsed = false, TimeLimited = p.TimeLimited,
                             PromoteForCompanyIds = string.Join(",", p.CompanyIds), TimeUsed = Used(c, p), Image = p.Image,
-                            Highlight = p.Highlight, LinkWebView = s.Expand(p.LinkWebView), IsDisplay = true, MaxMoney = p.MaxMoney
+                            Highlight = p.Highlight, LinkWebView = s.Expand(p.LinkWebView), IsDisplay = true, MaxMoney = p.MaxMoney,
+                            BrandList = p.CompanyIds.Select(id => s.CompanyOf(id)?.Name).Where(n => n != null).ToList()
                         }).ToList(),
                     Advertises = r.SaleOffCodeRequest == SaleOffCodeRequestEnum.All || r.SaleOffCodeRequest == SaleOffCodeRequestEnum.Ads
                         ? s.Seed.Advertises.Where(a => r.CompanyId == 0 || a.FK_CompanyId == 0 || a.FK_CompanyId == r.CompanyId).ToList()

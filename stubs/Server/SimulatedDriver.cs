@@ -40,7 +40,9 @@ namespace BelroZo.Server
         private readonly ServerState _s;
         private readonly TcpBooking _booking;
         private readonly Promotion _promotion;
-        private readonly Queue<Address> _stops;
+        private Queue<Address> _stops;
+        private int _reached;
+        private readonly List<(double, double)> _path = new List<(double, double)>();
         private Timer _timer;
         private DateTime _since = DateTime.UtcNow;
         private DateTime _boarded;
@@ -126,6 +128,7 @@ namespace BelroZo.Server
                     if (_stops.Count > 0 && Move(_stops.Peek()))
                     {
                         _stops.Dequeue();
+                        _reached++;
                     }
 
                     if (_stops.Count == 0)
@@ -164,6 +167,11 @@ namespace BelroZo.Server
             var part = left <= step ? 1 : step / left;
             _lat += (to.Lat - _lat) * part;
             _lng += (to.Lng - _lng) * part;
+            if (SubStep == SubStep.CatchedUser)
+            {
+                _path.Add((_lat, _lng));
+            }
+
             Send(new ServerViewCarMessage2115 { Lat = (float)_lat, Lng = (float)_lng, Status = (int)SubStep });
             return part >= 1;
         }
@@ -172,6 +180,7 @@ namespace BelroZo.Server
         {
             SubStep = SubStep.CatchedUser;
             _boarded = DateTime.UtcNow;
+            _path.Add((_lat, _lng));
             SetOrder(OrderStatus.Delivering);
             Send(new CatcherUserMessage2107());
         }
@@ -180,6 +189,7 @@ namespace BelroZo.Server
         {
             Step = TripStep.Done;
             Trip.TotalSecond = (int)(DateTime.UtcNow - _boarded).TotalSeconds;
+            Trip.Track = Geo.Polyline(_path.ToArray());
             SetOrder(OrderStatus.Done);
             _s.Finish(Trip);
             Stop();
@@ -226,6 +236,22 @@ namespace BelroZo.Server
             }
         }
 
+        /// <summary>The trip's destinations changed (CustChangeAddress): the driver drives to those not reached yet, and the
+        /// customer gets the car info with the new fare.</summary>
+        public void Rerouted()
+        {
+            if (!Running)
+            {
+                return;
+            }
+
+            _stops = new Queue<Address>(new[] { Trip.To, Trip.To2 }.Where(a => a != null).Skip(_reached));
+            if (Driver != null)
+            {
+                Send(CarsInfo());
+            }
+        }
+
         public void OrderAcked()
         {
             _orderAcked = true;
@@ -260,7 +286,8 @@ namespace BelroZo.Server
                         Lng = (float)_lng, DriverName = d.Name, DriverPhone = d.Phone, DriverRating = d.Rating, ImageLink = d.ImageLink,
                         CompanyId = d.CompanyId, SCarType = type?.Type ?? 0, VehicleName = d.VehicleName, VehicleColor = d.Color,
                         VehicleImage = d.ImageLink, VehicleTypeName = type?.NameEn, SeatNumber = d.Seat,
-                        Distance = (int)Geo.Distance(_lat, _lng, Trip.From.Lat, Trip.From.Lng), Price = Trip.Fee
+                        Distance = (int)Geo.Distance(_lat, _lng, Trip.From.Lat, Trip.From.Lng), Price = Trip.Fee,
+                        LinkViewCar = $"{_s.Http}/ViewCar?bookId={Trip.BookCode}"
                     }
                 }
             };

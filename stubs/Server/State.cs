@@ -40,7 +40,8 @@ namespace BelroZo.Server
         public List<Promotion> Promotions = new List<Promotion>();
         public List<AdvertiseModelV2> Advertises = new List<AdvertiseModelV2>();
         public List<UtilityItem> Utilities = new List<UtilityItem>();
-        public List<NewsV3> PopupNews = new List<NewsV3>();
+        public List<Surcharge> Surcharges = new List<Surcharge>();
+        public List<PopupNews> PopupNews = new List<PopupNews>();
         public List<ArticleResV2> Articles = new List<ArticleResV2>();
         public List<GetPromotionNewsItem> PromotionNews = new List<GetPromotionNewsItem>();
         public List<HelperItem> Helpers = new List<HelperItem>();
@@ -51,6 +52,8 @@ namespace BelroZo.Server
         public List<Trip> Trips = new List<Trip>();
         /// <summary>Service hours "HH:mm" (off-time outside them); the same From and To means always open.</summary>
         public string WorkFrom = "00:00", WorkTo = "00:00";
+        /// <summary>The server is under maintenance: the sync tells every app so (CustSyncState.Updating).</summary>
+        public bool Maintenance;
         /// <summary>Money one bonus point is worth, and points earned per 1000 VND of a finished trip.</summary>
         public int PointValue = 100, PointsPer1000 = 1;
 
@@ -101,6 +104,22 @@ namespace BelroZo.Server
         public bool Highlight;
     }
 
+    /// <summary>A surcharge on the fares of a company (0: any) for trips that start or end within Radius metres of a
+    /// point: money, or a percent of the fare up to MaxMoney.</summary>
+    public class Surcharge
+    {
+        public IncreaseGroupEnum Group;
+        public IncreaseTypeEnum Type;
+        public int Money, MaxMoney, CompanyId;
+        public double Percent, Lat, Lng, Radius;
+    }
+
+    /// <summary>A pop-up news item; a welcome (ForNewCustomers) is for those who signed up while it runs.</summary>
+    public class PopupNews : NewsV3
+    {
+        public bool ForNewCustomers;
+    }
+
     /// <summary>Seed shape of a promotion news item (GetPromotionNews).</summary>
     public class GetPromotionNewsItem
     {
@@ -128,12 +147,16 @@ namespace BelroZo.Server
         public string SmsCode;
         public long SmsExpire;
         public double Balance, PromotionBalance;
+        /// <summary>The last check before booking asked to pay from the wallet and the balance covered it: the next ride is paid so.</summary>
+        public bool PayByWallet;
         public int Points;
         public List<Payment> Payments = new List<Payment>();
         public List<PointEntry> PointHistory = new List<PointEntry>();
         public List<CustAddressItem> Addresses = new List<CustAddressItem>();
         public Dictionary<string, int> CodeUses = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
         public HashSet<int> ReadArticles = new HashSet<int>();
+        /// <summary>Pop-up news sent to the customer, once a showing.</summary>
+        public List<NewsV3> PopupsShown = new List<NewsV3>();
         public List<string> Feedbacks = new List<string>();
     }
 
@@ -173,8 +196,14 @@ namespace BelroZo.Server
         public byte RateNumber;
         public string RateNotes;
         public List<int> FeedbackTypes = new List<int>();
-        /// <summary>A scheduled ride not yet started.</summary>
+        /// <summary>A scheduled ride not yet started; the fare taken from the customer's wallet at the end.</summary>
         public bool IsSchedule, PaidByWallet;
+        /// <summary>The passenger when the customer books for another person.</summary>
+        public Shared.Connect.Tcp.Writer.InitBookOtherUser OtherUser;
+        /// <summary>The path the driver drove with the customer on board (encoded polyline).</summary>
+        public string Track;
+        /// <summary>The surcharges in Fee (the rest is the fare of the distance).</summary>
+        public List<PriceIncreaseItem> Increases = new List<PriceIncreaseItem>();
         public int MinPrice, MaxPrice;
         /// <summary>Delivery orders: the order and its state.</summary>
         public HistoryOrderTrip Order;
@@ -189,6 +218,8 @@ namespace BelroZo.Server
         public int TcpPort { get; set; }
         public Dictionary<string, Customer> Customers { get; } = new Dictionary<string, Customer>();
         public List<Trip> Trips { get; }
+        /// <summary>Rides booked over TCP, by book code (running, done or failed).</summary>
+        public Dictionary<string, Ride> Rides { get; } = new Dictionary<string, Ride>(StringComparer.OrdinalIgnoreCase);
         public List<string> SyncErrors { get; } = new List<string>();
         /// <summary>Pushes the server would send (test push): the device stand-in picks them up.</summary>
         public List<(string Token, string Json)> Pushes { get; } = new List<(string, string)>();
@@ -201,6 +232,14 @@ namespace BelroZo.Server
             foreach (var trip in Trips.Where(t => t.BookTime < 0))
             {
                 trip.BookTime += Now;
+            }
+
+            // pop-up news times are seconds from the start (the app shows a news item only between its begin and end)
+            foreach (var news in seed.PopupNews)
+            {
+                news.BeginTime += Now;
+                news.EndTime += Now;
+                news.CreatedTime += Now;
             }
         }
 

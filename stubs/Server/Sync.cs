@@ -10,7 +10,8 @@ using Shared.Connect.Http.Sync.Model;
 namespace BelroZo.Server
 {
     /// <summary>Master-data sync: each table whose version the app holds is older comes whole, with the new
-    /// version; the others come empty. An app older than the seed's MinAppVersion is told to update.</summary>
+    /// version; the others come empty. An app older than the seed's MinApp version is told to update; while the
+    /// seed says Maintenance, every app is told the server is under maintenance.</summary>
     public static class Sync
     {
         public static void Register(Api api, ServerState s)
@@ -45,7 +46,8 @@ namespace BelroZo.Server
         private static T Fill<T>(ServerState s, T response, SyncDataV4Request r) where T : SyncDataV4Response
         {
             var seed = s.Seed;
-            response.CustSyncState = r.AppVersion < Version(s, "MinApp") ? CustSyncState.IsUpdate : CustSyncState.Normal;
+            response.CustSyncState = seed.Maintenance ? CustSyncState.Updating
+                : r.AppVersion < Version(s, "MinApp") ? CustSyncState.IsUpdate : CustSyncState.Normal;
             response.CompanyVersion = Version(s, "Company");
             response.Companies = Newer(r.CompanyVersion, response.CompanyVersion, seed.Companies);
             response.VehicleTypeVersion = Version(s, "VehicleType");
@@ -57,7 +59,11 @@ namespace BelroZo.Server
             response.LandmarkVersion = Version(s, "Landmark");
             response.Landmarks = Newer(r.LandmarkVersion, response.LandmarkVersion, seed.Landmarks);
             response.RouteVersion = Version(s, "Route");
-            response.Routes = Newer(r.RouteVersion, response.RouteVersion, seed.Routes);
+            response.Routes = Newer(r.RouteVersion, response.RouteVersion, seed.Routes).Select(x => new RouteSync
+            {
+                RouteId = x.RouteId, RouteCode = x.RouteCode, RouteNameVi = x.RouteNameVi, RouteNameEn = x.RouteNameEn, LandmarkId = x.LandmarkId,
+                RouteOrder = x.RouteOrder, CompanyId = x.CompanyId, RouteType = x.RouteType, RouteJson = s.Expand(x.RouteJson)
+            }).ToList();
             response.RouteVehicleVersion = Version(s, "RouteVehicle");
             response.RouteVehicles = Newer(r.RouteVehicleVersion, response.RouteVehicleVersion, seed.RouteVehicles);
             response.ConfigVersion = Version(s, "Config");

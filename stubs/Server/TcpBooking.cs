@@ -43,8 +43,8 @@ namespace BelroZo.Server
 
         public DriverTimings Timings { get; }
 
-        /// <summary>Rides booked over TCP, by book code (running, done or failed).</summary>
-        public Dictionary<string, Ride> Rides { get; } = new Dictionary<string, Ride>(StringComparer.OrdinalIgnoreCase);
+        /// <summary>Rides booked over TCP, by book code (running, done or failed): the state's, so a change of address finds them.</summary>
+        public Dictionary<string, Ride> Rides => State.Rides;
 
         public int Port => ((IPEndPoint)_listener.LocalEndpoint).Port;
 
@@ -326,8 +326,13 @@ namespace BelroZo.Server
                 BookCode = Guid.NewGuid().ToString(), Phone = _customer.Phone, CompanyId = q.CompanyId, CarTypeId = r.CarType,
                 From = r.FromAddress, To = Point(r.ToAddress) == null ? null : r.ToAddress, To2 = Point(r.ToAddress2) == null ? null : r.ToAddress2,
                 BookTime = ServerState.Now, Status = HistoryStatus.PROCESSING, Note = r.Comment, PromoCode = p?.Code, Fee = price.Price,
-                Discount = Promotions.Discount(p, price.Price), MinPrice = price.Price, MaxPrice = price.MaxPrice, Distance = q.Distance
+                Discount = Promotions.Discount(p, price.Price), MinPrice = price.Price, MaxPrice = price.MaxPrice, Distance = q.Distance,
+                Increases = q.Increases.First(i => i.CarType == r.CarType).PriceIncreases,
+                OtherUser = r.OtherUser?.IsEnable == true ? r.OtherUser : null,
+                // paid from the wallet: the check before booking asked so, or the booker's card pays for another passenger
+                PaidByWallet = _customer.PayByWallet || (r.OtherUser?.IsEnable == true && r.OtherUser.IsPay)
             };
+            _customer.PayByWallet = false;
             if (r.IsOrderTrip)
             {
                 Delivery.AddOrder(S, trip, r.NewOrderTrip, OrderStatus.SystemReceivedOrder);
@@ -337,7 +342,8 @@ namespace BelroZo.Server
             _ride = new Ride(S, _booking, trip, p) { Session = this };
             _booking.Rides[trip.BookCode] = _ride;
             _ride.Start();
-            Log.Write($"{_customer.Phone} booked {trip.BookCode} (vehicle type {trip.CarTypeId}, fare {trip.Fee})");
+            Log.Write($"{_customer.Phone} booked {trip.BookCode} (vehicle type {trip.CarTypeId}, fare {trip.Fee}"
+                      + (trip.OtherUser == null ? "" : $", for {trip.OtherUser.Name} {trip.OtherUser.Phone}") + (trip.PaidByWallet ? ", from the wallet)" : ")"));
             Send(Ack(trip));
         }
 
@@ -349,7 +355,7 @@ namespace BelroZo.Server
             };
         }
 
-        private static LatLng Point(Address a)
+        internal static LatLng Point(Address a)
         {
             return a == null || a.IsOrigin() ? null : new LatLng(a.Lat, a.Lng);
         }

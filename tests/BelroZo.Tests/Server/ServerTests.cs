@@ -61,7 +61,7 @@ namespace BelroZo.Tests.Server
         public async Task NewNumberRegistersValidatesItsSmsCodeAndPricesWithACode()
         {
             Assert.Equal(RegisterCode.NotExistPhone, (await B(new CustLoginV3Controller(), new CustLoginV3Request { Phone = Phone })).Result.Code);
-            Assert.Equal(RegisterCode.First, (await B(new RegisterV5Controller(), new RegisterV5Request { Phone = Phone, Name = "An" })).Result.Code);
+            Assert.Equal(RegisterCode.Success, (await B(new RegisterV5Controller(), new RegisterV5Request { Phone = Phone, Name = "An" })).Result.Code);
             var code = _server.State.Find(Phone).SmsCode;
             var wrong = new ValidateV2Request { Phone = Phone, VerifyCode = code == "0000" ? "0001" : "0000", Password = "secret" };
             Assert.Equal(ValidateCode.Error, (await B(new ValidateV2Controller(), wrong)).Result.Status);
