@@ -56,15 +56,24 @@ namespace BelroZo.Tests.Jobs
         {
             WithSettings(() =>
             {
-                SignInOnGalteTix();
-                _app.See("== OverviewPage ==");
-                Screen.Item(3);
-                _app.See("image \"OnBoarding_03.png\"");
-                Screen.Tap("Bỏ qua");
-                Home("== HomeDashboardSfTabPageGalteTix ==");
+                try
+                {
+                    SignInOnGalteTix();
+                    _app.See("== OverviewPage ==");
+                    Screen.Item(3);
+                    _app.See("image \"OnBoarding_03.png\"");
+                    Screen.Tap("Bỏ qua");
+                    Home("== HomeDashboardSfTabPageGalteTix ==");
 
-                SignInOnGalteTix();
-                Home("== HomeDashboardSfTabPageGalteTix ==");
+                    SignInOnGalteTix();
+                    Home("== HomeDashboardSfTabPageGalteTix ==");
+                }
+                finally
+                {
+                    // the overview is no navigation page: the app cannot restart from it
+                    if (Screen.Render().Contains("== OverviewPage =="))
+                        Screen.Tap("Bỏ qua");
+                }
             }, new SettingSync { Key = "APP_THEME", Value = "{\"style\": 20}", DataType = 4 },
                 new SettingSync { Key = ConfigParam.AccountConfig, Value = "{\"isOverView\": true}", DataType = 4 });
         }
@@ -178,30 +187,15 @@ namespace BelroZo.Tests.Jobs
             Assert.Contains("Xe sạch sẽ: Tài xế lịch sự, đón đúng giờ", Server.Find(AppFixture.Phone).Feedbacks);
         }
 
-        // J47: with no network at start, "call the operator" lists the companies of the server's seed and dials the one chosen.
+        // J47: the drawer's switchboard dials the operator's hotline that the server's settings give.
         [Fact]
-        public void CallingTheOperatorDialsTheChosenCompanysHotline()
+        public void TheSwitchboardDialsTheHotlineOfTheServersSettings()
         {
             _app.SignedIn();
-            try
-            {
-                DeviceState.NetworkAccess = NetworkAccess.None;
-                _app.Restart();
-                _app.See("GỌI HÃNG");
-                Screen.Tap("GỌI HÃNG");
-                _app.See("== popup CallCompanyPopup");
-                DeviceState.NetworkAccess = NetworkAccess.Internet;
-                Screen.Tap("BelroZo Express");
-            }
-            finally
-            {
-                DeviceState.NetworkAccess = NetworkAccess.Internet;
-                if (Screen.Render().Contains("== popup CallCompanyPopup"))
-                    Screen.Back();
-            }
+            Screen.Tap("<f0c9>");
+            Screen.Tap("Tổng đài");
 
-            Assert.Equal(Server.Seed.Companies.Single(c => c.Name == "BelroZo Express").Phone, DeviceState.DialedNumbers.Last());
-            _app.See("== BookingPage");
+            Assert.Equal(Server.Seed.Settings.Single(c => c.Key == "FEEDBACK_HOTLINE").Value, DeviceState.DialedNumbers.Last());
         }
 
         // J48: the terms link of the sign-up page opens the policy page of the company's server.
@@ -246,13 +240,15 @@ namespace BelroZo.Tests.Jobs
             Screen.Tap("XÁC NHẬN");
         }
 
-        /// <summary>After a sign-in: allows the location if asked, and waits for the home page.</summary>
+        /// <summary>After a sign-in: allows the location if asked (the app's page, then the phone's), and waits for the home page.</summary>
         private void Home(string home = "== BookingPage")
         {
             var deadline = DateTime.UtcNow.AddSeconds(10);
             while (DateTime.UtcNow < deadline && !Screen.Render().Contains(home))
                 if (Screen.Text.Contains("== AlertLocationPermissionPage =="))
                     Screen.Tap("Cho phép");
+                else if (Screen.Text.Contains("[button] \"Allow\""))
+                    Screen.Tap("Allow");
                 else
                     Screen.Wait(100);
             _app.See(home);
