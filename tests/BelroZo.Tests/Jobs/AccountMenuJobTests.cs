@@ -245,10 +245,10 @@ namespace BelroZo.Tests.Jobs
         {
             var deadline = DateTime.UtcNow.AddSeconds(10);
             while (DateTime.UtcNow < deadline && !Screen.Render().Contains(home))
-                if (Screen.Text.Contains("== AlertLocationPermissionPage =="))
-                    Screen.Tap("Cho phép");
-                else if (Screen.Text.Contains("[button] \"Allow\""))
+                if (Screen.Text.Contains("[button] \"Allow\""))
                     Screen.Tap("Allow");
+                else if (Screen.Text.Contains("== AlertLocationPermissionPage =="))
+                    Screen.Tap("Cho phép");
                 else
                     Screen.Wait(100);
             _app.See(home);
