@@ -30,7 +30,7 @@ namespace BelroZo.Tests.Jobs
         // J05: an unknown number is sent to registration with the number kept; a known one gets a code, and the code
         // opens the home page with the session the server now holds.
         [Fact]
-        public void SignInSendsAnUnknownNumberToRegistrationAndAKnownOneThroughItsCodeHome()
+        public void J05_SignInSendsAnUnknownNumberToRegistrationAndAKnownOneThroughItsCodeHome()
         {
             _app.SignedOut();
             Screen.Type(6, "0912000599");
@@ -52,7 +52,7 @@ namespace BelroZo.Tests.Jobs
         // J03: the default partner has no slides (the overview goes straight on); GalteTix's, with the overview on,
         // follow the first code check, move to the dot tapped, and do not come back at the next sign-in.
         [Fact]
-        public void OnboardingSlidesShowOnceAfterTheFirstCode()
+        public void J03_OnboardingSlidesShowOnceAfterTheFirstCode()
         {
             WithSettings(() =>
             {
@@ -80,7 +80,7 @@ namespace BelroZo.Tests.Jobs
 
         // J08: the chosen language is kept and the app starts again in it.
         [Fact]
-        public void ChangingTheLanguageRestartsTheAppInIt()
+        public void J08_ChangingTheLanguageRestartsTheAppInIt()
         {
             _app.SignedIn();
             try
@@ -103,7 +103,7 @@ namespace BelroZo.Tests.Jobs
 
         // J41: logging out ends the session on the server, wipes the user and the places of past trips, and asks to sign in.
         [Fact]
-        public void LogOutEndsTheSessionAndWipesTheLocalData()
+        public void J41_LogOutEndsTheSessionAndWipesTheLocalData()
         {
             _app.SignedIn();
             _app.OnMain(() => AddressHistoryDao.InsertAddressHistory(new Address
@@ -126,7 +126,7 @@ namespace BelroZo.Tests.Jobs
 
         // J42: the store-review account (the one the delete button is offered to) deletes itself on the server.
         [Fact]
-        public void DeletingTheAccountRemovesItFromTheServer()
+        public void J42_DeletingTheAccountRemovesItFromTheServer()
         {
             const string phone = DebugConfig.PhoneReview;
             Known(phone);
@@ -151,7 +151,7 @@ namespace BelroZo.Tests.Jobs
         // J43: with the account hub in the menu, "drive with us" opens the recruitment page and the profile shares the
         // customer's own referral code.
         [Fact]
-        public void ReferFriendsSharesTheOwnCodeAndDriverSignUpOpensItsPage()
+        public void J43_ReferFriendsSharesTheOwnCodeAndDriverSignUpOpensItsPage()
         {
             WithSettings(() =>
             {
@@ -173,7 +173,7 @@ namespace BelroZo.Tests.Jobs
 
         // J45: the title and text typed reach the server.
         [Fact]
-        public void FeedbackSendsTheTitleAndTextTyped()
+        public void J45_FeedbackSendsTheTitleAndTextTyped()
         {
             _app.SignedIn();
             Screen.Tap("<f0c9>");
@@ -189,7 +189,7 @@ namespace BelroZo.Tests.Jobs
 
         // J47: the drawer's switchboard dials the operator's hotline that the server's settings give.
         [Fact]
-        public void TheSwitchboardDialsTheHotlineOfTheServersSettings()
+        public void J47_TheSwitchboardDialsTheHotlineOfTheServersSettings()
         {
             _app.SignedIn();
             Screen.Tap("<f0c9>");
@@ -200,7 +200,7 @@ namespace BelroZo.Tests.Jobs
 
         // J48: the terms link of the sign-up page opens the policy page of the company's server.
         [Fact]
-        public void TermsOfUseOpensThePolicyPageOfTheServer()
+        public void J48_TermsOfUseOpensThePolicyPageOfTheServer()
         {
             _app.SignedOut();
             Screen.Tap("Đăng ký");
@@ -254,13 +254,16 @@ namespace BelroZo.Tests.Jobs
             _app.See(home);
         }
 
-        /// <summary>Runs the action while the server's settings hold these too (the app gets them at its next start),
-        /// then takes them away and starts the app again.</summary>
+        /// <summary>Runs the action while the server's settings hold these in place of those of the same keys (the app
+        /// gets them at its next start), then puts the old ones back and starts the app again.</summary>
         private void WithSettings(Action action, params SettingSync[] settings)
         {
+            var settingsNow = Server.Seed.Settings;
+            var replaced = settingsNow.Where(old => settings.Any(setting => setting.Key == old.Key)).ToList();
             lock (Server)
             {
-                Server.Seed.Settings.AddRange(settings);
+                settingsNow.RemoveAll(replaced.Contains);
+                settingsNow.AddRange(settings);
                 Server.Seed.Versions["Config"]++;
             }
 
@@ -272,7 +275,8 @@ namespace BelroZo.Tests.Jobs
             {
                 lock (Server)
                 {
-                    Server.Seed.Settings.RemoveAll(settings.Contains);
+                    settingsNow.RemoveAll(settings.Contains);
+                    settingsNow.AddRange(replaced);
                     Server.Seed.Versions["Config"]++;
                 }
 
