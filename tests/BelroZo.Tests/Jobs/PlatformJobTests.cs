@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -9,6 +10,7 @@ using Shared.Business.GetWay;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Dao;
 using Shared.Business.Storage.Preference;
+using Shared.Connect.Http.Sync.Model;
 using Shared.Core;
 using Shared.Core.Resources;
 using Xamarin.Essentials;
@@ -173,6 +175,53 @@ namespace BelroZo.Tests.Jobs
                     ResValue.Remove("Second");
                 });
                 _app.SignedOut();
+            }
+        }
+
+        [Fact(Skip = "needs the phone's main thread to run a call's completion at once (issue 12), so the member card opens")]
+        public void J35_TopUpGivesTheServersBillAndTheQrIsSavedOnThePhone()
+        {
+            _app.SignedIn();
+            var state = _app.Server.State;
+            var customer = state.Find(AppFixture.Phone);
+            var (settings, balance, payments) = (state.Seed.Settings.ToList(), customer.Balance, customer.Payments.Count);
+            lock (state)
+            {
+                // the dashboard, whose account page has the member card
+                state.Seed.Settings.RemoveAll(x => x.Key == "APP_THEME");
+                state.Seed.Settings.Add(new SettingSync { Key = "APP_THEME", Value = "{\"style\": 4}", DataType = 4 });
+                state.Seed.Versions["Config"]++;
+            }
+            try
+            {
+                _app.Restart();
+                _app.See("== HomeDashboardTabPage ==");
+                _app.Screen.Tap(2); // the avatar
+                _app.Screen.Tap("Thẻ thành viên");
+                _app.Screen.Tap("Nạp tiền vào thẻ");
+                _app.See("== WalletRechargePage ==");
+                _app.Screen.Type(9, "120000");
+                _app.Screen.Tap("THANH TOÁN QRPAY");
+
+                var bill = customer.Payments.Last().Note;
+                Assert.Contains("image \"" + _app.Server.Url + "/qr/" + bill + ".png\"", _app.See("120.000 ₫"));
+                _app.Screen.Tap("LƯU ẢNH");
+                var saved = _app.See("Lưu tại: ").Split('\n').First(l => l.Contains("Lưu tại: "));
+                var path = saved.Substring(saved.IndexOf("Lưu tại: ") + 9).TrimEnd('"');
+                Assert.StartsWith(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), path);
+                Assert.Contains(bill, File.ReadAllText(path));
+            }
+            finally
+            {
+                lock (state)
+                {
+                    state.Seed.Settings.Clear();
+                    state.Seed.Settings.AddRange(settings);
+                    state.Seed.Versions["Config"]++;
+                    customer.Balance = balance;
+                    customer.Payments.RemoveRange(payments, customer.Payments.Count - payments);
+                }
+                _app.SignedIn();
             }
         }
 
