@@ -32,7 +32,7 @@ namespace Android.App
 
         internal static void Start(Intent intent)
         {
-            MainThread.BeginInvokeOnMainThread(() =>
+            MainThread.Post(() =>
             {
                 var activity = (Activity)Activator.CreateInstance(intent.ActivityType);
                 activity.Intent = intent;

@@ -18,7 +18,7 @@ namespace FFImageLoading.Forms
         public static readonly BindableProperty SourceProperty = BindableProperty.Create(nameof(Source), typeof(ImageSource), typeof(CachedImage), null,
             propertyChanged: (b, o, n) =>
             {
-                if (n != null) MainThread.BeginInvokeOnMainThread(((CachedImage)b).Loaded);
+                if (n != null) Device.BeginInvokeOnMainThread(((CachedImage)b).Loaded);
             });
 
         public static readonly BindableProperty AspectProperty = BindableProperty.Create(nameof(Aspect), typeof(Aspect), typeof(CachedImage), Aspect.AspectFit);

@@ -23,7 +23,8 @@ namespace Syncfusion.SfPicker.XForms
     }
 
     /// <summary>A picker without drawing: SelectedItem (one value per column) raises SelectionChanged; while IsOpen the
-    /// FooterView is in the element tree (the dialog's buttons).</summary>
+    /// dialog's buttons are in the element tree: the FooterView, else (ShowFooter) its own CANCEL (back to the selection
+    /// it opened with) and OK, which close it.</summary>
     public class SfPicker : View
     {
         public static readonly BindableProperty SelectedItemProperty = BindableProperty.Create(nameof(SelectedItem), typeof(object), typeof(SfPicker), null, BindingMode.TwoWay,
@@ -35,6 +36,8 @@ namespace Syncfusion.SfPicker.XForms
             propertyChanged: (b, o, n) => ((SfPicker)b).OpenOrClose((bool)n));
 
         private View _footerView;
+        private View _shownFooter;
+        private object _openedWith;
 
         public event EventHandler<SelectionChangedEventArgs> SelectionChanged;
 
@@ -61,9 +64,8 @@ namespace Syncfusion.SfPicker.XForms
             get => _footerView;
             set
             {
-                if (IsOpen) RemoveLogicalChild(_footerView);
                 _footerView = value;
-                if (IsOpen) AddLogicalChild(value);
+                if (IsOpen) OpenOrClose(true);
             }
         }
 
@@ -95,14 +97,25 @@ namespace Syncfusion.SfPicker.XForms
 
         private void OpenOrClose(bool open)
         {
-            if (open)
+            if (_shownFooter != null) RemoveLogicalChild(_shownFooter);
+            _shownFooter = null;
+            if (!open) return;
+            _openedWith = SelectedItem;
+            _shownFooter = _footerView ?? (ShowFooter ? OwnFooter() : null);
+            if (_shownFooter != null) AddLogicalChild(_shownFooter);
+        }
+
+        private View OwnFooter()
+        {
+            var cancel = new Button { Text = "CANCEL" };
+            cancel.Clicked += (sender, e) =>
             {
-                AddLogicalChild(_footerView);
-            }
-            else
-            {
-                RemoveLogicalChild(_footerView);
-            }
+                SelectedItem = _openedWith;
+                IsOpen = false;
+            };
+            var ok = new Button { Text = "OK" };
+            ok.Clicked += (sender, e) => IsOpen = false;
+            return new StackLayout { Orientation = StackOrientation.Horizontal, Children = { cancel, ok } };
         }
     }
 }

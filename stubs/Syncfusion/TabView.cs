@@ -48,7 +48,7 @@ namespace Syncfusion.XForms.TabView
     }
 
     /// <summary>
-    /// Tabs without drawing: each SfTabItem shows its header (HeaderContent, or its Title as a label the device can tap)
+    /// Tabs without drawing: each SfTabItem shows its header (HeaderContent, or its Title as a label), which the device can tap,
     /// unless DisplayMode is NoHeader; only the selected item's Content is in the element tree.
     /// Changing SelectedIndex raises SelectionChanged.
     /// </summary>
@@ -140,12 +140,17 @@ namespace Syncfusion.XForms.TabView
             }
         }
 
+        /// <summary>The header view; a tap on it selects the tab (unless the view takes taps itself).</summary>
         public View HeaderContent
         {
             get => _headerContent;
             set
             {
                 _headerContent = value;
+                if (value != null && !value.GestureRecognizers.OfType<TapGestureRecognizer>().Any())
+                {
+                    value.GestureRecognizers.Add(TapSelects());
+                }
                 Show();
             }
         }
@@ -198,12 +203,17 @@ namespace Syncfusion.XForms.TabView
             if (_titleLabel == null)
             {
                 _titleLabel = new Label();
-                var tap = new TapGestureRecognizer();
-                tap.Tapped += (sender, args) => (Parent as SfTabView)?.Tap(this);
-                _titleLabel.GestureRecognizers.Add(tap);
+                _titleLabel.GestureRecognizers.Add(TapSelects());
             }
             _titleLabel.Text = _title;
             return _titleLabel;
+        }
+
+        private TapGestureRecognizer TapSelects()
+        {
+            var tap = new TapGestureRecognizer();
+            tap.Tapped += (sender, args) => (Parent as SfTabView)?.Tap(this);
+            return tap;
         }
     }
 }

@@ -2,6 +2,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Text.Json;
+using System.Threading.Tasks;
 
 namespace Xamarin.Essentials
 {
@@ -9,17 +12,23 @@ namespace Xamarin.Essentials
     /// The phone as the host shell or a test sets it: every device fact of this stand-in
     /// (location, network, permission answers, app identity, display) is read from here, and
     /// what the app hands to the device (opened URIs, dialed numbers, shares, clipboard) is kept here.
+    /// The phone is the user's HOME: a new HOME is a new phone.
     /// </summary>
     public static class DeviceState
     {
         private static readonly object Gate = new object();
-        private static string _appDataDirectory = Path.Combine(Path.GetTempPath(), "BelroZo", "AppData");
-        private static NetworkAccess _networkAccess = NetworkAccess.Internet;
+        private static string _appDataDirectory;
 
-        /// <summary>The app's private data folder (Preferences files live here).</summary>
+        /// <summary>The app's private data folder (Preferences files live here): by default the personal folder of
+        /// the phone's HOME ($HOME/Documents), as the app's files folder is its personal folder on Android.</summary>
         public static string AppDataDirectory
         {
-            get { Directory.CreateDirectory(_appDataDirectory); return _appDataDirectory; }
+            get
+            {
+                var dir = _appDataDirectory ?? Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.DoNotVerify);
+                Directory.CreateDirectory(dir);
+                return dir;
+            }
             set { _appDataDirectory = value; }
         }
 
@@ -44,25 +53,108 @@ namespace Xamarin.Essentials
         /// <summary>The last fix the location service has (null: none yet).</summary>
         public static Location Location { get; set; }
 
-        /// <summary>Setting it raises Connectivity.ConnectivityChanged when the value changes.</summary>
+        /// <summary>The network (off: none, as in flight mode), kept in the phone's settings; setting it raises
+        /// Connectivity.ConnectivityChanged when the value changes.</summary>
         public static NetworkAccess NetworkAccess
         {
-            get { return _networkAccess; }
+            get { lock (Gate) return Phone.NetworkOff ? NetworkAccess.None : NetworkAccess.Internet; }
             set
             {
-                if (_networkAccess == value) return;
-                _networkAccess = value;
+                lock (Gate)
+                {
+                    if (Phone.NetworkOff == (value == NetworkAccess.None)) return;
+                    Phone.NetworkOff = value == NetworkAccess.None;
+                    Save();
+                }
                 Connectivity.RaiseChanged(value);
             }
         }
 
-        /// <summary>Current status of each permission (by permission class); absent: PermissionUnknownStatus.</summary>
-        public static Dictionary<Type, PermissionStatus> Permissions { get; } = new Dictionary<Type, PermissionStatus>();
-        public static PermissionStatus PermissionUnknownStatus { get; set; } = PermissionStatus.Unknown;
+        /// <summary>The location service (GPS) switch of the phone's settings; while off there is no fix.</summary>
+        public static bool LocationServiceEnabled
+        {
+            get { lock (Gate) return !Phone.LocationServiceOff; }
+            set { lock (Gate) { Phone.LocationServiceOff = !value; Save(); } }
+        }
 
-        /// <summary>What the user answers when the app asks for a permission (by class); absent: PermissionDefaultAnswer.</summary>
-        public static Dictionary<Type, PermissionStatus> PermissionAnswers { get; } = new Dictionary<Type, PermissionStatus>();
-        public static PermissionStatus PermissionDefaultAnswer { get; set; } = PermissionStatus.Granted;
+        /// <summary>The system's permission dialog (the device's screen sets it): asks the user for the permissions
+        /// (Android names) and ends with true (allowed), false (denied) or null (dismissed).</summary>
+        public static Func<string[], Task<bool?>> PermissionDialog { get; set; }
+
+        /// <summary>Granted when every permission is, Denied when the user denied one, else Unknown (never answered).</summary>
+        public static PermissionStatus StatusOf(params string[] permissions)
+        {
+            lock (Gate)
+            {
+                var statuses = permissions.Select(p => Phone.Permissions.TryGetValue(p, out var status) ? status : PermissionStatus.Unknown).ToList();
+                return statuses.Contains(PermissionStatus.Denied) ? PermissionStatus.Denied
+                    : statuses.All(s => s == PermissionStatus.Granted) ? PermissionStatus.Granted
+                    : PermissionStatus.Unknown;
+            }
+        }
+
+        /// <summary>Keeps the user's answer for the permissions (Unknown forgets it), as the phone's settings do.</summary>
+        public static void SetPermission(PermissionStatus status, params string[] permissions)
+        {
+            lock (Gate)
+            {
+                foreach (var permission in permissions)
+                {
+                    if (status == PermissionStatus.Unknown) Phone.Permissions.Remove(permission);
+                    else Phone.Permissions[permission] = status;
+                }
+                Save();
+            }
+        }
+
+        /// <summary>The app asks for the permissions: what the user has answered stands; if they have not, the system
+        /// dialog asks them and their answer is kept (dismissing it answers nothing: denied this time).</summary>
+        public static async Task<PermissionStatus> RequestPermissionsAsync(params string[] permissions)
+        {
+            var status = StatusOf(permissions);
+            if (status != PermissionStatus.Unknown || PermissionDialog == null)
+                return status == PermissionStatus.Granted ? status : PermissionStatus.Denied;
+            var asked = permissions.Where(p => StatusOf(p) == PermissionStatus.Unknown).ToArray();
+            var allowed = await PermissionDialog(asked);
+            if (allowed == null)
+                return PermissionStatus.Denied;
+            SetPermission(allowed.Value ? PermissionStatus.Granted : PermissionStatus.Denied, asked);
+            return StatusOf(permissions);
+        }
+
+        // the phone's settings (permission answers by Android name, network, location service), kept by its system
+        // in a file under HOME
+        private sealed class Settings
+        {
+            public Dictionary<string, PermissionStatus> Permissions { get; set; } = new Dictionary<string, PermissionStatus>();
+
+            public bool NetworkOff { get; set; }
+
+            public bool LocationServiceOff { get; set; }
+        }
+
+        private static string _settingsFile;
+        private static Settings _settings;
+
+        private static Settings Phone
+        {
+            get
+            {
+                var file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".phone-settings.json");
+                if (file != _settingsFile)
+                {
+                    _settings = File.Exists(file) ? JsonSerializer.Deserialize<Settings>(File.ReadAllText(file)) : new Settings();
+                    _settingsFile = file;
+                }
+                return _settings;
+            }
+        }
+
+        private static void Save()
+        {
+            var phone = Phone;
+            File.WriteAllText(_settingsFile, JsonSerializer.Serialize(phone));
+        }
 
         /// <summary>The contact the user picks when the app opens the contact picker (null: cancelled).</summary>
         public static Contact ContactToPick { get; set; }

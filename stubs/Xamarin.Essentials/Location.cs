@@ -57,8 +57,9 @@ namespace Xamarin.Essentials
 
     public static class Geolocation
     {
-        /// <summary>The fix the device state holds (null when it has none).</summary>
-        public static Task<Location> GetLastKnownLocationAsync() => Task.FromResult(DeviceState.Location);
+        /// <summary>The fix the device state holds (null when it has none or the location service is off).</summary>
+        public static Task<Location> GetLastKnownLocationAsync() =>
+            Task.FromResult(DeviceState.LocationServiceEnabled ? DeviceState.Location : null);
     }
 
     public enum NavigationMode

@@ -9,6 +9,7 @@ using System.Threading;
 using System.Threading.Tasks;
 
 [assembly: InternalsVisibleTo("Xamarin.Forms.Core")]
+[assembly: InternalsVisibleTo("Mono.Android")]
 
 namespace Xamarin.Essentials
 {
@@ -52,7 +53,17 @@ namespace Xamarin.Essentials
             }
         }
 
-        public static void BeginInvokeOnMainThread(Action action) => Enqueue(action);
+        /// <summary>Runs the action at once when called on the main thread, else posts it there.</summary>
+        public static void BeginInvokeOnMainThread(Action action)
+        {
+            if (IsMainThread)
+                action();
+            else
+                Enqueue(action);
+        }
+
+        /// <summary>Posts the action to the main thread's queue, even from the main thread (Android's Handler.post).</summary>
+        internal static void Post(Action action) => Enqueue(action);
 
         /// <summary>Runs the action on the main thread; the task ends when it has run.</summary>
         public static Task InvokeOnMainThreadAsync(Action action)

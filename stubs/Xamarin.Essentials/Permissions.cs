@@ -11,35 +11,21 @@ namespace Xamarin.Essentials
         Granted
     }
 
-    /// <summary>Checks read DeviceState.Permissions; a request takes the user's answer from DeviceState.PermissionAnswers and keeps it as the new status.</summary>
+    /// <summary>Each permission stands for the Android permissions it needs; checks and requests go to the phone
+    /// (DeviceState): a request the user has not answered shows the system dialog, and the answer is kept.</summary>
     public static class Permissions
     {
-        public static Task<PermissionStatus> CheckStatusAsync<TPermission>() where TPermission : BasePermission, new()
-        {
-            lock (DeviceState.Permissions)
-            {
-                return Task.FromResult(DeviceState.Permissions.TryGetValue(typeof(TPermission), out var status)
-                    ? status
-                    : DeviceState.PermissionUnknownStatus);
-            }
-        }
+        public static Task<PermissionStatus> CheckStatusAsync<TPermission>() where TPermission : BasePermission, new() =>
+            Task.FromResult(DeviceState.StatusOf(new TPermission().Android));
 
-        public static Task<PermissionStatus> RequestAsync<TPermission>() where TPermission : BasePermission, new()
-        {
-            lock (DeviceState.Permissions)
-            {
-                var answer = DeviceState.PermissionAnswers.TryGetValue(typeof(TPermission), out var given)
-                    ? given
-                    : DeviceState.PermissionDefaultAnswer;
-                DeviceState.Permissions[typeof(TPermission)] = answer;
-                return Task.FromResult(answer);
-            }
-        }
+        public static Task<PermissionStatus> RequestAsync<TPermission>() where TPermission : BasePermission, new() =>
+            DeviceState.RequestPermissionsAsync(new TPermission().Android);
 
         public static bool ShouldShowRationale<TPermission>() where TPermission : BasePermission, new() => false;
 
         public abstract class BasePermission
         {
+            internal abstract string[] Android { get; }
         }
 
         public abstract class BasePlatformPermission : BasePermission
@@ -48,30 +34,37 @@ namespace Xamarin.Essentials
 
         public class Camera : BasePlatformPermission
         {
+            internal override string[] Android => new[] { "android.permission.CAMERA" };
         }
 
         public class ContactsRead : BasePlatformPermission
         {
+            internal override string[] Android => new[] { "android.permission.READ_CONTACTS" };
         }
 
         public class LocationAlways : BasePlatformPermission
         {
+            internal override string[] Android => new[] { "android.permission.ACCESS_FINE_LOCATION", "android.permission.ACCESS_BACKGROUND_LOCATION" };
         }
 
         public class LocationWhenInUse : BasePlatformPermission
         {
+            internal override string[] Android => new[] { "android.permission.ACCESS_FINE_LOCATION" };
         }
 
         public class Photos : BasePlatformPermission
         {
+            internal override string[] Android => new[] { "android.permission.READ_MEDIA_IMAGES" };
         }
 
         public class StorageRead : BasePlatformPermission
         {
+            internal override string[] Android => new[] { "android.permission.READ_EXTERNAL_STORAGE" };
         }
 
         public class StorageWrite : BasePlatformPermission
         {
+            internal override string[] Android => new[] { "android.permission.WRITE_EXTERNAL_STORAGE" };
         }
     }
 }

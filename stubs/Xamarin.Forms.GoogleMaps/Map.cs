@@ -174,7 +174,7 @@ namespace Xamarin.Forms.GoogleMaps
         {
             _moved = true;
             CameraPosition = position;
-            MainThread.BeginInvokeOnMainThread(() => CameraIdled?.Invoke(this, new CameraIdledEventArgs(position)));
+            Device.BeginInvokeOnMainThread(() => CameraIdled?.Invoke(this, new CameraIdledEventArgs(position)));
         }
     }
 }

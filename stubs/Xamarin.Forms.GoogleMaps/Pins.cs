@@ -8,7 +8,8 @@ namespace Xamarin.Forms.GoogleMaps
         Place,
         SavedPin,
         SearchResult,
-        VehicleMarker
+        // the car marker of the GoogleMaps build the app was made on; in this API it is a saved pin
+        VehicleMarker = SavedPin
     }
 
     /// <summary>A marker picture made from a view (kept, not drawn).</summary>

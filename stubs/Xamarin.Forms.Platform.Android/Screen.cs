@@ -1,6 +1,6 @@
 // Stand-in for the phone's screen and touch (Android and the phone are not here): the device's part of the
 // Android platform stand-in. It shows the app's top page as text and takes touches, from standard input (Run)
-// or from tests in-process (Tap, Type, Item, Back, Map, Gps, Push, Wait, Render).
+// or from tests in-process (Tap, Type, Item, Back, Map, Gps, Push, Pick, Wait, Render).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -20,14 +20,16 @@ using Xamarin.Essentials;
 using Xamarin.Forms.GoogleMaps;
 using Xamarin.Forms.Internals;
 using Map = Xamarin.Forms.GoogleMaps.Map;
+using SfPicker = Syncfusion.SfPicker.XForms.SfPicker;
 
 namespace Xamarin.Forms.Platform.Android
 {
     /// <summary>
     /// The device's screen. After each step it shows the top popup, else the top modal page, else the main page
     /// (a NavigationPage's current page): the title, then what is visible in tree order, numbered: labels, buttons,
-    /// entries, check boxes, images, web views, the map, list items and tappable elements; then toasts and dialogs.
-    /// Every touch runs on the app's main thread, then waits until the screen settles.
+    /// entries, check boxes, images, web views, the map, list items, toolbar items and tappable elements; then open
+    /// pickers, toasts and dialogs (the system's too, e.g. its permission dialog). Every touch runs on the app's main
+    /// thread, then waits until the screen settles; the command loop also prints what the app handed to other apps.
     /// </summary>
     public sealed class Screen
     {
@@ -62,11 +64,15 @@ namespace Xamarin.Forms.Platform.Android
         Application _application;
         Activity _activity;
         Element _drawn;
+        SfPicker _picker;
+        int[] _handed = new int[3];
+        string _clipboard;
         string _toast;
         DateTime _toastUntil;
 
         Screen()
         {
+            DeviceState.PermissionDialog = AskPermission;
         }
 
         public static Screen Current { get; } = new Screen();
@@ -110,6 +116,17 @@ namespace Xamarin.Forms.Platform.Android
             lock (_gate)
                 _dialogs.Add(dialog);
             return dialog.Answer.Task;
+        }
+
+        // the system asks the user for permissions the app requested (Android's dialog)
+        async Task<bool?> AskPermission(string[] permissions)
+        {
+            var what = permissions.Select(p => p.Substring(p.LastIndexOf('.') + 1)).Select(p =>
+                p.Contains("LOCATION") ? "access this device's location" : p == "CAMERA" ? "take pictures and record video"
+                : p == "READ_CONTACTS" ? "access your contacts" : p == "POST_NOTIFICATIONS" ? "send you notifications"
+                : p.Contains("MEDIA") || p.Contains("STORAGE") ? "access photos and media on this device" : p);
+            var answer = await ShowDialog(DeviceState.AppName, "Allow " + DeviceState.AppName + " to " + string.Join(" and ", what.Distinct()) + "?", "Allow", "Deny");
+            return answer == null ? (bool?)null : answer == "Allow";
         }
 
         // touches (from the host thread; each waits until the screen settles)
@@ -172,6 +189,48 @@ namespace Xamarin.Forms.Platform.Android
         /// <summary>The phone's location service now reports this fix.</summary>
         public string Gps(double latitude, double longitude) => Touch(() => DeviceState.Location = new Location(latitude, longitude));
 
+        /// <summary>The location service (GPS) is switched on or off in the phone's settings.</summary>
+        public string LocationService(bool on) => Touch(() => DeviceState.LocationServiceEnabled = on);
+
+        /// <summary>The phone's network is switched on or off.</summary>
+        public string Network(bool on) => Touch(() => DeviceState.NetworkAccess = on ? NetworkAccess.Internet : NetworkAccess.None);
+
+        /// <summary>The photo (a file; null: none, the user cancels) that the next gallery or camera pick returns.</summary>
+        public string Photo(string path)
+        {
+            if (path != null && !File.Exists(path))
+                throw new InvalidOperationException("No such file: " + path);
+            DeviceState.PhotoToPick = path == null ? null : Path.GetFullPath(path);
+            return Render();
+        }
+
+        /// <summary>Turns the open picker's columns to these values (one a column, as shown).</summary>
+        public string Pick(params string[] values) => Touch(() =>
+        {
+            var picker = _picker ?? throw new InvalidOperationException("No picker is open.");
+            var columns = Columns(picker);
+            if (columns == null)
+            {
+                picker.SelectedItem = Choose(picker.ItemsSource as System.Collections.IEnumerable, values.Single());
+                return;
+            }
+            if (values.Length != columns.Count)
+                throw new InvalidOperationException($"The picker has {columns.Count} columns.");
+            picker.SelectedItem = new System.Collections.ObjectModel.ObservableCollection<object>(columns.Select((c, i) => Choose(c, values[i])));
+        });
+
+        static object Choose(System.Collections.IEnumerable items, string value) =>
+            items?.Cast<object>().FirstOrDefault(item => string.Equals(item?.ToString(), value, StringComparison.OrdinalIgnoreCase))
+            ?? throw new InvalidOperationException($"The picker has no \"{value}\".");
+
+        // a picker of several columns has a collection of columns as its ItemsSource; null: one column
+        static List<System.Collections.IEnumerable> Columns(SfPicker picker)
+        {
+            var items = (picker.ItemsSource as System.Collections.IEnumerable)?.Cast<object>().ToList();
+            return items != null && items.Count > 0 && items.All(i => i is System.Collections.IEnumerable && !(i is string))
+                ? items.Cast<System.Collections.IEnumerable>().ToList() : null;
+        }
+
         /// <summary>A push message arrives (a JSON object; its values become the message's data).</summary>
         public string Push(string json) => Touch(() =>
         {
@@ -212,7 +271,8 @@ namespace Xamarin.Forms.Platform.Android
         }
 
         /// <summary>The command loop: one command a line (tap N|"text", type N text, item N, back, map LAT LNG,
-        /// gps LAT LNG, push JSON, wait MS, show, quit); the screen is written after each.</summary>
+        /// gps LAT LNG, gps on|off, network on|off, permission NAME allow|deny|ask, photo [PATH], pick V1 V2 .., push JSON,
+        /// wait MS, show, quit); the screen is written after each, then what the app handed to other apps meanwhile.</summary>
         public void Run(TextReader input, TextWriter output)
         {
             Step(output, Settle);
@@ -243,6 +303,25 @@ namespace Xamarin.Forms.Platform.Android
                 output.WriteLine("error: " + (e is AggregateException a ? string.Join("; ", a.InnerExceptions.Select(x => x.GetType().Name + ": " + x.Message)) : e.Message));
                 output.WriteLine(Render());
             }
+            output.Write(Handed());
+        }
+
+        /// <summary>What the app handed to other apps since the last call: opened pages and URIs (settings, store
+        /// pages, maps), dialled numbers, shares and the clipboard.</summary>
+        public string Handed()
+        {
+            var text = new StringBuilder();
+            var lists = new[] { DeviceState.OpenedUris, DeviceState.DialedNumbers, DeviceState.Shared.Select(r => string.Join(" ", new[] { r.Title, r.Subject, r.Text, r.Uri }.Where(x => !string.IsNullOrEmpty(x)))).ToList() };
+            var names = new[] { "opened", "dialled", "shared" };
+            for (var i = 0; i < lists.Length; i++)
+            {
+                foreach (var value in lists[i].Skip(_handed[i]).ToList())
+                    text.AppendLine(names[i] + ": \"" + value + "\"");
+                _handed[i] = lists[i].Count;
+            }
+            if (DeviceState.ClipboardText != _clipboard)
+                text.AppendLine("copied: \"" + (_clipboard = DeviceState.ClipboardText) + "\"");
+            return text.ToString();
         }
 
         string Command(string command, string rest)
@@ -261,8 +340,20 @@ namespace Xamarin.Forms.Platform.Android
                     return Back();
                 case "map":
                     return Map(Number(words[0]), Number(words[1]));
+                case "gps" when words.Length == 1:
+                    return LocationService(OnOff(words[0]));
                 case "gps":
                     return Gps(Number(words[0]), Number(words[1]));
+                case "network":
+                    return Network(OnOff(rest));
+                case "permission":
+                    DeviceState.SetPermission(words[1] == "allow" ? PermissionStatus.Granted : words[1] == "deny" ? PermissionStatus.Denied : PermissionStatus.Unknown,
+                        "android.permission." + words[0].ToUpperInvariant());
+                    return Render();
+                case "photo":
+                    return Photo(rest.Length == 0 ? null : rest.Trim('"'));
+                case "pick":
+                    return Pick(System.Text.RegularExpressions.Regex.Matches(rest, "\"([^\"]*)\"|\\S+").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray());
                 case "push":
                     return Push(rest);
                 case "wait":
@@ -275,6 +366,8 @@ namespace Xamarin.Forms.Platform.Android
         }
 
         static double Number(string text) => double.Parse(text, CultureInfo.InvariantCulture);
+
+        static bool OnOff(string text) => text == "on" || (text == "off" ? false : throw new InvalidOperationException("Say on or off."));
 
         string Touch(Action touch)
         {
@@ -377,6 +470,12 @@ namespace Xamarin.Forms.Platform.Android
                 case InputView input:
                     input.Focus();
                     return true;
+                case MenuItem menuItem:
+                    menuItem.Activate();
+                    return true;
+                case SwipeItemView swipeItem:
+                    swipeItem.OnInvoked();
+                    return true;
             }
             var taps = (element as View)?.GestureRecognizers.OfType<TapGestureRecognizer>().ToList();
             if (taps != null && taps.Count > 0)
@@ -457,7 +556,10 @@ namespace Xamarin.Forms.Platform.Android
                     text.AppendLine("== " + header + " ==");
                     if (!string.IsNullOrEmpty(title))
                         text.AppendLine("title \"" + title + "\"");
+                    _picker = null;
                     DrawTree(page, 0, false, text, targets, items);
+                    if (_picker != null)
+                        DrawPicker(_picker, text, targets, items);
                 }
             }
             lock (_gate)
@@ -483,14 +585,39 @@ namespace Xamarin.Forms.Platform.Android
             text.Append(new string(' ', depth * 2)).Append('[').Append(targets.Count).Append("] ").AppendLine(what);
         }
 
+        // an open picker is a dialog over the page (also when the picker itself is not visible in the page)
+        void DrawPicker(SfPicker picker, StringBuilder text, List<Target> targets, List<Target> items)
+        {
+            text.AppendLine("picker" + (string.IsNullOrEmpty(picker.HeaderText) ? "" : " \"" + picker.HeaderText + "\"") + " (pick V1 V2 ..):");
+            var columns = Columns(picker);
+            var selected = columns != null ? (picker.SelectedItem as System.Collections.IList)?.Cast<object>().ToList() : new List<object> { picker.SelectedItem };
+            columns ??= new List<System.Collections.IEnumerable> { picker.ItemsSource as System.Collections.IEnumerable };
+            var headers = (picker.ColumnHeaderText as System.Collections.IEnumerable)?.Cast<object>().ToList();
+            for (var i = 0; i < columns.Count; i++)
+            {
+                var values = columns[i]?.Cast<object>().Select(v => v?.ToString()).ToList() ?? new List<string>();
+                var shown = values.Count <= 15 ? values : values.Take(3).Concat(new[] { "…" }).Concat(values.Skip(values.Count - 2)).ToList();
+                text.AppendLine("  column" + (headers != null && i < headers.Count && !(picker.ColumnHeaderText is string) ? " \"" + headers[i] + "\"" : " " + (i + 1)) + ": "
+                                + string.Join(" | ", shown) + (values.Count > 15 ? " (" + values.Count + ")" : "")
+                                + "; selected \"" + (selected != null && i < selected.Count ? selected[i] : null) + "\"");
+            }
+            foreach (var child in picker.LogicalChildren.ToList())
+                DrawTree(child, 1, false, text, targets, items);
+        }
+
         // inside a tappable element, plain text and images are part of its own line
         void DrawTree(Element element, int depth, bool inTappable, StringBuilder text, List<Target> targets, List<Target> items)
         {
+            if (element is SfPicker openPicker && openPicker.IsOpen)
+            {
+                _picker = openPicker;
+                return;
+            }
             if (element is VisualElement visual && !visual.IsVisible)
                 return;
             if (element is GestureRecognizer || element is Page && element != _drawn)
                 return;
-            var tappable = !(element is Button) && !(element is Label) && (element as View)?.GestureRecognizers.OfType<TapGestureRecognizer>().Any() == true;
+            var tappable = element is SwipeItemView || !(element is Button) && !(element is Label) && (element as View)?.GestureRecognizers.OfType<TapGestureRecognizer>().Any() == true;
             var disabled = element is VisualElement v && !v.IsEnabled ? " (disabled)" : "";
             string what = null;
             string plain = null;
@@ -533,6 +660,9 @@ namespace Xamarin.Forms.Platform.Android
                     break;
                 case WebView web:
                     what = "web \"" + web.Source + "\"";
+                    break;
+                case MenuItem menuItem:
+                    what = "[toolbar] \"" + (menuItem.IconImageSource is FontImageSource icon ? Glyphs(icon.Glyph) : menuItem.IconImageSource?.ToString()) + "\"";
                     break;
                 case Map map:
                     var centre = map.CameraPosition?.Target;

@@ -98,6 +98,7 @@ namespace Xamarin.Forms
         public static readonly Color LightGray = FromBytes(211, 211, 211);
         public static readonly Color DimGray = FromBytes(105, 105, 105);
         public static readonly Color Silver = FromBytes(192, 192, 192);
+        public static readonly Color Gainsboro = FromBytes(220, 220, 220);
         public static readonly Color WhiteSmoke = FromBytes(245, 245, 245);
         public static readonly Color LightSlateGray = FromBytes(119, 136, 153);
         public static readonly Color CadetBlue = FromBytes(95, 158, 160);

@@ -162,7 +162,7 @@ namespace Xamarin.Forms
                 if (setter.Value is BindingBase binding)
                     target.SetBinding(setter.Property, binding);
                 else
-                    target.SetValue(setter.Property, setter.Value);
+                    target.SetValueCore(setter.Property, setter.Value, null);
             }
         }
     }

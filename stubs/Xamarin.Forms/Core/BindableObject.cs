@@ -54,7 +54,17 @@ namespace Xamarin.Forms
             return property.DefaultValue;
         }
 
-        public void SetValue(BindableProperty property, object value) => SetValueCore(property, value, null);
+        /// <summary>Sets the value from code: a binding of the property that does not carry values back to its source
+        /// (OneWay, OneTime) is dropped, as the value now comes from the code.</summary>
+        public void SetValue(BindableProperty property, object value)
+        {
+            if (property != null && _slots.TryGetValue(property, out var slot) && slot.Binding != null && !slot.Binding.GoesToSource)
+            {
+                slot.Binding.Unapply();
+                slot.Binding = null;
+            }
+            SetValueCore(property, value, null);
+        }
 
         public void SetBinding(BindableProperty targetProperty, BindingBase binding)
         {
@@ -120,9 +130,10 @@ namespace Xamarin.Forms
                 return;
             }
             OnPropertyChanged(property.PropertyName);
-            property.PropertyChanged?.Invoke(this, old, converted);
+            // a two-way binding carries the new value to its source before the property's callback runs
             if (slot.Binding != null && slot.Binding != from)
                 slot.Binding.TargetChanged(converted);
+            property.PropertyChanged?.Invoke(this, old, converted);
         }
 
         void ContextChanged()

@@ -85,6 +85,9 @@ namespace Xamarin.Forms
 
         BindingMode Mode => _binding.Mode == BindingMode.Default ? _property.DefaultBindingMode : _binding.Mode;
 
+        /// <summary>True when the binding carries the target's changes back to the source (TwoWay, OneWayToSource).</summary>
+        public bool GoesToSource => Mode == BindingMode.TwoWay || Mode == BindingMode.OneWayToSource;
+
         public void Apply(object context)
         {
             _context = context;
@@ -101,7 +104,7 @@ namespace Xamarin.Forms
         /// <summary>The target property changed other than through this binding.</summary>
         public void TargetChanged(object value)
         {
-            if (!_active || _busy || (Mode != BindingMode.TwoWay && Mode != BindingMode.OneWayToSource) || _steps.Count == 0)
+            if (!_active || _busy || !GoesToSource || _steps.Count == 0)
                 return;
             var obj = _binding.Source ?? _context;
             for (var i = 0; i < _steps.Count - 1 && obj != null; i++)

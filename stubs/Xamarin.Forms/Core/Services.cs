@@ -213,7 +213,7 @@ namespace Xamarin.Forms
         /// <summary>The device the app runs on is an Android phone.</summary>
         public static string RuntimePlatform => Android;
 
-        public static void BeginInvokeOnMainThread(Action action) => MainThread.BeginInvokeOnMainThread(action);
+        public static void BeginInvokeOnMainThread(Action action) => MainThread.Post(action);
 
         /// <summary>Calls back on the main thread every interval while it returns true.</summary>
         public static void StartTimer(TimeSpan interval, Func<bool> callback) => MainThread.StartTimer(interval, callback);

@@ -647,6 +647,10 @@ namespace Xamarin.Forms.Xaml
         Markup ParseMarkup(string text, ref int i, XObject at)
         {
             i++; // '{'
+            while (i < text.Length && char.IsWhiteSpace(text[i]))
+            {
+                i++;
+            }
             var markup = new Markup();
             var start = i;
             while (i < text.Length && !char.IsWhiteSpace(text[i]) && text[i] != '}' && text[i] != ',')

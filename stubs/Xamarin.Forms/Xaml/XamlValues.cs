@@ -291,11 +291,11 @@ namespace Xamarin.Forms.Xaml
             return false;
         }
 
-        // "8", "16,0", "0,20,0,0", "20.97, 105.83": the constructor taking that many doubles.
+        // "8", "16,0", "0,20,0,0", "0 0 0 -5", "20.97, 105.83": the constructor taking that many doubles.
         static bool TryNumbers(string s, Type target, out object result)
         {
             result = null;
-            var parts = s.Split(ListSeparators);
+            var parts = s.Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries);
             var numbers = new object[parts.Length];
             for (var i = 0; i < parts.Length; i++)
             {

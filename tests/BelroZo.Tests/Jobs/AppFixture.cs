@@ -34,15 +34,16 @@ namespace BelroZo.Tests.Jobs
 
         public AppFixture()
         {
-            var home = Directory.CreateTempSubdirectory("belrozo-phone").FullName;
-            Environment.SetEnvironmentVariable("HOME", home);
-            DeviceState.AppDataDirectory = Path.Combine(home, "AppData");
+            Environment.SetEnvironmentVariable("HOME", Directory.CreateTempSubdirectory("belrozo-phone").FullName);
             AppSettings.Server = new ServerSettings
             {
                 IpAddress = "127.0.0.1", Port = Server.State.TcpPort, Http = Server.Url, Admin = Server.Url
             };
             DeviceState.Location = new Location(21.0285, 105.8542);
             ActivityThread.Launch(typeof(SplashActivity).Assembly);
+            // the new phone asks whether the app may send notifications
+            if (Screen.WaitFor("Allow BelroZo to send you notifications"))
+                Screen.Tap("Allow");
             Screen.WaitFor("== SignInPageV2 ==");
         }
 
@@ -89,8 +90,10 @@ namespace BelroZo.Tests.Jobs
                 for (var i = 0; i < code.Length; i++)
                     Screen.Type(5 + i, code[i].ToString());
                 Screen.Tap("XÁC NHẬN");
-                if (Screen.WaitFor("== AlertLocationPermissionPage ==", 3000))
-                    Screen.Tap("Cho phép");
+                DeviceState.SetPermission(PermissionStatus.Unknown, "android.permission.ACCESS_FINE_LOCATION");
+                See("== AlertLocationPermissionPage ==");
+                Screen.Tap("Cho phép");
+                Screen.Tap("Allow");
             }
             else
             {

@@ -115,9 +115,11 @@ namespace BelroZo.Droid
         }
     }
 
+    /// <summary>Android permissions by name, answered by the phone (DeviceState): one the user has not answered
+    /// brings up the system dialog, and the answer is kept.</summary>
     public class NativePermission : INativePermission
     {
-        public bool CheckStatus(string permission) => Status(permission) == PermissionStatus.Granted;
+        public bool CheckStatus(string permission) => DeviceState.StatusOf(permission) == PermissionStatus.Granted;
 
         public bool CheckStatus(IReadOnlyCollection<string> permissions) => permissions.All(CheckStatus);
 
@@ -126,73 +128,12 @@ namespace BelroZo.Droid
             Ask(permissions, callback);
         }
 
-        public Task<PermissionStatus> RequestAsync(string permission) => Task.FromResult(Answer(permission));
+        public Task<PermissionStatus> RequestAsync(string permission) => DeviceState.RequestPermissionsAsync(permission);
 
-        internal static void Ask(string[] permissions, Action<PermissionState> callback)
+        internal static async void Ask(string[] permissions, Action<PermissionState> callback)
         {
-            var granted = permissions.Select(Answer).ToList().All(s => s == PermissionStatus.Granted);
-            callback?.Invoke(granted ? PermissionState.Granted : PermissionState.Denied);
-        }
-
-        /// <summary>The Essentials permission an Android permission belongs to (null: one Essentials has no class for).</summary>
-        private static Type Kind(string permission)
-        {
-            switch (permission)
-            {
-                case "android.permission.ACCESS_FINE_LOCATION":
-                case "android.permission.ACCESS_COARSE_LOCATION":
-                    return typeof(Permissions.LocationWhenInUse);
-                case "android.permission.ACCESS_BACKGROUND_LOCATION":
-                    return typeof(Permissions.LocationAlways);
-                case "android.permission.CAMERA":
-                    return typeof(Permissions.Camera);
-                case "android.permission.READ_CONTACTS":
-                    return typeof(Permissions.ContactsRead);
-                case "android.permission.READ_MEDIA_IMAGES":
-                    return typeof(Permissions.Photos);
-                case "android.permission.READ_EXTERNAL_STORAGE":
-                    return typeof(Permissions.StorageRead);
-                case "android.permission.WRITE_EXTERNAL_STORAGE":
-                    return typeof(Permissions.StorageWrite);
-                default:
-                    return null;
-            }
-        }
-
-        /// <summary>Status of the permissions Essentials has no class for (e.g. POST_NOTIFICATIONS)</summary>
-        private static readonly Dictionary<string, PermissionStatus> Others = new Dictionary<string, PermissionStatus>();
-
-        private static PermissionStatus Status(string permission)
-        {
-            var kind = Kind(permission);
-            lock (DeviceState.Permissions)
-            {
-                var known = kind != null
-                    ? DeviceState.Permissions.TryGetValue(kind, out var status)
-                    : Others.TryGetValue(permission, out status);
-                return known ? status : DeviceState.PermissionUnknownStatus;
-            }
-        }
-
-        /// <summary>The user's answer to the system's request (DeviceState), kept as the permission's status.</summary>
-        private static PermissionStatus Answer(string permission)
-        {
-            var kind = Kind(permission);
-            lock (DeviceState.Permissions)
-            {
-                var answer = kind != null && DeviceState.PermissionAnswers.TryGetValue(kind, out var given)
-                    ? given
-                    : DeviceState.PermissionDefaultAnswer;
-                if (kind != null)
-                {
-                    DeviceState.Permissions[kind] = answer;
-                }
-                else
-                {
-                    Others[permission] = answer;
-                }
-                return answer;
-            }
+            var status = await DeviceState.RequestPermissionsAsync(permissions);
+            callback?.Invoke(status == PermissionStatus.Granted ? PermissionState.Granted : PermissionState.Denied);
         }
     }
 

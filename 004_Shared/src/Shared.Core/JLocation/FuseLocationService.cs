@@ -22,11 +22,12 @@ namespace Shared.Core.JLocation
         public static IFuseLocation Current => Singleton.Value;
 
         /// <summary>
-        /// True when the app may use the location (the user allowed it while in use).
+        /// True when the app may use the location (the user allowed it while in use) and the phone's location
+        /// service is on.
         /// </summary>
-        public static Task<bool> EnableGps()
+        public static async Task<bool> EnableGps()
         {
-            return Current.IsLocationWhenInUse();
+            return DeviceState.LocationServiceEnabled && await Current.IsLocationWhenInUse();
         }
 
         public static void OpenLocationSettings()
