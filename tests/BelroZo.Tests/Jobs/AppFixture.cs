@@ -40,10 +40,9 @@ namespace BelroZo.Tests.Jobs
                 IpAddress = "127.0.0.1", Port = Server.State.TcpPort, Http = Server.Url, Admin = Server.Url
             };
             DeviceState.Location = new Location(21.0285, 105.8542);
+            // the user has allowed the app's notifications and location on this phone (J04 asks again)
+            DeviceState.SetPermission(PermissionStatus.Granted, "android.permission.POST_NOTIFICATIONS", "android.permission.ACCESS_FINE_LOCATION");
             ActivityThread.Launch(typeof(SplashActivity).Assembly);
-            // the new phone asks whether the app may send notifications
-            if (Screen.WaitFor("Allow BelroZo to send you notifications"))
-                Screen.Tap("Allow");
             Screen.WaitFor("== SignInPageV2 ==");
         }
 
@@ -74,7 +73,7 @@ namespace BelroZo.Tests.Jobs
         }
 
         /// <summary>The phone is signed in as the customer of this number (an account the server knows), and the app is on
-        /// its home page. The first call signs in as a user does: the number, the code the server sent, location allowed.</summary>
+        /// its home page. The first call signs in as a user does: the number, the code the server sent (location is allowed).</summary>
         public void SignedIn(string phone = Phone)
         {
             if (SessionStore.User?.Phone != phone || string.IsNullOrEmpty(SessionStore.User?.Password))
@@ -90,10 +89,6 @@ namespace BelroZo.Tests.Jobs
                 for (var i = 0; i < code.Length; i++)
                     Screen.Type(5 + i, code[i].ToString());
                 Screen.Tap("XÁC NHẬN");
-                DeviceState.SetPermission(PermissionStatus.Unknown, "android.permission.ACCESS_FINE_LOCATION");
-                See("== AlertLocationPermissionPage ==");
-                Screen.Tap("Cho phép");
-                Screen.Tap("Allow");
             }
             else
             {
