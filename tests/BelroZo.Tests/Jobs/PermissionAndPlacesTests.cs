@@ -1,6 +1,9 @@
+using System.Collections.Generic;
 using System.Linq;
 using Shared.Business.Resources;
+using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Dao;
+using Shared.Connect.Http.Sync.Model;
 using Shared.Data.RealmEntity;
 using Xamarin.Essentials;
 using Xunit;
@@ -70,40 +73,71 @@ namespace BelroZo.Tests.Jobs
             }
         }
 
-        /// <summary>J33: the home place is set on the map, changed and deleted through its swipe items; the app's saved
-        /// places follow.</summary>
+        /// <summary>J33 (the CynoVan home): a favourite place is added on the map of its modal, renamed and deleted
+        /// through its swipe items; the app's saved places follow.</summary>
         [Fact]
-        public void HomePlaceIsSetOnTheMapChangedAndDeleted()
+        public void FavouritePlaceIsAddedOnTheMapRenamedAndDeleted()
         {
             _app.SignedIn();
-            _app.OnMain(() => AddressHistoryDao.Delete(AddressHistoryType.Home));
-            var mall = _app.Server.State.Seed.Places.First(p => p.Name == "Times City");
+            _app.OnMain(() => AddressHistoryDao.Delete(AddressHistoryType.Favourite));
+            Theme("{\"style\": 64}");
+            try
+            {
+                _app.Screen.Tap("Điểm ưa thích");
+                _app.Screen.Tap("Thêm địa điểm ưa thích");
+                _app.See("== AddFavouriteLocationModal ==");
+                _app.Screen.Map(21.0245, 105.8412);
+                _app.See("Số 120, Lê Duẩn, Đống Đa");
+                _app.Screen.Type(8, "Nhà bà ngoại");
+                _app.Screen.Tap("Lưu điểm");
+                _app.See("Nhà bà ngoại | Số 120, Lê Duẩn, Đống Đa");
+                var place = Favourites().Single();
+                Assert.Equal(("Nhà bà ngoại", 21.0245f, 105.8412f), (place.AddressName, place.AddressLatitude, place.AddressLongitude));
 
-            _app.Screen.Tap("Chọn điểm đến");
-            _app.Screen.Tap("Nhà riêng");
-            _app.Screen.Tap("<f276>");
-            _app.See("== SearchAddressOnMapModal ==");
-            _app.Screen.Map(21.0245, 105.8412);
-            _app.See("Lê Duẩn");
-            _app.Screen.Tap("Xác nhận");
+                // the next visit lists the saved place; its swipe items come before it: edit, then delete
+                _app.Screen.Back();
+                _app.Screen.Tap("Điểm ưa thích");
+                _app.Screen.Tap(Numbered("Nhà bà ngoại") - 2);
+                _app.Screen.Type(8, "Nhà ngoại");
+                _app.Screen.Tap("Lưu điểm");
+                _app.See("Nhà ngoại | Số 120");
+                Assert.Equal("Nhà ngoại", Favourites().Single().AddressName);
+
+                _app.Screen.Back();
+                _app.Screen.Tap("Điểm ưa thích");
+                _app.Screen.Tap(Numbered("Nhà ngoại") - 1);
+                Assert.DoesNotContain("Nhà ngoại", _app.Screen.Render());
+                Assert.Empty(Favourites());
+            }
+            finally
+            {
+                Theme(null);
+            }
+        }
+
+        private static List<AddressHistory> Favourites() =>
+            AddressHistoryDao.GetFavoriteAddressHistory().Where(p => p.AddressType == AddressHistoryType.Favourite).ToList();
+
+        // the operator's home design (the setting APP_THEME; null: the default), taken by the app at its next start
+        private void Theme(string value)
+        {
+            var state = _app.Server.State;
+            lock (state)
+            {
+                state.Seed.Settings.RemoveAll(setting => setting.Key == "APP_THEME");
+                if (value != null)
+                    state.Seed.Settings.Add(new SettingSync { Key = "APP_THEME", Value = value, DataType = 4 });
+                state.Seed.Versions["Config"]++;
+            }
+            _app.Restart();
             _app.See("== BookingPage");
-            var home = AddressHistoryDao.GetHomeAddress();
-            Assert.Equal((21.0245f, 105.8412f), (home.AddressLatitude, home.AddressLongitude));
+        }
 
-            _app.Screen.Tap("Lê Duẩn");
-            _app.Screen.Tap("<f044>");
-            _app.Screen.Type(3, mall.Name);
-            _app.See("item 1: \"" + mall.Name);
-            _app.Screen.Item(1);
-            _app.See("== BookingPage");
-            home = AddressHistoryDao.GetHomeAddress();
-            Assert.Equal(((float)mall.Lat, (float)mall.Lng), (home.AddressLatitude, home.AddressLongitude));
-
-            _app.Screen.Tap(mall.Address);
-            _app.Screen.Tap("<f2ed>");
-            _app.See("Nhà riêng | Thêm địa chỉ");
-            Assert.Null(AddressHistoryDao.GetHomeAddress());
-            _app.Screen.Back();
+        // the number of the element on screen that shows the text
+        private int Numbered(string text)
+        {
+            var line = _app.Screen.Render().Split('\n').First(l => l.Contains(text));
+            return int.Parse(line.Substring(line.IndexOf('[') + 1, line.IndexOf(']') - line.IndexOf('[') - 1));
         }
     }
 }
