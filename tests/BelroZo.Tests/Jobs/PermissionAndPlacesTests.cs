@@ -17,6 +17,7 @@ namespace BelroZo.Tests.Jobs
         private const string Location = "android.permission.ACCESS_FINE_LOCATION";
 
         private readonly AppFixture _app;
+        private List<SettingSync> _seedTheme;
 
         public PermissionAndPlacesTests(AppFixture app) => _app = app;
 
@@ -40,7 +41,8 @@ namespace BelroZo.Tests.Jobs
         }
 
         /// <summary>J04: a denied location is kept too: the app asks the user to allow it in the settings, and after a
-        /// restart the system does not ask again; a location service switched off stops the start with its dialog.</summary>
+        /// restart the system does not ask again; a location service switched off stops the start with its dialog
+        /// until the user switches it on.</summary>
         [Fact]
         public void DeniedLocationIsKeptAndTheSettingsAreOffered()
         {
@@ -65,6 +67,9 @@ namespace BelroZo.Tests.Jobs
                 DeviceState.LocationServiceEnabled = false;
                 _app.Restart();
                 _app.See(Strings.GpsNotEnabled);
+                DeviceState.LocationServiceEnabled = true;
+                _app.Screen.Tap(Shared.Core.Resources.Strings.BtnSetting);
+                _app.See("== BookingPage");
             }
             finally
             {
@@ -118,16 +123,25 @@ namespace BelroZo.Tests.Jobs
         private static List<AddressHistory> Favourites() =>
             AddressHistoryDao.GetFavoriteAddressHistory().Where(p => p.AddressType == AddressHistoryType.Favourite).ToList();
 
-        // the operator's home design (the setting APP_THEME; null: the default), taken by the app at its next start
+        // the operator's home design (the setting APP_THEME) in place of the seed's, taken by the app at its next start;
+        // null puts the seed's back
         private void Theme(string value)
         {
-            var state = _app.Server.State;
-            lock (state)
+            var settings = _app.Server.State.Seed.Settings;
+            lock (_app.Server.State)
             {
-                state.Seed.Settings.RemoveAll(setting => setting.Key == "APP_THEME");
                 if (value != null)
-                    state.Seed.Settings.Add(new SettingSync { Key = "APP_THEME", Value = value, DataType = 4 });
-                state.Seed.Versions["Config"]++;
+                {
+                    _seedTheme = settings.Where(setting => setting.Key == "APP_THEME").ToList();
+                    settings.RemoveAll(_seedTheme.Contains);
+                    settings.Add(new SettingSync { Key = "APP_THEME", Value = value, DataType = 4 });
+                }
+                else
+                {
+                    settings.RemoveAll(setting => setting.Key == "APP_THEME");
+                    settings.AddRange(_seedTheme);
+                }
+                _app.Server.State.Seed.Versions["Config"]++;
             }
             _app.Restart();
             _app.See("== BookingPage");
