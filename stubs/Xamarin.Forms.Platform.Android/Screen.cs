@@ -2,13 +2,16 @@
 // Android platform stand-in. It shows the app's top page as text and takes touches, from standard input (Run)
 // or from tests in-process (Tap, Type, Item, Back, Map, Gps, Push, Pick, Wait, Render).
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.Text.Json;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using Android.App;
@@ -211,24 +214,24 @@ namespace Xamarin.Forms.Platform.Android
             var columns = Columns(picker);
             if (columns == null)
             {
-                picker.SelectedItem = Choose(picker.ItemsSource as System.Collections.IEnumerable, values.Single());
+                picker.SelectedItem = Choose(picker.ItemsSource as IEnumerable, values.Single());
                 return;
             }
             if (values.Length != columns.Count)
                 throw new InvalidOperationException($"The picker has {columns.Count} columns.");
-            picker.SelectedItem = new System.Collections.ObjectModel.ObservableCollection<object>(columns.Select((c, i) => Choose(c, values[i])));
+            picker.SelectedItem = new ObservableCollection<object>(columns.Select((c, i) => Choose(c, values[i])));
         });
 
-        static object Choose(System.Collections.IEnumerable items, string value) =>
+        static object Choose(IEnumerable items, string value) =>
             items?.Cast<object>().FirstOrDefault(item => string.Equals(item?.ToString(), value, StringComparison.OrdinalIgnoreCase))
             ?? throw new InvalidOperationException($"The picker has no \"{value}\".");
 
         // a picker of several columns has a collection of columns as its ItemsSource; null: one column
-        static List<System.Collections.IEnumerable> Columns(SfPicker picker)
+        static List<IEnumerable> Columns(SfPicker picker)
         {
-            var items = (picker.ItemsSource as System.Collections.IEnumerable)?.Cast<object>().ToList();
-            return items != null && items.Count > 0 && items.All(i => i is System.Collections.IEnumerable && !(i is string))
-                ? items.Cast<System.Collections.IEnumerable>().ToList() : null;
+            var items = (picker.ItemsSource as IEnumerable)?.Cast<object>().ToList();
+            return items != null && items.Count > 0 && items.All(i => i is IEnumerable && !(i is string))
+                ? items.Cast<IEnumerable>().ToList() : null;
         }
 
         /// <summary>A push message arrives (a JSON object; its values become the message's data).</summary>
@@ -353,7 +356,7 @@ namespace Xamarin.Forms.Platform.Android
                 case "photo":
                     return Photo(rest.Length == 0 ? null : rest.Trim('"'));
                 case "pick":
-                    return Pick(System.Text.RegularExpressions.Regex.Matches(rest, "\"([^\"]*)\"|\\S+").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray());
+                    return Pick(Regex.Matches(rest, "\"([^\"]*)\"|\\S+").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray());
                 case "push":
                     return Push(rest);
                 case "wait":
@@ -590,9 +593,9 @@ namespace Xamarin.Forms.Platform.Android
         {
             text.AppendLine("picker" + (string.IsNullOrEmpty(picker.HeaderText) ? "" : " \"" + picker.HeaderText + "\"") + " (pick V1 V2 ..):");
             var columns = Columns(picker);
-            var selected = columns != null ? (picker.SelectedItem as System.Collections.IList)?.Cast<object>().ToList() : new List<object> { picker.SelectedItem };
-            columns ??= new List<System.Collections.IEnumerable> { picker.ItemsSource as System.Collections.IEnumerable };
-            var headers = (picker.ColumnHeaderText as System.Collections.IEnumerable)?.Cast<object>().ToList();
+            var selected = columns != null ? (picker.SelectedItem as IList)?.Cast<object>().ToList() : new List<object> { picker.SelectedItem };
+            columns ??= new List<IEnumerable> { picker.ItemsSource as IEnumerable };
+            var headers = (picker.ColumnHeaderText as IEnumerable)?.Cast<object>().ToList();
             for (var i = 0; i < columns.Count; i++)
             {
                 var values = columns[i]?.Cast<object>().Select(v => v?.ToString()).ToList() ?? new List<string>();
