@@ -34,14 +34,14 @@ namespace BelroZo.Tests.Jobs
 
         public AppFixture()
         {
-            var home = Directory.CreateTempSubdirectory("belrozo-phone").FullName;
-            Environment.SetEnvironmentVariable("HOME", home);
-            DeviceState.AppDataDirectory = Path.Combine(home, "AppData");
+            Environment.SetEnvironmentVariable("HOME", Directory.CreateTempSubdirectory("belrozo-phone").FullName);
             AppSettings.Server = new ServerSettings
             {
                 IpAddress = "127.0.0.1", Port = Server.State.TcpPort, Http = Server.Url, Admin = Server.Url
             };
             DeviceState.Location = new Location(21.0285, 105.8542);
+            // the user has allowed the app's notifications and location on this phone (J04 asks again)
+            DeviceState.SetPermission(PermissionStatus.Granted, "android.permission.POST_NOTIFICATIONS", "android.permission.ACCESS_FINE_LOCATION");
             ActivityThread.Launch(typeof(SplashActivity).Assembly);
             Screen.WaitFor("== SignInPageV2 ==");
         }
@@ -73,7 +73,7 @@ namespace BelroZo.Tests.Jobs
         }
 
         /// <summary>The phone is signed in as the customer of this number (an account the server knows), and the app is on
-        /// its home page. The first call signs in as a user does: the number, the code the server sent, location allowed.</summary>
+        /// its home page. The first call signs in as a user does: the number, the code the server sent (location is allowed).</summary>
         public void SignedIn(string phone = Phone)
         {
             if (SessionStore.User?.Phone != phone || string.IsNullOrEmpty(SessionStore.User?.Password))
@@ -89,8 +89,6 @@ namespace BelroZo.Tests.Jobs
                 for (var i = 0; i < code.Length; i++)
                     Screen.Type(5 + i, code[i].ToString());
                 Screen.Tap("XÁC NHẬN");
-                if (Screen.WaitFor("== AlertLocationPermissionPage ==", 3000))
-                    Screen.Tap("Cho phép");
             }
             else
             {

@@ -178,7 +178,7 @@ namespace BelroZo.Tests.Jobs
             }
         }
 
-        [Fact(Skip = "needs the phone's main thread to run a call's completion at once (issue 12), so the member card opens")]
+        [Fact]
         public void J35_TopUpGivesTheServersBillAndTheQrIsSavedOnThePhone()
         {
             _app.SignedIn();

@@ -1,0 +1,157 @@
+using System.Collections.Generic;
+using System.Linq;
+using Shared.Business.Resources;
+using Shared.Business.Storage.Bo;
+using Shared.Business.Storage.Dao;
+using Shared.Connect.Http.Sync.Model;
+using Shared.Data.RealmEntity;
+using Xamarin.Essentials;
+using Xunit;
+
+namespace BelroZo.Tests.Jobs
+{
+    /// <summary>J04 (the location permission) and J33 (favourite places).</summary>
+    [Collection(nameof(AppCollection))]
+    public class PermissionAndPlacesTests
+    {
+        private const string Location = "android.permission.ACCESS_FINE_LOCATION";
+
+        private readonly AppFixture _app;
+        private List<SettingSync> _seedTheme;
+
+        public PermissionAndPlacesTests(AppFixture app) => _app = app;
+
+        /// <summary>J04: the user allows the location when the app asks; the phone keeps the answer, so the next start
+        /// goes straight to the home page.</summary>
+        [Fact]
+        public void AllowedLocationLeadsHomeNowAndAtTheNextStart()
+        {
+            _app.SignedIn();
+            DeviceState.SetPermission(PermissionStatus.Unknown, Location);
+            _app.Restart();
+            _app.See("== AlertLocationPermissionPage ==");
+
+            _app.Screen.Tap("Cho phép");
+            _app.See("Allow BelroZo to access this device's location?");
+            _app.Screen.Tap("Allow");
+            _app.See("== BookingPage");
+
+            _app.Restart();
+            _app.See("== BookingPage");
+        }
+
+        /// <summary>J04: a denied location is kept too: the app asks the user to allow it in the settings, and after a
+        /// restart the system does not ask again; a location service switched off stops the start with its dialog
+        /// until the user switches it on.</summary>
+        [Fact]
+        public void DeniedLocationIsKeptAndTheSettingsAreOffered()
+        {
+            _app.SignedIn();
+            try
+            {
+                DeviceState.SetPermission(PermissionStatus.Unknown, Location);
+                _app.Restart();
+                _app.See("== AlertLocationPermissionPage ==");
+                _app.Screen.Tap("Cho phép");
+                _app.Screen.Tap("Deny");
+                _app.See(Strings.PermissionSettingsAlert);
+                _app.Screen.Tap(Shared.Core.Resources.Strings.BtnSetting);
+                Assert.Equal("settings:" + DeviceState.PackageName, DeviceState.OpenedUris.Last());
+
+                _app.Restart();
+                _app.See("== AlertLocationPermissionPage ==");
+                _app.Screen.Tap("Cho phép");
+                Assert.DoesNotContain("Allow BelroZo", _app.See(Strings.PermissionSettingsAlert));
+
+                DeviceState.SetPermission(PermissionStatus.Granted, Location);
+                DeviceState.LocationServiceEnabled = false;
+                _app.Restart();
+                _app.See(Strings.GpsNotEnabled);
+                DeviceState.LocationServiceEnabled = true;
+                _app.Screen.Tap(Shared.Core.Resources.Strings.BtnSetting);
+                _app.See("== BookingPage");
+            }
+            finally
+            {
+                DeviceState.SetPermission(PermissionStatus.Granted, Location);
+                DeviceState.LocationServiceEnabled = true;
+            }
+        }
+
+        /// <summary>J33 (the CynoVan home): a favourite place is added on the map of its modal, renamed and deleted
+        /// through its swipe items; the app's saved places follow.</summary>
+        [Fact]
+        public void FavouritePlaceIsAddedOnTheMapRenamedAndDeleted()
+        {
+            _app.SignedIn();
+            _app.OnMain(() => AddressHistoryDao.Delete(AddressHistoryType.Favourite));
+            Theme("{\"style\": 64}");
+            try
+            {
+                _app.Screen.Tap("Điểm ưa thích");
+                _app.Screen.Tap("Thêm địa điểm ưa thích");
+                _app.See("== AddFavouriteLocationModal ==");
+                _app.Screen.Map(21.0245, 105.8412);
+                _app.See("Số 120, Lê Duẩn, Đống Đa");
+                _app.Screen.Type(8, "Nhà bà ngoại");
+                _app.Screen.Tap("Lưu điểm");
+                _app.See("Nhà bà ngoại | Số 120, Lê Duẩn, Đống Đa");
+                var place = Favourites().Single();
+                Assert.Equal(("Nhà bà ngoại", 21.0245f, 105.8412f), (place.AddressName, place.AddressLatitude, place.AddressLongitude));
+
+                // the next visit lists the saved place; its swipe items come before it: edit, then delete
+                _app.Screen.Back();
+                _app.Screen.Tap("Điểm ưa thích");
+                _app.Screen.Tap(Numbered("Nhà bà ngoại") - 2);
+                _app.Screen.Type(8, "Nhà ngoại");
+                _app.Screen.Tap("Lưu điểm");
+                _app.See("Nhà ngoại | Số 120");
+                Assert.Equal("Nhà ngoại", Favourites().Single().AddressName);
+
+                _app.Screen.Back();
+                _app.Screen.Tap("Điểm ưa thích");
+                _app.Screen.Tap(Numbered("Nhà ngoại") - 1);
+                Assert.DoesNotContain("Nhà ngoại", _app.Screen.Render());
+                Assert.Empty(Favourites());
+            }
+            finally
+            {
+                Theme(null);
+            }
+        }
+
+        private static List<AddressHistory> Favourites() =>
+            AddressHistoryDao.GetFavoriteAddressHistory().Where(p => p.AddressType == AddressHistoryType.Favourite).ToList();
+
+        // the operator's home design (the setting APP_THEME) in place of the seed's, taken by the app at its next start;
+        // null puts the seed's back
+        private void Theme(string value)
+        {
+            var settings = _app.Server.State.Seed.Settings;
+            lock (_app.Server.State)
+            {
+                if (value != null)
+                {
+                    _seedTheme = settings.Where(setting => setting.Key == "APP_THEME").ToList();
+                    settings.RemoveAll(_seedTheme.Contains);
+                    settings.Add(new SettingSync { Key = "APP_THEME", Value = value, DataType = 4 });
+                }
+                else
+                {
+                    settings.RemoveAll(setting => setting.Key == "APP_THEME");
+                    settings.AddRange(_seedTheme);
+                }
+                _app.Server.State.Seed.Versions["Config"]++;
+            }
+            _app.Restart();
+            _app.See("== BookingPage");
+        }
+
+        // the number of the element on screen that shows the text
+        private int Numbered(string text)
+        {
+            var line = _app.Screen.Render().Split('\n').First(l => l.Contains(text));
+            return int.Parse(line.Substring(line.IndexOf('[') + 1, line.IndexOf(']') - line.IndexOf('[') - 1));
+        }
+    }
+}
