@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
+using Newtonsoft.Json;
 using Xamarin.Essentials;
 
 namespace Shared.Core.Log
@@ -70,10 +71,10 @@ namespace Shared.Core.Log
         private static string Format(string level, object tag, object message, Exception exception)
         {
             var sb = new StringBuilder();
-            sb.Append($"{DateTime.Now:HH:mm:ss.fff} [{level}] {tag}");
+            sb.Append($"{DateTime.Now:HH:mm:ss.fff} [{level}] ").Append(Describe(tag));
             if (message != null)
             {
-                sb.Append(": ").Append(message);
+                sb.Append(": ").Append(Describe(message));
             }
 
             if (exception != null)
@@ -82,6 +83,27 @@ namespace Shared.Core.Log
             }
 
             return sb.ToString();
+        }
+
+        /// <summary>
+        /// A value as text without calling an object's own ToString, which may change the object (BaAddress.ToString
+        /// rebuilds its FormattedAddress): a log line must leave what it logs as it was. Objects are written as their data.
+        /// </summary>
+        private static string Describe(object value)
+        {
+            if (value == null || value is string || value is IFormattable || value is bool || value is Exception)
+            {
+                return value?.ToString();
+            }
+
+            try
+            {
+                return JsonConvert.SerializeObject(value, new JsonSerializerSettings { ReferenceLoopHandling = ReferenceLoopHandling.Ignore });
+            }
+            catch (Exception)
+            {
+                return value.GetType().Name;
+            }
         }
     }
 }

@@ -16,13 +16,13 @@ namespace Shared.Data.RealmEntity
         School = 5,
         Favourite = 6,
 
-        /// <summary>Addresses of a delivery order.</summary>
-        Deliver = 7,
-        Pickup = 8,
-
         Working = Work,
         Office = Work,
         Company = Work,
-        Favorite = Favourite
+        Favorite = Favourite,
+
+        /// <summary>The booked addresses that AddressHistoryDao keeps are the search page's history.</summary>
+        Deliver = History,
+        Pickup = Current
     }
 }

@@ -16,7 +16,7 @@ namespace Shared.Business.Components.Home.Confirm
         {
             BindingContext = new ConfirmFragmentViewModel();
             VerticalOptions = LayoutOptions.End;
-            DateTimePicker = new DateTimePicker { IsVisible = false };
+            DateTimePicker = new DateTimePicker { FooterView = PickerFooter() };
 
             var from = new FromAddressLayout { IsVisibleRight = false };
             from.SetBinding(AddressLayout.TextProperty, "Property.SrcAddressVm.Text");
@@ -36,12 +36,13 @@ namespace Shared.Business.Components.Home.Confirm
             price.SetBinding(Label.TextProperty, "ConfirmBookingProperty.ActiveVehicleTypeModel.PriceEstimate.Text");
 
             var promotion = Row("ConfirmBookingProperty.PromotionViewModel.Text", "ConfirmBookingProperty.PromotionViewModel.Command");
-            var note = Row("ConfirmBookingProperty.NoteViewModel.Text", "ConfirmBookingProperty.NoteViewModel.Command");
+            var note = Tapped(Business.Resources.Strings.BookNotesTitle, "ConfirmBookingProperty.NoteViewModel.Command");
+            note.Children.Add(Bound("ConfirmBookingProperty.NoteViewModel.Text"));
             var schedule = Row("Property.BookSchedule.Text", "Property.BookSchedule.Command");
             schedule.SetBinding(IsVisibleProperty, "Property.BookSchedule.IsVisible");
             var bookForOther = Row("ConfirmBookingProperty.BookForOther.Text", "ConfirmBookingProperty.BookForOther.Command");
             bookForOther.SetBinding(IsVisibleProperty, "ConfirmBookingProperty.BookForOther.IsVisible");
-            var call = Row("ConfirmBookingProperty.CallButton.Text", "ConfirmBookingProperty.CallButton.Command");
+            var call = Tapped(Business.Resources.Strings.BtnCall, "ConfirmBookingProperty.CallButton.Command");
             call.SetBinding(IsVisibleProperty, "ConfirmBookingProperty.CallButton.IsVisible");
 
             var booking = new IconTextButton
@@ -73,10 +74,38 @@ namespace Shared.Business.Components.Home.Confirm
 
         private static Label Row(string textPath, string commandPath)
         {
-            var label = new Label { FontSize = FontDimen.Medium };
-            label.SetBinding(Label.TextProperty, textPath);
+            var label = Bound(textPath);
             AddTap(label, commandPath);
             return label;
+        }
+
+        private static Label Bound(string textPath)
+        {
+            var label = new Label { FontSize = FontDimen.Medium };
+            label.SetBinding(Label.TextProperty, textPath);
+            return label;
+        }
+
+        /// <summary>
+        /// A row with a fixed label (the Strings the other confirm pages show), tapped for the command
+        /// </summary>
+        private static StackLayout Tapped(string text, string commandPath)
+        {
+            var row = new StackLayout { Orientation = StackOrientation.Horizontal, Children = { new Label { Text = text, FontSize = FontDimen.Medium } } };
+            AddTap(row, commandPath);
+            return row;
+        }
+
+        /// <summary>
+        /// The picker's buttons: dismiss closes it, OK takes the picked time (BookScheduleCommand)
+        /// </summary>
+        private View PickerFooter()
+        {
+            var dismiss = new Button { Text = Strings.BtnDismiss };
+            dismiss.Clicked += (sender, args) => DateTimePicker.IsOpen = false;
+            var ok = new Button { Text = Strings.BtnOk };
+            ok.SetBinding(Button.CommandProperty, "Property.BookScheduleCommand");
+            return new StackLayout { Orientation = StackOrientation.Horizontal, Children = { dismiss, ok } };
         }
 
         private static void AddTap(View view, string commandPath)

@@ -1064,7 +1064,7 @@ namespace Shared.Business.Components.Home.ViewCar.TcpProcess
 
         public bool IsMessage(BaMessageType messageType)
         {
-            return MMessageStatus.ContainsKey(messageType);
+            return MMessageStatus.TryGetValue(messageType, out var isSet) && isSet;
         }
 
         public async void DoClientCancelMessage()

@@ -1,0 +1,115 @@
+using System.Linq;
+using BelroZo.Server;
+using Shared.Connect.Http.ApiHistory;
+using Shared.Business.Storage;
+using Xamarin.Essentials;
+using Xunit;
+
+namespace BelroZo.Tests.Jobs
+{
+    /// <summary>Booking a ride from the home page (J09, J10, J11, J18, J19) as a signed-in user does it, from the home map
+    /// of the stand-in server's seed.</summary>
+    [Collection(nameof(AppCollection))]
+    public class BookingJobTests
+    {
+        // the seed's place 6 (2 Hùng Vương, Ba Đình) and the destination searched for (place 10, Times City)
+        private const double PickupLat = 21.0368, PickupLng = 105.8342;
+
+        private readonly AppFixture _app;
+
+        public BookingJobTests(AppFixture app) => _app = app;
+
+        private Trip LastTrip()
+        {
+            lock (_app.Server.State)
+                return _app.Server.State.Trips.LastOrDefault(t => t.Phone == AppFixture.Phone);
+        }
+
+        /// <summary>Home map moved to the pickup, the destination searched and picked: the confirm step shows its fare.</summary>
+        private string ToConfirm(string search = "Times City")
+        {
+            _app.SignedIn();
+            _app.Screen.Map(PickupLat, PickupLng);
+            _app.See("Số 2, Hùng Vương, Ba Đình");
+            _app.Screen.Tap("Chọn điểm đến");
+            _app.See("== SearchAddressPage");
+            _app.Screen.Type(2, search);
+            _app.See("item 1: \"" + search);
+            _app.Screen.Item(1);
+            return _app.See("k - ");
+        }
+
+        /// <summary>The ride booked last goes to its end: the user meets the car when asked, the driver finishes.</summary>
+        private void RideToItsEnd()
+        {
+            for (var i = 0; i < 100 && LastTrip().Status == HistoryStatus.PROCESSING; i++)
+            {
+                if (_app.Screen.Render().Contains("ĐÃ LÊN XE"))
+                    _app.Screen.Tap("ĐÃ LÊN XE");
+                _app.Screen.Wait(300);
+            }
+
+            Assert.Equal(HistoryStatus.Success, LastTrip().Status);
+            _app.Screen.Wait(500);
+        }
+
+        [Fact]
+        public void J09_MovingTheMapSetsThePickupFromTheReverseGeocodedPlace()
+        {
+            _app.SignedIn();
+            _app.Screen.Map(21.0245, 105.8412);
+
+            _app.See("Số 120, Lê Duẩn, Đống Đa");
+            Assert.Equal(21.0245, SessionStore.ActiveBooked.SrcAddress.Lat, 4);
+        }
+
+        [Fact]
+        public void J11_BookNow_TheFareFromTheDistanceIsShownAndTheServerHasTheBooking()
+        {
+            var confirm = ToConfirm();
+            _app.Screen.Tap("Đặt xe");
+            _app.See("== BookingPage");
+            _app.Screen.Wait(1000);
+
+            var trip = LastTrip();
+            Assert.NotNull(trip);
+            Assert.Equal(20.9953, trip.To.Lat, 4);
+            Assert.Equal(PickupLat, trip.From.Lat, 4);
+            Assert.True(trip.Distance > 5000);
+            Assert.Contains($"{trip.MinPrice / 1000}k - {trip.MaxPrice / 1000}k", confirm);
+            RideToItsEnd();
+        }
+
+        [Fact]
+        public void J19_WaitForTheDriver_TheDriverCardAndTheArrivalNoticeShow()
+        {
+            ToConfirm("Ga Hà Nội");
+            _app.Screen.Tap("Đặt xe");
+
+            var driver = _app.Server.State.Seed.Drivers[0];
+            _app.See(driver.Plate + " - " + driver.VehicleName);
+            _app.See("Taxi số " + driver.PrivateCode + " đã đến đón bạn");
+            RideToItsEnd();
+        }
+
+        [Fact]
+        public void J18_ScheduleARide_ItShowsInItsDetail()
+        {
+            ToConfirm();
+            _app.Screen.Tap("Đặt lịch");
+            _app.Screen.Tap("Đồng ý");
+            _app.Screen.Tap("Đặt trước - ");
+            _app.See("Trung tâm đã nhận thông tin đặt xe");
+            _app.Screen.Tap("ĐỒNG Ý");
+
+            var trip = LastTrip();
+            Assert.True(trip.IsSchedule);
+            Assert.True(trip.BookTime >= System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 14 * 60);
+            ToConfirm();
+            _app.Screen.Tap("Có lịch đặt");
+            _app.Screen.Tap("Xem chi tiết");
+            _app.See("458 Minh Khai, Vĩnh Tuy");
+            _app.See(System.DateTimeOffset.FromUnixTimeSeconds(trip.BookTime).ToLocalTime().ToString("HH:mm"));
+        }
+    }
+}
