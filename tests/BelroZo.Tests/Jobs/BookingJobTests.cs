@@ -2,7 +2,6 @@ using System.Linq;
 using BelroZo.Server;
 using Shared.Connect.Http.ApiHistory;
 using Shared.Business.Storage;
-using Xamarin.Essentials;
 using Xunit;
 
 namespace BelroZo.Tests.Jobs
@@ -19,10 +18,10 @@ namespace BelroZo.Tests.Jobs
 
         public BookingJobTests(AppFixture app) => _app = app;
 
-        private Trip LastTrip()
+        internal static Trip LastTrip(AppFixture app)
         {
-            lock (_app.Server.State)
-                return _app.Server.State.Trips.LastOrDefault(t => t.Phone == AppFixture.Phone);
+            lock (app.Server.State)
+                return app.Server.State.Trips.LastOrDefault(t => t.Phone == AppFixture.Phone);
         }
 
         /// <summary>Home map moved to the pickup, the destination searched and picked: the confirm step shows its fare.</summary>
@@ -40,17 +39,17 @@ namespace BelroZo.Tests.Jobs
         }
 
         /// <summary>The ride booked last goes to its end: the user meets the car when asked, the driver finishes.</summary>
-        private void RideToItsEnd()
+        internal static void RideToItsEnd(AppFixture app)
         {
-            for (var i = 0; i < 100 && LastTrip().Status == HistoryStatus.PROCESSING; i++)
+            for (var i = 0; i < 100 && LastTrip(app).Status == HistoryStatus.PROCESSING; i++)
             {
-                if (_app.Screen.Render().Contains("ĐÃ LÊN XE"))
-                    _app.Screen.Tap("ĐÃ LÊN XE");
-                _app.Screen.Wait(300);
+                if (app.Screen.Render().Contains("ĐÃ LÊN XE"))
+                    app.Screen.Tap("ĐÃ LÊN XE");
+                app.Screen.Wait(300);
             }
 
-            Assert.Equal(HistoryStatus.Success, LastTrip().Status);
-            _app.Screen.Wait(500);
+            Assert.Equal(HistoryStatus.Success, LastTrip(app).Status);
+            app.Screen.Wait(500);
         }
 
         [Fact]
@@ -64,20 +63,37 @@ namespace BelroZo.Tests.Jobs
         }
 
         [Fact]
+        public void J10_SearchAnAddress_TheBookedDestinationIsInTheSearchHistory()
+        {
+            ToConfirm("Văn Miếu - Quốc Tử Giám");
+            _app.Screen.Tap("Đặt xe");
+            RideToItsEnd(_app);
+
+            _app.SignedIn();
+            _app.Screen.Tap("Chọn điểm đến");
+            Assert.Contains("58 Quốc Tử Giám, Văn Miếu", _app.See("== SearchAddressPage"));
+        }
+
+        [Fact]
         public void J11_BookNow_TheFareFromTheDistanceIsShownAndTheServerHasTheBooking()
         {
             var confirm = ToConfirm();
+            _app.Screen.Tap("Ghi chú");
+            _app.Screen.Type(2, "Cổng số 3");
+            _app.Screen.Tap("Đồng ý");
+            _app.See("Ghi chú | Cổng số 3");
             _app.Screen.Tap("Đặt xe");
             _app.See("== BookingPage");
             _app.Screen.Wait(1000);
 
-            var trip = LastTrip();
+            var trip = LastTrip(_app);
             Assert.NotNull(trip);
             Assert.Equal(20.9953, trip.To.Lat, 4);
             Assert.Equal(PickupLat, trip.From.Lat, 4);
             Assert.True(trip.Distance > 5000);
             Assert.Contains($"{trip.MinPrice / 1000}k - {trip.MaxPrice / 1000}k", confirm);
-            RideToItsEnd();
+            Assert.Equal("Cổng số 3", trip.Note);
+            RideToItsEnd(_app);
         }
 
         [Fact]
@@ -89,7 +105,7 @@ namespace BelroZo.Tests.Jobs
             var driver = _app.Server.State.Seed.Drivers[0];
             _app.See(driver.Plate + " - " + driver.VehicleName);
             _app.See("Taxi số " + driver.PrivateCode + " đã đến đón bạn");
-            RideToItsEnd();
+            RideToItsEnd(_app);
         }
 
         [Fact]
@@ -102,7 +118,7 @@ namespace BelroZo.Tests.Jobs
             _app.See("Trung tâm đã nhận thông tin đặt xe");
             _app.Screen.Tap("ĐỒNG Ý");
 
-            var trip = LastTrip();
+            var trip = LastTrip(_app);
             Assert.True(trip.IsSchedule);
             Assert.True(trip.BookTime >= System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 14 * 60);
             ToConfirm();

@@ -1,4 +1,5 @@
 using Shared.Business.Components.Home.Book;
+using Shared.Business.Components.Home.Confirm;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Components.Home.ViewCar.TcpProcess;
 using Shared.Business.PartnerComponents.JalbeTor;
@@ -24,6 +25,25 @@ namespace Shared.Business.PartnerComponents.JalbeTor2023.Book
         protected override void ShowBookingConfirmFragment(BookingFragmentParam param)
         {
             IPageViewModel.ShowView(new BookingConfirmFragmentJalbeTor2023(param));
+        }
+
+        /// <summary>
+        /// The confirm step of a taxi booking is this theme's own confirm fragment; a delivery order keeps its route's
+        /// </summary>
+        public override void ShowConfirmFragment(ConfirmFragmentParam param = null)
+        {
+            if (param != null)
+            {
+                base.ShowConfirmFragment(param);
+                return;
+            }
+
+            ShowBookingConfirmFragment(new BookingFragmentParam());
+        }
+
+        public override void ShowConfirmFragment(BookingFragmentParam bookingFragmentParam, ConfirmFragmentParam param = null)
+        {
+            ShowBookingConfirmFragment(bookingFragmentParam);
         }
 
         public override void ShowBookingRating()

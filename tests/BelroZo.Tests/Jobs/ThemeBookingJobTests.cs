@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Shared.Connect.Http.Sync.Model;
+using Xamarin.Essentials;
+using Xunit;
+
+namespace BelroZo.Tests.Jobs
+{
+    /// <summary>The confirm step as the server's settings shape it: the themes that offer extra services and show the
+    /// wallet (J15, J16; APP_THEME), JalbeTor2023's own confirm step, the call row where booking for another is off
+    /// (J11). A test sets the setting on the server, restarts the app, and puts the setting back at the end.</summary>
+    [Collection(nameof(AppCollection))]
+    public class ThemeBookingJobTests
+    {
+        private const int GalteTix = 16, JalbeTor2023 = 32;
+
+        private readonly AppFixture _app;
+
+        public ThemeBookingJobTests(AppFixture app) => _app = app;
+
+        private void WithTheme(int style, Action job) => WithSetting("APP_THEME", "{\"style\":" + style + "}", job);
+
+        /// <summary>The job with the server's setting at this value (in a new version of the config table, which the
+        /// app syncs at its start); the setting is put back after it (the app's default theme for APP_THEME).</summary>
+        private void WithSetting(string key, string value, Action job)
+        {
+            _app.SignedIn();
+            var old = Setting(key, value)?.Value ?? "{\"style\":2}";
+            try
+            {
+                _app.Restart();
+                _app.See("== BookingPage");
+                job();
+            }
+            finally
+            {
+                Setting(key, old);
+                _app.Restart();
+            }
+        }
+
+        private SettingSync Setting(string key, string value)
+        {
+            var state = _app.Server.State;
+            lock (state)
+            {
+                var old = state.Seed.Settings.Find(s => s.Key == key);
+                state.Seed.Settings.Remove(old);
+                state.Seed.Settings.Add(new SettingSync { Key = key, Value = value, DataType = 4 });
+                state.Seed.Versions["Config"] = state.Seed.Versions.GetValueOrDefault("Config") + 1;
+                return old;
+            }
+        }
+
+        /// <summary>The destination searched and picked on the confirm step: the screen with its fare.</summary>
+        private string ToDestination(string place)
+        {
+            _app.Screen.Tap("Chọn điểm đến");
+            _app.See("== SearchAddressPage");
+            _app.Screen.Type(2, place);
+            _app.See("item 1: \"" + place);
+            _app.Screen.Item(1);
+            return _app.See("k - ");
+        }
+
+        /// <summary>The lowest fare the confirm step shows ("75k - 82k"), in VND.</summary>
+        private static int MinPrice(string screen)
+        {
+            return int.Parse(Regex.Match(screen, @"(\d+)k - ").Groups[1].Value) * 1000;
+        }
+
+        [Fact]
+        public void J15_GalteTix_UtilitiesChangeThePrice()
+        {
+            WithTheme(GalteTix, () =>
+            {
+                var before = MinPrice(ToDestination("Times City"));
+                _app.Screen.Tap("Tiện ích");
+                _app.See("== popup UtilitiesPopup");
+                _app.Screen.Tap(4);
+                _app.Screen.Tap(4);
+                _app.Screen.Tap("Cập nhật");
+
+                var seat = _app.Server.State.Seed.Utilities[0];
+                _app.See("Tiện ích | 2");
+                _app.See((before + 2 * seat.UtilityPrice) / 1000 + "k - ");
+            });
+        }
+    
+        [Fact]
+        public void J16_GalteTix_TheWalletBalanceShowsAtConfirm()
+        {
+            _app.SignedIn();
+            lock (_app.Server.State)
+                _app.Server.State.Find(AppFixture.Phone).Balance = 250000;
+            WithTheme(GalteTix, () => _app.See("Số dư | 250.000 ₫"));
+        }
+
+        [Fact]
+        public void J11_WithoutBookingForAnother_TheCallRowCallsTheOperator()
+        {
+            WithSetting("CONFIRM_TAXI", "{\"isOtherBook\": false}", () =>
+            {
+                ToDestination("Times City");
+                DeviceState.DialedNumbers.Clear();
+                _app.Screen.Tap("Gọi hãng");
+
+                Assert.Equal(new[] { _app.Server.State.Seed.Companies[0].Phone }, DeviceState.DialedNumbers);
+            });
+        }
+
+        [Fact]
+        public void J11_JalbeTor2023_TheConfirmStepIsTheThemesOwnAndBooks()
+        {
+            WithTheme(JalbeTor2023, () =>
+            {
+                _app.Screen.Tap("Chọn điểm đến");
+                _app.See("== SearchAddressPage");
+                _app.Screen.Type(2, "Times City");
+                _app.See("item 1: \"Times City");
+                _app.Screen.Item(1);
+                _app.See("Tổng số tiền");
+                _app.Screen.Tap("Đặt xe");
+
+                _app.See("30A-123.45");
+                BookingJobTests.RideToItsEnd(_app);
+                Assert.Equal(20.9953, BookingJobTests.LastTrip(_app).To.Lat, 4);
+            });
+        }
+    }
+}
