@@ -14,6 +14,10 @@ namespace BelroZo.Tests.Jobs
         // the seed's place 6 (2 Hùng Vương, Ba Đình) and the destination searched for (place 10, Times City)
         private const double PickupLat = 21.0368, PickupLng = 105.8342;
 
+        /// <summary>The app reads an HTTP answer right after awaiting the call (the wallet balance, a scheduled ride's
+        /// answer): on the phone MainThread.BeginInvokeOnMainThread runs at once on the main thread, the stand-in queues it.</summary>
+        internal const string UntilMainThreadRunsAtOnce = "until the phone's BeginInvokeOnMainThread runs at once on the main thread (issue 12)";
+
         private readonly AppFixture _app;
 
         public BookingJobTests(AppFixture app) => _app = app;
@@ -30,12 +34,18 @@ namespace BelroZo.Tests.Jobs
             _app.SignedIn();
             _app.Screen.Map(PickupLat, PickupLng);
             _app.See("Số 2, Hùng Vương, Ba Đình");
-            _app.Screen.Tap("Chọn điểm đến");
-            _app.See("== SearchAddressPage");
-            _app.Screen.Type(2, search);
-            _app.See("item 1: \"" + search);
-            _app.Screen.Item(1);
+            PickDestination(_app, search);
             return _app.See("k - ");
+        }
+
+        /// <summary>The destination field tapped, the place searched for and its result picked.</summary>
+        internal static void PickDestination(AppFixture app, string place)
+        {
+            app.Screen.Tap("Chọn điểm đến");
+            app.See("== SearchAddressPage");
+            app.Screen.Type(2, place);
+            app.See("item 1: \"" + place);
+            app.Screen.Item(1);
         }
 
         /// <summary>The ride booked last goes to its end: the user meets the car when asked, the driver finishes.</summary>
@@ -108,7 +118,7 @@ namespace BelroZo.Tests.Jobs
             RideToItsEnd(_app);
         }
 
-        [Fact]
+        [Fact(Skip = UntilMainThreadRunsAtOnce)]
         public void J18_ScheduleARide_ItShowsInItsDetail()
         {
             ToConfirm();

@@ -57,11 +57,7 @@ namespace BelroZo.Tests.Jobs
         /// <summary>The destination searched and picked on the confirm step: the screen with its fare.</summary>
         private string ToDestination(string place)
         {
-            _app.Screen.Tap("Chọn điểm đến");
-            _app.See("== SearchAddressPage");
-            _app.Screen.Type(2, place);
-            _app.See("item 1: \"" + place);
-            _app.Screen.Item(1);
+            BookingJobTests.PickDestination(_app, place);
             return _app.See("k - ");
         }
 
@@ -88,14 +84,24 @@ namespace BelroZo.Tests.Jobs
                 _app.See((before + 2 * seat.UtilityPrice) / 1000 + "k - ");
             });
         }
-    
-        [Fact]
+
+        [Fact(Skip = BookingJobTests.UntilMainThreadRunsAtOnce)]
         public void J16_GalteTix_TheWalletBalanceShowsAtConfirm()
         {
             _app.SignedIn();
+            var customer = _app.Server.State.Find(AppFixture.Phone);
+            var balance = customer.Balance;
             lock (_app.Server.State)
-                _app.Server.State.Find(AppFixture.Phone).Balance = 250000;
-            WithTheme(GalteTix, () => _app.See("Số dư | 250.000 ₫"));
+                customer.Balance = 250000;
+            try
+            {
+                WithTheme(GalteTix, () => _app.See("Số dư | 250.000 ₫"));
+            }
+            finally
+            {
+                lock (_app.Server.State)
+                    customer.Balance = balance;
+            }
         }
 
         [Fact]
@@ -116,11 +122,7 @@ namespace BelroZo.Tests.Jobs
         {
             WithTheme(JalbeTor2023, () =>
             {
-                _app.Screen.Tap("Chọn điểm đến");
-                _app.See("== SearchAddressPage");
-                _app.Screen.Type(2, "Times City");
-                _app.See("item 1: \"Times City");
-                _app.Screen.Item(1);
+                BookingJobTests.PickDestination(_app, "Times City");
                 _app.See("Tổng số tiền");
                 _app.Screen.Tap("Đặt xe");
 
