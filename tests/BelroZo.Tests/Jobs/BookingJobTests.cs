@@ -1,7 +1,9 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using BelroZo.Server;
 using Shared.Connect.Http.ApiHistory;
 using Shared.Business.Storage;
+using Shared.Business.Utilities;
 using Xunit;
 
 namespace BelroZo.Tests.Jobs
@@ -13,10 +15,6 @@ namespace BelroZo.Tests.Jobs
     {
         // the seed's place 6 (2 Hùng Vương, Ba Đình) and the destination searched for (place 10, Times City)
         private const double PickupLat = 21.0368, PickupLng = 105.8342;
-
-        /// <summary>The app reads an HTTP answer right after awaiting the call (the wallet balance, a scheduled ride's
-        /// answer): on the phone MainThread.BeginInvokeOnMainThread runs at once on the main thread, the stand-in queues it.</summary>
-        internal const string UntilMainThreadRunsAtOnce = "until the phone's BeginInvokeOnMainThread runs at once on the main thread (issue 12)";
 
         private readonly AppFixture _app;
 
@@ -42,8 +40,8 @@ namespace BelroZo.Tests.Jobs
         internal static void PickDestination(AppFixture app, string place)
         {
             app.Screen.Tap("Chọn điểm đến");
-            app.See("== SearchAddressPage");
-            app.Screen.Type(2, place);
+            var entry = Regex.Match(app.See("== SearchAddressPage"), @"\[(\d+)\] \[entry\]").Groups[1].Value;
+            app.Screen.Type(int.Parse(entry), place);
             app.See("item 1: \"" + place);
             app.Screen.Item(1);
         }
@@ -118,24 +116,32 @@ namespace BelroZo.Tests.Jobs
             RideToItsEnd(_app);
         }
 
-        [Fact(Skip = UntilMainThreadRunsAtOnce)]
-        public void J18_ScheduleARide_ItShowsInItsDetail()
+        [Fact]
+        public void J18_ScheduleARide_ItShowsInItsDetailAndIsCancelled()
         {
+            var tomorrow = System.DateTime.Now.AddDays(1);
             ToConfirm();
             _app.Screen.Tap("Đặt lịch");
+            _app.Screen.Pick("10", "30", UiUtils.GetDayName(tomorrow.DayOfWeek) + " " + tomorrow.Day + " " + UiUtils.GetMonthName(tomorrow.Month));
             _app.Screen.Tap("Đồng ý");
             _app.Screen.Tap("Đặt trước - ");
             _app.See("Trung tâm đã nhận thông tin đặt xe");
             _app.Screen.Tap("ĐỒNG Ý");
 
             var trip = LastTrip(_app);
+            var at = System.DateTimeOffset.FromUnixTimeSeconds(trip.BookTime).ToLocalTime();
             Assert.True(trip.IsSchedule);
-            Assert.True(trip.BookTime >= System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 14 * 60);
+            Assert.Equal((tomorrow.Date, 10, 30), (at.Date, at.Hour, at.Minute));
             ToConfirm();
             _app.Screen.Tap("Có lịch đặt");
             _app.Screen.Tap("Xem chi tiết");
             _app.See("458 Minh Khai, Vĩnh Tuy");
-            _app.See(System.DateTimeOffset.FromUnixTimeSeconds(trip.BookTime).ToLocalTime().ToString("HH:mm"));
+            _app.See("10:30 - " + tomorrow.ToString("dd/MM/yyyy"));
+            _app.Screen.Tap("Hủy lịch");
+            _app.Screen.Tap("ĐỒNG Ý");
+            _app.See("The scheduled ride is cancelled");
+            _app.Screen.Tap("ĐỒNG Ý");
+            Assert.Equal(HistoryStatus.Cancel, trip.Status);
         }
     }
 }

@@ -85,7 +85,7 @@ namespace BelroZo.Tests.Jobs
             });
         }
 
-        [Fact(Skip = BookingJobTests.UntilMainThreadRunsAtOnce)]
+        [Fact]
         public void J16_GalteTix_TheWalletBalanceShowsAtConfirm()
         {
             _app.SignedIn();
