@@ -10,11 +10,14 @@ using Shared.Connect.Http;
 namespace BelroZo.Server
 {
     /// <summary>The wallet (member card) every active customer has: balance, card detail, payment history, top-up;
-    /// bonus points and their history (no call in the tree exchanges them yet); membership perks by rank.</summary>
+    /// bonus points, their history and their exchange for wallet money (Seed.PointValue a point); membership perks by rank.</summary>
     public static class Wallet
     {
         /// <summary>A top-up is between these amounts (VND).</summary>
         private const int MinCharge = 10000, MaxCharge = 10000000;
+
+        /// <summary>Bonus points are exchanged for wallet money from this many at a time.</summary>
+        private const int MinExchange = 10;
 
         public static void Register(Api api, ServerState s)
         {
@@ -119,8 +122,38 @@ namespace BelroZo.Server
                 {
                     CurrentPoint = c.Points,
                     PointExchangeHistories = Places.Page(c.PointHistory.Where(p => p.Type == RewardType.ExchangePointToMoney).Reverse(), r.PageNumber, r.PageSize)
-                        .Select(p => new PointExchangeHistory { Id = p.Id, Point = p.Point, DateTime = p.Time, Note = p.Note }).ToList()
+                        .Select(p => new PointExchangeHistory { Id = p.Id, Point = -p.Point, DateTime = p.Time, Note = p.Note }).ToList()
                 };
+            });
+            api.On(Api.Route<ExchangeGetPointInfoController>(), (ExchangeGetPointInfoRequest r) =>
+            {
+                var c = s.Check(r.Mobile, r.Password);
+                return new ExchangeGetPointInfoResponse
+                {
+                    CurrentPoint = c.Points, PointValue = s.Seed.PointValue, MinPoint = MinExchange,
+                    Content = $"1 point = <b>{s.Seed.PointValue} VND</b>, from {MinExchange} points an exchange. You have <b>{c.Points}</b> points."
+                };
+            });
+            api.On(Api.Route<ExchangePointToMoneyController>(), (ExchangePointToMoneyRequest r) =>
+            {
+                var c = s.Check(r.Mobile, r.Password);
+                if (r.Point < MinExchange || r.Point > c.Points)
+                {
+                    var msg = r.Point < MinExchange ? $"At least {MinExchange} points an exchange" : $"You have only {c.Points} points";
+                    return new ExchangePointToMoneyResponse { Success = false, Msg = msg, CurrentPoint = c.Points, CurrentMoney = c.Balance };
+                }
+
+                var money = r.Point * s.Seed.PointValue;
+                c.Points -= r.Point;
+                c.Balance += money;
+                var note = $"Exchanged {r.Point} points";
+                c.PointHistory.Add(new PointEntry
+                {
+                    Id = c.PointHistory.Count + 1, Point = r.Point, Balance = c.Points, Time = ServerState.Now, Type = RewardType.ExchangePointToMoney, Note = note
+                });
+                c.Payments.Add(new Payment { Money = money, Balance = (int)c.Balance, Time = ServerState.Now, Type = TransactionType.Exchange, Note = note });
+                Log.Write($"{c.Phone} {note} for {money}");
+                return new ExchangePointToMoneyResponse { Success = true, Msg = note, Money = money, CurrentPoint = c.Points, CurrentMoney = c.Balance };
             });
             api.On(Api.Route<GetMembershipPerkController>(), (GetMembershipPerkRequest r) =>
             {

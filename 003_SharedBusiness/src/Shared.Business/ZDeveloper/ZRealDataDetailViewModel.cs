@@ -67,15 +67,19 @@ namespace Shared.Business.ZDeveloper
     }
 
     /// <summary>
-    /// One row of ZRealDataDetail: a name (Item1) and its value as text (Item2).
+    /// One row of ZRealDataDetail: a name (Item1) and its value as text (Item2, an object's JSON shortened); the
+    /// search looks through the whole text.
     /// </summary>
     public class ZRealDataItem : ITextSearched
     {
+        private readonly string _text;
+
         public ZRealDataItem(string name, object value)
         {
             Item1 = name;
             Value = value;
-            Item2 = value == null ? "null" : IsSimple(value) ? value.ToString() : Describe(value);
+            _text = value == null ? "null" : IsSimple(value) ? value.ToString() : Describe(value);
+            Item2 = _text.Length > 100 && !IsSimple(value) ? _text.Substring(0, 100) + "…" : _text;
         }
 
         public string Item1 { get; }
@@ -84,7 +88,7 @@ namespace Shared.Business.ZDeveloper
 
         public object Value { get; }
 
-        public string TextSearched => $"{Item1} {Item2}".ToLower();
+        public string TextSearched => $"{Item1} {_text}".ToLower();
 
         public static bool IsSimple(object value)
         {
@@ -96,8 +100,7 @@ namespace Shared.Business.ZDeveloper
         {
             try
             {
-                var json = JsonConvert.SerializeObject(value);
-                return json.Length > 100 ? json.Substring(0, 100) + "…" : json;
+                return JsonConvert.SerializeObject(value);
             }
             catch (System.Exception)
             {

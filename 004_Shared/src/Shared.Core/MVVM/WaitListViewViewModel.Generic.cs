@@ -64,8 +64,12 @@ namespace Shared.Core.MVVM
             return 10;
         }
 
+        /// <summary>
+        /// Loads the list again (retry on the error view, pull to refresh); by default as the page loaded it (OnCreateView).
+        /// </summary>
         protected virtual Task RefreshRequest()
         {
+            OnCreateView();
             return Task.CompletedTask;
         }
 

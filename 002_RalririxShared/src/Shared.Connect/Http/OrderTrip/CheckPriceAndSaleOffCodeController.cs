@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Shared.Connect.Constant;
 using Shared.Connect.Http.Core;
 using Shared.Connect.Model;
@@ -62,9 +63,60 @@ namespace Shared.Connect.Http.OrderTrip
     }
 
     /// <summary>
-    /// Giá và kết quả mã khuyến mại, cùng các trường với các bản sau
+    /// Giá và kết quả mã khuyến mại, cùng các trường với các bản sau (khai báo tại lớp này: trang thử API liệt kê
+    /// các thuộc tính của chính lớp trả về)
     /// </summary>
-    public class CheckPriceAndSaleOffCodeResponse : Controller.OrderTrip.CheckPriceAndSaleOffCodeResponse<VehicleWithPrice>
+    public class CheckPriceAndSaleOffCodeResponse
     {
+        [PropertyIndex(Index = 0)]
+        public PromotionStatus SaleCodeStatus { get; set; }
+
+        [PropertyIndex(Index = 1)]
+        public string SaleOffValue { get; set; }
+
+        [PropertyIndex(Index = 2)]
+        public int ValueSaleOffCode { get; set; }
+
+        [PropertyIndex(Index = 3)]
+        public string PromoteCompanyIds { get; set; }
+
+        [PropertyIndex(Index = 4)]
+        public string Message { get; set; }
+
+        [PropertyIndex(Index = 5)]
+        public int Distance { get; set; }
+
+        [PropertyIndex(Index = 6)]
+        public int Duration { get; set; }
+
+        [PropertyIndex(Index = 7)]
+        public string Polyline { get; set; }
+
+        [PropertyIndex(Index = 8)]
+        public int Price { get; set; }
+
+        [PropertyIndex(Index = 9)]
+        public int MaxPrice { get; set; }
+
+        [PropertyIndex(Index = 10)]
+        public List<VehicleWithPrice> ChildPrices { get; set; }
+
+        [PropertyIndex(Index = 11)]
+        public byte SummaryTypePrice { get; set; }
+
+        [PropertyIndex(Index = 12)]
+        public bool IsOverDistance { get; set; }
+
+        [PropertyIndex(Index = 13)]
+        public string OtherPolyline { get; set; }
+
+        [PropertyIndex(Index = 14)]
+        public int TimeFee { get; set; }
+
+        [PropertyIndex(Index = 15)]
+        public int DebtFee { get; set; }
+
+        [PropertyIndex(Index = 16)]
+        public int WeightFee { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 using System.IO;
 using Shared.Business.Config;
 using Shared.Business.Resources;
+using Shared.Core.Dialog;
 using Shared.Core.Widget;
 using Xamarin.Forms;
 
@@ -8,6 +9,7 @@ namespace Shared.Business.Components.Account
 {
     /// <summary>
     /// Shows the picked image; confirming hands its path and bytes to the opener (EditImageParam.Callback).
+    /// PageMap.ShowEditImagePage shows the busy popup before opening it: it goes once the page is shown.
     /// </summary>
     public class EditImagePage : LfContentPage
     {
@@ -28,6 +30,12 @@ namespace Shared.Business.Components.Account
                     confirm
                 }
             };
+        }
+
+        public override async void OnCreateView()
+        {
+            base.OnCreateView();
+            await WaitCircle.Dismiss();
         }
 
         private void Confirm()

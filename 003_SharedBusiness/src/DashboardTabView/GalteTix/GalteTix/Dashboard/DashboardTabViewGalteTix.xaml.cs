@@ -302,9 +302,9 @@ namespace Shared.Business.PartnerComponents.GalteTix.Dashboard
                     shadow.Margin = new Thickness(0);
                     shadow.Content = g;
                     var tap = new TapGestureRecognizer();
-                    tap.SetBinding(TapGestureRecognizer.CommandProperty, nameof(DashboardTabViewGalteTixViewModel.RecommendSlide)
+                    tap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding(nameof(DashboardTabViewGalteTixViewModel.RecommendSlide)
                         + "." +
-                        "Command");
+                        "Command", source: vm));
                     ContentView content = new ContentView()
                     {
                         Margin = new Thickness(10, 0),
@@ -363,10 +363,10 @@ namespace Shared.Business.PartnerComponents.GalteTix.Dashboard
                     shadow.Margin = new Thickness(0);
                     shadow.Content = g;
                     var tap = new TapGestureRecognizer();
-                    tap.SetBinding(TapGestureRecognizer.CommandProperty,
-                        nameof(DashboardTabViewGalteTixViewModel.RecommendSlide)
+                    tap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding(
+                        nameof(DashboardTabViewGalteTixViewModel.AdvertiseSlide)
                         + "." +
-                        "Command"
+                        "Command", source: vm)
                     );
                     ContentView content = new ContentView()
                     {

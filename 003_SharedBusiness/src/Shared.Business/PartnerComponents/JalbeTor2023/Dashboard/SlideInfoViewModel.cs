@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 using Shared.Business.Form;
 using Shared.Core.MVVM;
 using Xamarin.Forms;
@@ -32,18 +33,17 @@ namespace Shared.Business.PartnerComponents.JalbeTor2023.Dashboard
                     Position = value;
                 }
             });
-            OnTapCommand = new DelegateCommand<DashboardBonusViewModel>(item =>
-            {
-                if (!string.IsNullOrWhiteSpace(item?.LinkAdvertise))
-                {
-                    PageMap.Next(new WebViewPage(new WebViewPageParams { Title = item.Name, WebUrl = item.LinkAdvertise }));
-                }
-            }, 500);
+            OnTapCommand = new DelegateCommand<DashboardBonusViewModel>(Open, 500);
+            Command = new DelegateCommand(() => Open(DataSet?.ElementAtOrDefault(Position)), 500);
         }
 
         public DelegateCommand<object> OnPositionChangedCommand { get; }
 
+        /// <summary>A tap on the banner given.</summary>
         public DelegateCommand<DashboardBonusViewModel> OnTapCommand { get; }
+
+        /// <summary>A tap on the carousel: the banner shown (Position).</summary>
+        public DelegateCommand Command { get; }
 
         public CarouselView CarouselView { get; set; }
 
@@ -105,6 +105,14 @@ namespace Shared.Business.PartnerComponents.JalbeTor2023.Dashboard
             {
                 _isPaused = true;
                 _timerId++;
+            }
+        }
+
+        private static void Open(DashboardBonusViewModel item)
+        {
+            if (!string.IsNullOrWhiteSpace(item?.LinkAdvertise))
+            {
+                PageMap.Next(new WebViewPage(new WebViewPageParams { Title = item.Name, WebUrl = item.LinkAdvertise }));
             }
         }
 
