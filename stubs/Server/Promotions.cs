@@ -36,7 +36,12 @@ namespace BelroZo.Server
                             BrandList = p.CompanyIds.Select(id => s.CompanyOf(id)?.Name).Where(n => n != null).ToList()
                         }).ToList(),
                     Advertises = r.SaleOffCodeRequest == SaleOffCodeRequestEnum.All || r.SaleOffCodeRequest == SaleOffCodeRequestEnum.Ads
-                        ? s.Seed.Advertises.Where(a => r.CompanyId == 0 || a.FK_CompanyId == 0 || a.FK_CompanyId == r.CompanyId).ToList()
+                        ? s.Seed.Advertises.Where(a => r.CompanyId == 0 || a.FK_CompanyId == 0 || a.FK_CompanyId == r.CompanyId)
+                            .Select(a => new AdvertiseModelV2
+                            {
+                                PK_AdvertiseId = a.PK_AdvertiseId, FK_CompanyId = a.FK_CompanyId, Title = a.Title, LinkWeb = s.Expand(a.LinkWeb),
+                                Image = a.Image, Type = a.Type
+                            }).ToList()
                         : new System.Collections.Generic.List<AdvertiseModelV2>()
                 };
             });

@@ -197,7 +197,7 @@ namespace BelroZo.Tests.Jobs
                 var slide = int.Parse(Regex.Matches(before, @"item (\d+):").Last().Groups[1].Value);
                 _app.Screen.Item(slide);
                 _app.See("== WebViewPage");
-                Assert.Contains(_app.Server.State.Seed.Advertises.Single().LinkWeb.Replace("{http}", ""), _app.Screen.Text);
+                Assert.Contains(_app.Server.State.Expand(_app.Server.State.Seed.Advertises.Single().LinkWeb), _app.Screen.Text);
                 _app.Screen.Back();
             }
         }
