@@ -21,17 +21,13 @@ namespace BelroZo.Tests.Jobs
         private const string AccountHub = "{\"IsSupportInMenu\":false}";
         private const string GalteTixDashboard = "{\"style\":20}";
 
-        /// <summary>Until the phone's stand-ins of issue 12 are in: MainThread.BeginInvokeOnMainThread at once on the main
-        /// thread (the member card), toolbar items, the photo to pick and the dashboard's tabs.</summary>
-        private const string NeedsPhone = "needs issue 12's phone stand-ins";
-
         private readonly AppFixture _app;
 
         public AccountHubJobTests(AppFixture app) => _app = app;
 
         private Customer Me => _app.Server.State.Find(AppFixture.Phone);
 
-        [Fact(Skip = NeedsPhone)]
+        [Fact]
         public void J37_PointsAreExchangedForWalletMoneyAndANumberAboveTheBalanceIsRefused()
         {
             using (Settings(("MENU", AccountHub)))
@@ -71,7 +67,7 @@ namespace BelroZo.Tests.Jobs
             }
         }
 
-        [Fact(Skip = NeedsPhone)]
+        [Fact]
         public void J34_MemberCardShowsTheWalletBalanceAndItsHistory()
         {
             using (Settings(("MENU", AccountHub)))
@@ -93,7 +89,7 @@ namespace BelroZo.Tests.Jobs
             }
         }
 
-        [Fact(Skip = NeedsPhone)]
+        [Fact]
         public void J36_PointsHistoryShowsWhatAFinishedTripEarned()
         {
             using (Settings(("MENU", AccountHub)))
@@ -126,6 +122,36 @@ namespace BelroZo.Tests.Jobs
                 _app.Screen.Tap("Tài khoản");
                 _app.See("== AccountDetailPage");
                 Assert.Contains(Me.ReferCode, _app.Screen.Text);
+            }
+        }
+
+        [Fact]
+        public void J40_ProfileEditIsSavedOnTheServerAndThePickedAvatarOnThePhone()
+        {
+            var photo = Path.Combine(Path.GetTempPath(), "j40-avatar.jpg");
+            File.WriteAllBytes(photo, new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 4, 0, 4, 0 });
+            using (Settings(("MENU", AccountHub)))
+            {
+                OpenAccountHub();
+                _app.Screen.Tap("Tài khoản");
+                _app.See("== AccountDetailPage");
+                _app.Screen.Photo(photo);
+                _app.Screen.Tap("<f303>");
+                _app.Screen.Type(EntryAfter("Email"), "j40@example.com");
+                _app.Screen.Tap("<f030>");
+                while (_app.Screen.WaitFor("\"Allow\"", 2000))
+                    _app.Screen.Tap("Allow");
+                _app.See("== EditImagePage");
+                _app.Screen.Tap("Xác nhận");
+                _app.See("== AccountDetailPage");
+                _app.Screen.Tap("<f00c>");
+                _app.See("Cập nhật thông tin thành công");
+
+                lock (_app.Server.State)
+                    Assert.Equal("j40@example.com", Me.Email);
+                string saved = null;
+                _app.OnMain(() => saved = UserDao.GetLastOrDefault().ProfileImageBase64);
+                Assert.Equal(Convert.ToBase64String(File.ReadAllBytes(photo)), saved);
             }
         }
 
@@ -202,7 +228,7 @@ namespace BelroZo.Tests.Jobs
             }
         }
 
-        [Fact(Skip = NeedsPhone)]
+        [Fact]
         public void J38_GalteTixMeTabShowsTheMemberQrAndThePerksOfItsRank()
         {
             _app.SignedIn();
