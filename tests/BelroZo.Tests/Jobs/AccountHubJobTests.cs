@@ -296,14 +296,14 @@ namespace BelroZo.Tests.Jobs
             _app.See("== AccountPage");
         }
 
-        /// <summary>The developer's page, from About's version line and the developer password.</summary>
+        /// <summary>The developer's page, from About's version line and the developer password the server syncs (DEBUG).</summary>
         private void OpenDeveloperPage()
         {
             _app.Screen.Tap("<f0c9>");
             _app.Screen.Tap("Giới thiệu / Chia sẻ");
             _app.Screen.Tap("Phiên bản");
             _app.See("Nhập mật khẩu");
-            _app.Screen.Type(EntryAfter("=="), new Shared.Business.Config.DebugConfig().Password);
+            _app.Screen.Type(EntryAfter("=="), (string)JObject.Parse(_app.Server.State.Seed.Settings.First(s => s.Key == "DEBUG").Value)["password"]);
             _app.Screen.Tap("Xác nhận");
             _app.See("== DeveloperPage");
         }
