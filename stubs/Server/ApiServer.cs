@@ -58,6 +58,7 @@ namespace BelroZo.Server
             Wallet.Register(api, state);
             News.Register(api, state);
             Delivery.Register(api, state);
+            FixedLists.Register(api, state);
 
             var builder = WebApplication.CreateSlimBuilder();
             builder.Logging.ClearProviders();

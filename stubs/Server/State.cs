@@ -46,6 +46,10 @@ namespace BelroZo.Server
         public List<HelperItem> Helpers = new List<HelperItem>();
         public List<RatingStarModel> RatingMenu = new List<RatingStarModel>();
         public List<Perk> Perks = new List<Perk>();
+        /// <summary>The fixed routes, trucks for hire and contract cars lists (GetFixedRoute, GetFixedTruck, GetFixedCar).</summary>
+        public List<Shared.Connect.Http.FixedRouteParser> FixedRoutes = new List<Shared.Connect.Http.FixedRouteParser>();
+        public List<Shared.Core.Interface.FixedTruckParser> FixedTrucks = new List<Shared.Core.Interface.FixedTruckParser>();
+        public List<Shared.Core.Interface.FixedCarMsg> FixedCars = new List<Shared.Core.Interface.FixedCarMsg>();
         public OrderDataSyncResponseV2 Delivery = new OrderDataSyncResponseV2();
         /// <summary>Past trips; a negative BookTime is that many seconds before the server started.</summary>
         public List<Trip> Trips = new List<Trip>();

@@ -482,7 +482,7 @@ namespace Shared.Business.Config
             }
 
             if (result != null) return result;
-            define?.Invoke();
+            if (define != null) return define();
 
             try
             {
