@@ -47,15 +47,15 @@ namespace BelroZo.Server
             {
                 var c = Caller(s, r.UserName, r.Password);
                 var q = Price(s, r.CompanyId, r.RouterId, r.FromCoordinate, r.ToCoordinate, r.OtherCoordinate,
-                    (r.Utilities ?? new List<UtilityRequestItem>()).Select(u => (u.UtilityId, u.Amount)), r.GoodsId, r.WeightId);
+                    (r.Utilities ?? new List<UtilityRequestItem>()).Select(u => (u.UtilityId, u.Amount)), r.GoodsId, Delivery.WeightBand(s, r.WeightId, r.Weight));
                 var status = Promotions.Check(s, c, r.SaleCode, q.CompanyId, out var p);
-                var response = Fill(new CheckPriceAndSaleOffCodeResponseV5(), s, q, r.CarTypeId, r.SaleCode, status, p, r.WeightId);
+                var response = Fill(new CheckPriceAndSaleOffCodeResponseV5(), s, q, r.CarTypeId, r.SaleCode, status, p, Delivery.WeightBand(s, r.WeightId, r.Weight));
                 response.ChildPrices = q.Prices.Select(x => new VehicleWithPriceV3
                 {
                     CarType = x.CarType, Price = x.Price, MaxPrice = x.MaxPrice, DriverPrice = x.Price, DriverMaxPrice = x.MaxPrice,
                     MoneySale = Promotions.Discount(p, x.Price), PercentSale = Percent(p), ValueSale = p?.Value ?? 0,
                     PromoteFormat = p?.Type ?? PromoteType.ByMoney, Description = s.VehicleType(x.CarType)?.NameEn,
-                    SubCarTypeIds = new List<int>()
+                    SubCarTypeIds = new List<int>(), SuggestSaleCode = p?.Code
                 }).ToList();
                 response.Utilities = (r.Utilities ?? new List<UtilityRequestItem>()).Select(u => Utility(s, u.UtilityId, u.Amount)).Where(u => u != null).ToList();
                 response.CarTypeIncreasePrices = new List<PriceCarTypeItem>();
@@ -241,7 +241,7 @@ namespace BelroZo.Server
             var landmark = seed.Landmarks.FirstOrDefault(l => l.LandmarkId == route.LandmarkId);
             var multiplier = landmark?.DistanceMultiplier > 0 ? landmark.DistanceMultiplier : 1.3;
             var speed = landmark?.AverageSpeed > 0 ? landmark.AverageSpeed : 25;
-            var q = new Quote { CompanyId = companyId != 0 ? companyId : route.CompanyId };
+            var q = new Quote { CompanyId = route.CompanyId };
             if (from == null || (from.Latitude == 0 && from.Longitude == 0))
             {
                 throw new Refused("No pickup point");

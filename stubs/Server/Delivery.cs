@@ -80,7 +80,7 @@ namespace BelroZo.Server
             var trip = new Trip
             {
                 BookCode = Guid.TryParse(item.BookId, out var id) ? id.ToString() : Guid.NewGuid().ToString(), Phone = c.Phone,
-                CompanyId = item.CompanyId, CarTypeId = item.CarType, From = item.FromAddress,
+                CompanyId = s.Seed.Routes.FirstOrDefault(x => x.RouteId == item.RouteId)?.CompanyId ?? item.CompanyId, CarTypeId = item.CarType, From = item.FromAddress,
                 To = item.ToAddress, BookTime = ServerState.Now, Status = HistoryStatus.PROCESSING, Note = item.Comment,
                 PromoCode = item.SaleOffCode, Distance = (int)item.Distance,
                 Fee = item.TripPrices?.FirstOrDefault(p => p.CarType == item.CarType)?.Price ?? 0
@@ -107,6 +107,13 @@ namespace BelroZo.Server
                 DebtMoney = o.DebtMoney, DebtMoneyFee = o.DebtMoneyFee, ApartmentNumber = o.ApartmentNumber,
                 RecvFullName = o.ToName, RecvPhone = o.ToPhone, Distance = trip.Distance
             };
+        }
+
+        /// <summary>The weight band of an order: the one asked, or (WeightId 0, as the order form sends it) the band that
+        /// holds the weight in kg (more than its MinWeight, at most its MaxWeight).</summary>
+        internal static int WeightBand(ServerState s, int weightId, double kg)
+        {
+            return weightId != 0 ? weightId : s.Seed.Delivery.WeightTypes?.FirstOrDefault(w => kg > w.MinWeight && kg <= w.MaxWeight)?.Id ?? 0;
         }
 
         private static Trip Order(ServerState s, Customer c, string bookId)
@@ -207,12 +214,13 @@ namespace BelroZo.Server
             }
         }
 
+        /// <summary>The app keeps New for the orders of its cart, not yet sent: a sent order is Processing until it ends.</summary>
         private static OrderGroupStatus Group(OrderStatus status)
         {
-            return status == OrderStatus.WaitingDriverReceive || status == OrderStatus.SystemReceivedOrder ? OrderGroupStatus.New
-                : status == OrderStatus.DriverReceived || status == OrderStatus.CaughtCar || status == OrderStatus.Delivering || status == OrderStatus.Arrived
-                    ? OrderGroupStatus.Processing
-                    : OrderGroupStatus.Complete;
+            return status == OrderStatus.WaitingDriverReceive || status == OrderStatus.SystemReceivedOrder || status == OrderStatus.DriverReceived
+                   || status == OrderStatus.CaughtCar || status == OrderStatus.Delivering || status == OrderStatus.Arrived
+                ? OrderGroupStatus.Processing
+                : OrderGroupStatus.Complete;
         }
 
         private static string Text(OrderStatus status)

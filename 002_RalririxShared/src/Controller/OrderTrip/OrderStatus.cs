@@ -93,7 +93,7 @@ public enum OrderStatus
     StaffConfirmDoneOrder = Done,
     ORDER_STATE_RECV_PRODUCT = Done,
     ORDER_STATE_UNKNOWN = None,
-    ORDER_STATE_CUSTOMER_CANCEL = CustCancel,
+    ORDER_STATE_CUSTOMER_CANCEL = CustCanceled,
     CANCEL = CustCanceled,
     Cancel = CustCanceled,
     CANCELED_AFTER_ACCEPT = CustCanceled,

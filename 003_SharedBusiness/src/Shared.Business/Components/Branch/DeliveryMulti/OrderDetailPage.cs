@@ -1,3 +1,4 @@
+using Shared.Business.Resources;
 using Shared.Core.Converter;
 using Xamarin.Forms;
 
@@ -39,7 +40,7 @@ namespace Shared.Business.Components.Branch.DeliveryMulti
             details.Children.Add(call);
 
             var buttons = new StackLayout { Orientation = StackOrientation.Horizontal, Padding = new Thickness(12, 0, 12, 12) };
-            buttons.Children.Add(Action("CancelButton"));
+            buttons.Children.Add(Action("CancelButton", Strings.OrderCancelBtn));
             buttons.Children.Add(Action("AcceptButton"));
 
             var viewDriver = new ToolbarItem();
@@ -68,10 +69,17 @@ namespace Shared.Business.Components.Branch.DeliveryMulti
             return label;
         }
 
-        private static Button Action(string path)
+        /// <summary>
+        /// A button of the view model's state; its caption is the view model's text unless the page gives it one
+        /// </summary>
+        private static Button Action(string path, string caption = null)
         {
-            var button = new Button { HorizontalOptions = LayoutOptions.FillAndExpand };
-            button.SetBinding(Button.TextProperty, path + ".Text");
+            var button = new Button { HorizontalOptions = LayoutOptions.FillAndExpand, Text = caption };
+            if (caption == null)
+            {
+                button.SetBinding(Button.TextProperty, path + ".Text");
+            }
+
             button.SetBinding(IsVisibleProperty, path + ".IsVisible");
             button.SetBinding(Button.CommandProperty, path + ".Command");
             return button;

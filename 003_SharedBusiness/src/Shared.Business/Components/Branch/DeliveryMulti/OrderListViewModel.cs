@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Shared.Business.Components.Branch.Delivery;
+using Shared.Business.Models;
 using Shared.Business.Resources;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
@@ -20,6 +21,7 @@ namespace Shared.Business.Components.Branch.DeliveryMulti
         private int _count;
         private OrderListTabProcess _process;
         private AlertOrdersPopup _alertPopup;
+        private RequestOrderStateProcess _stateProcess;
 
         public OrderListViewModel()
         {
@@ -77,6 +79,70 @@ namespace Shared.Business.Components.Branch.DeliveryMulti
             base.OnCreateView();
             DataSource = ScheduleOrderDao.All(SessionStore.User.Phone);
             TappedTabExecute(OrderListTabEnum.Local);
+            _stateProcess = new RequestOrderStateProcess(() => DataSource.Where(order => order.IsWaitingDriver()).ToList(), UpdateOrderStates);
+            _stateProcess.StartImmediately();
+        }
+
+        public override void OnAppearView()
+        {
+            _stateProcess?.StartImmediately();
+        }
+
+        public override void OnDisappearView()
+        {
+            _stateProcess?.DestroyTimer();
+        }
+
+        /// <summary>
+        /// The sent orders as the server has them: state, group, driver and vehicle; those it gave back go to the card
+        /// </summary>
+        private void UpdateOrderStates(List<GetMultiTripResponseItem> items)
+        {
+            var backToCard = new List<ScheduleOrder>();
+            foreach (var item in items ?? new List<GetMultiTripResponseItem>())
+            {
+                var order = DataSource.FirstOrDefault(o => o.BookId == item.BookId);
+                if (order == null)
+                {
+                    continue;
+                }
+
+                order.OrderTrip.Status = item.OrderStatus;
+                order.OrderTrip.GroupStatus = item.OrderGroupStatus;
+                if (item.DriverInfo != null)
+                {
+                    order.DriverInfo = new DriverInfo
+                    {
+                        DriverCode = item.DriverInfo.DriverCode, Name = item.DriverInfo.DriverName, Phone = item.DriverInfo.DriverMobile,
+                        Rating = item.DriverInfo.Rating, AvatarLink = item.DriverInfo.ImageLink
+                    };
+                }
+
+                if (item.VehicleInfo != null)
+                {
+                    order.VehicleInfo = new VehicleInfo
+                    {
+                        VehiclePlate = item.VehicleInfo.VehiclePlate, VehicleNo = item.VehicleInfo.PrivateCode ?? string.Empty,
+                        VehicleImage = item.VehicleInfo.ImageLink, CarType = item.VehicleInfo.SCarType, VehicleColor = item.VehicleInfo.Color,
+                        VehicleName = item.VehicleInfo.VehicleTypeName, VehicleTypeName = item.VehicleInfo.VehicleType, SeatNumber = item.VehicleInfo.Seat
+                    };
+                }
+
+                order.Update();
+                if (order.IsNewGroupStatus())
+                {
+                    backToCard.Add(order);
+                }
+            }
+
+            if (backToCard.Count > 0)
+            {
+                _process?.AssignOrderToNew(backToCard);
+            }
+            else
+            {
+                _process?.Show();
+            }
         }
 
         public override void ItemTappedExecute(OrderListItem t)
@@ -99,6 +165,7 @@ namespace Shared.Business.Components.Branch.DeliveryMulti
                 ? (OrderListTabProcess)new TabLocalProcess(this)
                 : new TabServerProcess(this);
             _process.Show();
+            UpdateOrderNumberInCard();
         }
 
         public void UpdateTotalMoney()
