@@ -125,6 +125,11 @@ namespace Shared.Business.Components.Home.Book
 
         protected virtual void InitBookingFragmentNavigate(BookingFragmentParam param)
         {
+            if (param.State.IsFlag(BookingFragmentByTrip.BackWithDoneStateAndLoad))
+            {
+                ActiveBooked.ResetWhenFinishBooking();
+            }
+
             InitBookingFragmentProcessStartLoaded();
         }
 
