@@ -191,6 +191,7 @@ namespace BelroZo.Tests.Jobs
             var trip = _app.Server.State.Trips.Last(t => t.Phone == AppFixture.Phone);
 
             Menu("Lịch sử đặt xe");
+            _app.See("item 1: ");
             _app.Screen.Item(1);
             _app.See("== HistoryDetailPage");
             _app.Screen.Tap("ĐẶT LẠI");

@@ -55,7 +55,7 @@ namespace Shared.Business.Components.History
         {
             this.IsVisibleHeaderTab = isVisibleHeaderTab;
 
-            var context = this.ContentView.BindingContext as Core.Interface.IUpdateParam<HistoryPageParam>;
+            var context = (this.ContentView as HistoryMainGridTabView)?.HistoryMainGridViewModel ?? this.ContentView.BindingContext as Core.Interface.IUpdateParam<HistoryPageParam>;
             context?.UpdateParam(param);
         }
 
