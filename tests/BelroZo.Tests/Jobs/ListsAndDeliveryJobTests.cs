@@ -71,7 +71,7 @@ namespace BelroZo.Tests.Jobs
         }
 
         [Fact]
-        public void J53_TwoOrdersAreSentOneCancelledTheOtherHandedOverAndReceived()
+        public void J53_J26_TwoOrdersAreSentOneCancelledTheOtherFollowedHandedOverAndReceived()
         {
             ClearCart();
             try
@@ -111,14 +111,28 @@ namespace BelroZo.Tests.Jobs
 
                 var shipper = Seed.Drivers.First(d => d.CompanyId == Seed.Routes.Single(r => r.RouteCode == "SHIP").CompanyId);
                 Assert.True(_app.Screen.WaitFor(shipper.Name, 30000), "a shipper takes the order:\n" + _app.Screen.Text);
+                var kept = orders.Single(o => o.BookId != cancelled.BookId);
+
+                // J26: the order followed from the history: its shipper on the map, called from there
+                _app.Screen.Tap("Hoàn thành");
+                _app.See("item 1: ");
+                _app.Screen.Tap(kept.DstAddress.FormattedAddress);
+                _app.See("== HistoryDriverInfoPage");
+                _app.See("pin \"" + shipper.Plate + "\"");
+                Assert.Contains("\"" + shipper.Name + "\"", _app.Screen.Text);
+                _app.Screen.Tap("Gọi lái xe");
+                Assert.Equal(shipper.Phone, DeviceState.DialedNumbers.LastOrDefault());
+                _app.Screen.Back();
+                _app.Screen.Back();
+                _app.See("== OrderListPage");
+
                 _app.Screen.Item(1);
                 _app.Screen.Tap("Giao hàng");
                 _app.See("Đang giao hàng");
-                var kept = orders.Single(o => o.BookId != cancelled.BookId);
                 Assert.Equal(OrderStatus.Delivering, Trip(kept.BookId).Order.OrderStatus);
                 _app.Screen.Item(1);
                 _app.Screen.Tap("Hoàn Thành");
-                _app.See("<f21e> | 2 | Hoàn thành");
+                _app.See("<f21e> | 1 | Hoàn thành");
                 Assert.Equal(OrderStatus.Done, Trip(kept.BookId).Order.OrderStatus);
             }
             finally
