@@ -94,18 +94,23 @@ namespace Shared.Business.Components.Branch.DeliveryMulti
         }
 
         /// <summary>
-        /// The sent orders as the server has them: state, group, driver and vehicle; those it gave back go to the card
+        /// The sent orders as the server has them: state, group, driver and vehicle; those it gave back go to the card.
+        /// The orders being delivered are shown again when one of them changed.
         /// </summary>
         private void UpdateOrderStates(List<GetMultiTripResponseItem> items)
         {
             var backToCard = new List<ScheduleOrder>();
+            var changed = false;
             foreach (var item in items ?? new List<GetMultiTripResponseItem>())
             {
                 var order = DataSource.FirstOrDefault(o => o.BookId == item.BookId);
-                if (order == null)
+                if (order == null || order.OrderTrip.Status == item.OrderStatus && order.OrderTrip.GroupStatus == item.OrderGroupStatus
+                    && (order.DriverInfo != null || item.DriverInfo == null))
                 {
                     continue;
                 }
+
+                changed = true;
 
                 order.OrderTrip.Status = item.OrderStatus;
                 order.OrderTrip.GroupStatus = item.OrderGroupStatus;
@@ -139,9 +144,9 @@ namespace Shared.Business.Components.Branch.DeliveryMulti
             {
                 _process?.AssignOrderToNew(backToCard);
             }
-            else
+            else if (changed && _process?.TabEnum == OrderListTabEnum.Server)
             {
-                _process?.Show();
+                _process.Show();
             }
         }
 
