@@ -51,7 +51,7 @@ namespace BelroZo.Tests.Jobs
                 var code = Seed.Promotions.Single(p => p.Code == "EXPRESS15");
                 _app.Screen.Tap("Khuyến mãi");
                 _app.See("== PromotionPage");
-                _app.Screen.Type(3, code.Code);
+                Type("Mã khuyến mại", code.Code);
                 _app.Screen.Tap("<f00c>");
                 _app.See("Khuyến mãi | " + code.Value + "%");
                 var total = heavy - Math.Min(heavy * code.Value / 100, code.MaxMoney);
@@ -84,17 +84,11 @@ namespace BelroZo.Tests.Jobs
                 _app.Screen.Tap("Thêm đơn");
                 _app.See("<f07a> | 2 | Đơn mới");
                 var orders = ScheduleOrderDao.All(AppFixture.Phone);
-                for (var i = 0; i < orders.Count; i++)
-                {
-                    if (i > 0)
-                        _app.Screen.Tap("Đơn mới");
-                    TapTappable("<f0c8> | image car11");
-                    _app.See("Đặt ngay(1)");
-                    _app.Screen.Tap("Đặt ngay(1)");
-                    _app.See("== OrderDetailPage");
-                    _app.Screen.Tap("Xác nhận");
-                    _app.See("Gửi thông tin đơn hàng thành công");
-                }
+                _app.Screen.Tap("Tất cả(2)");
+                _app.Screen.Tap("Đặt ngay(2)");
+                _app.See("== OrderListConfirmPage");
+                _app.Screen.Tap("Xác nhận(2)");
+                _app.See("Gửi thông tin đơn hàng thành công");
 
                 Assert.All(orders, o => Assert.Equal(OrderStatus.WaitingDriverReceive, Trip(o.BookId).Order.OrderStatus));
 
@@ -187,7 +181,7 @@ namespace BelroZo.Tests.Jobs
             _app.SignedIn();
             var destination = Seed.Places.Single(p => p.Name == "Ga Hà Nội");
             _app.Screen.Tap("Chọn điểm đến");
-            _app.Screen.Type(2, destination.Name);
+            Type("Chọn điểm đến", destination.Name);
             _app.See("item 1: \"" + destination.Name);
             _app.Screen.Item(1);
             _app.Screen.Tap("<f1b9> | Đặt xe");
@@ -225,7 +219,7 @@ namespace BelroZo.Tests.Jobs
             _app.See(seed[0].Plate);
             Assert.All(seed, s => Assert.Contains(s.Plate, _app.Screen.Text));
             var (plate, phone) = seed[1];
-            _app.Screen.Type(1, plate.Substring(plate.Length - 3));
+            Type("Tìm kiếm", plate.Substring(plate.Length - 3));
             _app.Screen.Wait(200);
             Assert.All(seed.Where(s => s.Plate != plate), s => Assert.DoesNotContain(s.Plate, _app.Screen.Text));
             TapTappable(phone);
@@ -239,6 +233,14 @@ namespace BelroZo.Tests.Jobs
             var line = Regex.Match(_app.Screen.Render(), @"\[(\d+)\] \(tap\) ""[^""\n]*" + Regex.Escape(text));
             Assert.True(line.Success, "Nothing tappable reads " + text + "\n" + _app.Screen.Text);
             _app.Screen.Tap(int.Parse(line.Groups[1].Value));
+        }
+
+        /// <summary>Types into the entry that shows this placeholder.</summary>
+        private void Type(string placeholder, string text)
+        {
+            var entry = Regex.Match(_app.Screen.Render(), @"\[(\d+)\] \[entry\] ""[^""\n]*"" \(placeholder """ + Regex.Escape(placeholder));
+            Assert.True(entry.Success, "No entry reads " + placeholder + "\n" + _app.Screen.Text);
+            _app.Screen.Type(int.Parse(entry.Groups[1].Value), text);
         }
 
         private void Menu(string item)
@@ -273,12 +275,12 @@ namespace BelroZo.Tests.Jobs
             if (!_app.Screen.Text.Contains("Chọn điểm đến"))
                 _app.Screen.Tap("<f00d>");
             _app.Screen.Tap("Chọn điểm đến");
-            _app.Screen.Type(2, place);
+            Type("Chọn điểm đến", place);
             _app.See("item 1: \"" + place);
             _app.Screen.Item(1);
             _app.See("== OrderConfirmPage");
-            _app.Screen.Type(4, name);
-            _app.Screen.Type(5, phone);
+            Type("Họ tên", name);
+            Type("Số điện thoại", phone);
             Weight(kg);
         }
 
@@ -286,7 +288,7 @@ namespace BelroZo.Tests.Jobs
         {
             _app.Screen.Tap("Nhập trọng lượng |");
             _app.See("== popup EntryNumberPopup");
-            _app.Screen.Type(4, kg.ToString());
+            Type("Nhập trọng lượng", kg.ToString());
             _app.Screen.Tap("Xác nhận");
             _app.See("Nhập trọng lượng | " + kg + " Kg");
             _app.Screen.Wait(500);
