@@ -31,8 +31,9 @@ namespace Xamarin.Forms.Platform.Android
     /// The device's screen. After each step it shows the top popup, else the top modal page, else the main page
     /// (a NavigationPage's current page): the title, then what is visible in tree order, numbered: labels, buttons,
     /// entries, check boxes, images, web views, the map, list items, toolbar items and tappable elements; then open
-    /// pickers, toasts and dialogs (the system's too, e.g. its permission dialog). Every touch runs on the app's main
-    /// thread, then waits until the screen settles; the command loop also prints what the app handed to other apps.
+    /// pickers, toasts and dialogs (the system's too, e.g. its permission dialog), and the notification bar. Every touch
+    /// runs on the app's main thread, then waits until the screen settles; the command loop also prints what the app
+    /// handed to other apps.
     /// </summary>
     public sealed class Screen
     {
@@ -45,6 +46,16 @@ namespace Xamarin.Forms.Platform.Android
             public Span Span;
             public Label SpanLabel;
             public string DialogButton;
+            public Notice Notice;
+        }
+
+        // a notification in the notification bar
+        sealed class Notice
+        {
+            public string Id;
+            public string Title;
+            public string Message;
+            public Action Open;
         }
 
         sealed class Dialog
@@ -62,6 +73,7 @@ namespace Xamarin.Forms.Platform.Android
 
         readonly object _gate = new object();
         readonly List<Dialog> _dialogs = new List<Dialog>();
+        readonly List<Notice> _notices = new List<Notice>();
         List<Target> _targets = new List<Target>();
         List<Target> _items = new List<Target>();
         Application _application;
@@ -119,6 +131,23 @@ namespace Xamarin.Forms.Platform.Android
             lock (_gate)
                 _dialogs.Add(dialog);
             return dialog.Answer.Task;
+        }
+
+        /// <summary>The notification bar: the notification shows (in place of one with the same id) until it is tapped,
+        /// which removes it and runs open on the main thread, or until it is removed.</summary>
+        public void ShowNotification(string id, string title, string message, Action open = null)
+        {
+            lock (_gate)
+            {
+                _notices.RemoveAll(n => n.Id == id);
+                _notices.Add(new Notice { Id = id, Title = title, Message = message, Open = open });
+            }
+        }
+
+        public void RemoveNotification(string id)
+        {
+            lock (_gate)
+                _notices.RemoveAll(n => n.Id == id);
         }
 
         // the system asks the user for permissions the app requested (Android's dialog)
@@ -421,6 +450,12 @@ namespace Xamarin.Forms.Platform.Android
         // list rows are tapped through their list; anything else passes the touch to the element holding it
         void TapTarget(Target target)
         {
+            if (target.Notice != null)
+            {
+                RemoveNotification(target.Notice.Id);
+                target.Notice.Open?.Invoke();
+                return;
+            }
             if (target.DialogButton != null)
             {
                 Dialog dialog;
@@ -576,6 +611,8 @@ namespace Xamarin.Forms.Platform.Android
                     foreach (var button in dialog.Buttons)
                         Line(text, targets, new Target { DialogButton = button, Text = button }, 1, "[button] \"" + button + "\"");
                 }
+                foreach (var notice in _notices)
+                    Line(text, targets, new Target { Notice = notice, Text = notice.Title }, 0, "notification \"" + notice.Title + "\" " + notice.Message);
             }
             _targets = targets;
             _items = items;
