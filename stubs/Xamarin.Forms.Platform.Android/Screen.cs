@@ -590,6 +590,7 @@ namespace Xamarin.Forms.Platform.Android
                 }
                 else
                 {
+                    LayOut(page);
                     var title = (page as Page)?.Title;
                     text.AppendLine("== " + header + " ==");
                     if (!string.IsNullOrEmpty(title))
@@ -617,6 +618,15 @@ namespace Xamarin.Forms.Platform.Android
             _targets = targets;
             _items = items;
             return text.ToString();
+        }
+
+        // the phone lays out what it shows: an element shown for the first time gets its bounds (the screen's width,
+        // its requested size or a row's height), so that its SizeChanged handlers run as on a phone
+        static void LayOut(Element page)
+        {
+            var width = DeviceState.Display.Width / DeviceState.Display.Density;
+            foreach (var visual in Walk(page).OfType<VisualElement>().Where(v => v.Width < 0).ToList())
+                visual.Layout(new Rectangle(0, 0, visual.WidthRequest > 0 ? visual.WidthRequest : width, visual.HeightRequest > 0 ? visual.HeightRequest : 48));
         }
 
         static void Line(StringBuilder text, List<Target> targets, Target target, int depth, string what)
