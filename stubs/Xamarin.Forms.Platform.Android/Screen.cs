@@ -71,6 +71,9 @@ namespace Xamarin.Forms.Platform.Android
         // longest time a step waits for the screen to settle
         const int SettleTimeoutMs = 10000;
 
+        // how long the screen stays the same before a step counts as settled
+        const int StableMs = 300;
+
         readonly object _gate = new object();
         readonly List<Dialog> _dialogs = new List<Dialog>();
         readonly List<Notice> _notices = new List<Notice>();
@@ -416,9 +419,9 @@ namespace Xamarin.Forms.Platform.Android
             var deadline = DateTime.UtcNow.AddMilliseconds(SettleTimeoutMs);
             var last = Render();
             var stableSince = DateTime.UtcNow;
-            while (DateTime.UtcNow < deadline && DateTime.UtcNow - stableSince < TimeSpan.FromMilliseconds(500))
+            while (DateTime.UtcNow < deadline && DateTime.UtcNow - stableSince < TimeSpan.FromMilliseconds(StableMs))
             {
-                MainThread.RunFor(100);
+                MainThread.RunFor(50);
                 var now = Render();
                 if (now != last)
                 {
@@ -436,12 +439,21 @@ namespace Xamarin.Forms.Platform.Android
             return targets[n - 1];
         }
 
+        // the user looks for the text until it shows (at most as long as a step settles)
         Target Find(string text)
         {
-            Render();
-            return _targets.FirstOrDefault(t => string.Equals(t.Text, text, StringComparison.OrdinalIgnoreCase))
-                   ?? _targets.FirstOrDefault(t => t.Text != null && t.Text.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0)
-                   ?? throw new InvalidOperationException($"Nothing on screen reads \"{text}\".");
+            var deadline = DateTime.UtcNow.AddMilliseconds(SettleTimeoutMs);
+            while (true)
+            {
+                Render();
+                var target = _targets.FirstOrDefault(t => string.Equals(t.Text, text, StringComparison.OrdinalIgnoreCase))
+                             ?? _targets.FirstOrDefault(t => t.Text != null && t.Text.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0);
+                if (target != null)
+                    return target;
+                if (DateTime.UtcNow > deadline)
+                    throw new InvalidOperationException($"Nothing on screen reads \"{text}\".");
+                MainThread.RunFor(100);
+            }
         }
 
         Activity Top() => ActivityThread.Activities.LastOrDefault(a => !a.IsFinishing);

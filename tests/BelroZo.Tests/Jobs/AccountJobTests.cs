@@ -172,7 +172,7 @@ namespace BelroZo.Tests.Jobs
             Assert.Contains($"web \"{_app.Server.Url}/limousine/search?userName={AppFixture.Phone}\"", _app.See("== LimousinePage"));
             _app.Screen.Back();
 
-            _app.See("== BookingPage");
+            _app.See("Thuê xe có tài xế");
             _app.Screen.Tap("Thuê xe có tài xế");
             _app.See("Thuê xe 4-16 chỗ có tài xế theo ngày");
             _app.Screen.Tap("Gọi hãng");

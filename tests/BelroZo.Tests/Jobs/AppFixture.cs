@@ -95,6 +95,7 @@ namespace BelroZo.Tests.Jobs
                 Restart();
             }
             See("== BookingPage");
+            Screen.Wait(600); // the home page once laid out moves its map (half a second after)
         }
 
         /// <summary>Runs on the app's main thread and waits for it.</summary>

@@ -121,10 +121,12 @@ namespace BelroZo.Tests.Jobs
                 _app.See("== OrderListPage");
 
                 _app.Screen.Item(1);
+                _app.See("\"Giao hàng\"");
                 _app.Screen.Tap("Giao hàng");
                 _app.See("Đang giao hàng");
                 Assert.Equal(OrderStatus.Delivering, Trip(kept.BookId).Order.OrderStatus);
                 _app.Screen.Item(1);
+                _app.See("\"Hoàn Thành\"");
                 _app.Screen.Tap("Hoàn Thành");
                 _app.See("<f21e> | 1 | Hoàn thành");
                 Assert.Equal(OrderStatus.Done, Trip(kept.BookId).Order.OrderStatus);

@@ -123,7 +123,8 @@ namespace BelroZo.Tests.Jobs
             WithTheme(JalbeTor2023, () =>
             {
                 BookingJobTests.PickDestination(_app, "Times City");
-                Assert.Matches("\"[1-9][0-9]*k - [1-9][0-9]*k\"", _app.See("Tổng số tiền")); // the fare, asked once the panel is laid out
+                _app.See("Tổng số tiền");
+                Assert.Matches("\"[1-9][0-9]*k - [1-9][0-9]*k\"", _app.See("k - ")); // the fare, asked once the panel is laid out
                 _app.Screen.Tap("Đặt xe");
 
                 _app.See("30A-123.45");
