@@ -32,6 +32,9 @@ namespace BelroZo.Server
 
         public int Port { get; }
 
+        /// <summary>The simulated driver's timings, read at each tick (a test may slow the driver down).</summary>
+        public DriverTimings Timings => _tcp.Timings;
+
         /// <summary>Cancelled when the host stops: SIGTERM or Ctrl+C (the host's console lifetime takes both signals).</summary>
         public System.Threading.CancellationToken Stopping => _app.Lifetime.ApplicationStopping;
 

@@ -54,7 +54,9 @@ namespace BelroZo.Server
                 var response = Fill(new CheckPriceAndSaleOffCodeResponseV5(), s, q, r.CarTypeId, r.SaleCode, status, p, Delivery.WeightBand(s, r.WeightId, r.Weight));
                 response.ChildPrices = q.Prices.Select(x => new VehicleWithPriceV3
                 {
-                    CarType = x.CarType, Price = x.Price, MaxPrice = x.MaxPrice, DriverPrice = x.Price, DriverMaxPrice = x.MaxPrice,
+                    // the customer pays Price (after the code's discount); DriverPrice is the fare before it
+                    CarType = x.CarType, Price = x.Price - Promotions.Discount(p, x.Price), MaxPrice = x.MaxPrice - Promotions.Discount(p, x.MaxPrice),
+                    DriverPrice = x.Price, DriverMaxPrice = x.MaxPrice,
                     MoneySale = Promotions.Discount(p, x.Price), PercentSale = Percent(p), ValueSale = p?.Value ?? 0,
                     PromoteFormat = p?.Type ?? PromoteType.ByMoney, Description = s.VehicleType(x.CarType)?.NameEn,
                     SubCarTypeIds = new List<int>(), SuggestSaleCode = p?.Code
@@ -229,7 +231,9 @@ namespace BelroZo.Server
             api.On(Api.Route<AlertEmergencyController>(), (AlertEmergencyRequest r) =>
             {
                 Log.Write($"EMERGENCY from {r.UserPhone} on trip {r.BookId} ({r.VehiclePlate}) at {r.Lat},{r.Lng}");
-                return new AlertEmergencyResponse { Status = s.Find(r.UserPhone) != null };
+                var trip = s.Trips.FirstOrDefault(t => t.BookCode == r.BookId && t.Phone == r.UserPhone);
+                trip?.Alerts.Add(r);
+                return new AlertEmergencyResponse { Status = trip != null };
             });
             api.On(Api.Route<CarTypeIncreaseGetByBookController>(), (CarTypeIncreaseGetByBookRequest r) =>
             {

@@ -84,7 +84,9 @@ namespace BelroZo.Server
 
         public string Address => $"{Number} {Road}, {Commune}, {District}, {Province}";
 
-        public string SearchStr => "place-" + Id;
+        /// <summary>The text a search result hands back for its detail (Add2Geo); with GET_BY_SEARCHSTR the app names
+        /// the picked place by it, so it is the place's name.</summary>
+        public string SearchStr => Name;
     }
 
     public class Driver
@@ -209,6 +211,8 @@ namespace BelroZo.Server
         /// <summary>The surcharges in Fee (the rest is the fare of the distance).</summary>
         public List<PriceIncreaseItem> Increases = new List<PriceIncreaseItem>();
         public int MinPrice, MaxPrice;
+        /// <summary>The emergency alerts the customer sent during the trip (SOS), for the operator.</summary>
+        public List<AlertEmergencyRequest> Alerts = new List<AlertEmergencyRequest>();
         /// <summary>Delivery orders: the order and its state.</summary>
         public HistoryOrderTrip Order;
     }

@@ -74,8 +74,9 @@ namespace BelroZo.Tests.Server
                 FromCoordinate = new LatLng(21.0287, 105.8524), ToCoordinate = new LatLng(21.2187, 105.8042)
             })).Result;
             var car = price.ChildPrices.Single(p => p.CarType == 1);
-            Assert.Equal((PromotionStatus.Valid, car.Price, Math.Min(car.Price / 10, 30000)), (price.SaleCodeStatus, price.Price, car.MoneySale));
-            Assert.True(price.Distance > 21000 && car.Price > 300000);
+            Assert.Equal((PromotionStatus.Valid, car.DriverPrice, Math.Min(car.DriverPrice / 10, 30000)), (price.SaleCodeStatus, price.Price, car.MoneySale));
+            Assert.Equal(car.DriverPrice - car.MoneySale, car.Price);
+            Assert.True(price.Distance > 21000 && car.DriverPrice > 300000);
         }
 
         [Fact]
