@@ -296,6 +296,7 @@ namespace BelroZo.Tests.Jobs
                 _app.See("Bạn thấy chuyến đi của mình thế nào?");
                 Stars(4);
                 ItemReading("Xe sạch sẽ");
+                System.Threading.Thread.Sleep(500); // the list's command takes one tap each 500 ms
                 ItemReading("Lái xe an toàn");
                 Comment("Góp ý thêm cho chúng tôi!", "Xe thơm, đi êm");
                 _app.Screen.Tap("GỬI");
