@@ -250,41 +250,11 @@ namespace BelroZo.Tests.Jobs
             }
         }
 
-        /// <summary>The server's settings with these JSON values merged in (the app syncs them on its restart); undone
-        /// at the end.</summary>
+        /// <summary>Signed in, the server's settings with these values (AppFixture.Settings).</summary>
         private IDisposable Settings(params (string Key, string Value)[] settings)
         {
             _app.SignedIn();
-            var state = _app.Server.State;
-            var before = new List<SettingSync>();
-            lock (state)
-            {
-                foreach (var (key, value) in settings)
-                {
-                    var old = state.Seed.Settings.FirstOrDefault(s => s.Key == key);
-                    var json = JObject.Parse(old?.Value ?? "{}");
-                    json.Merge(JObject.Parse(value));
-                    state.Seed.Settings.Remove(old);
-                    before.Add(old);
-                    state.Seed.Settings.Add(new SettingSync { Key = key, Value = json.ToString(), DataType = old?.DataType ?? 4 });
-                }
-
-                state.Seed.Versions["Config"]++;
-            }
-
-            _app.Restart();
-            return new Undo(() =>
-            {
-                lock (state)
-                {
-                    state.Seed.Settings.RemoveAll(s => settings.Any(x => x.Key == s.Key));
-                    state.Seed.Settings.AddRange(before.Where(s => s != null));
-                    state.Seed.Versions["Config"]++;
-                }
-
-                _app.Restart();
-                _app.See("== BookingPage");
-            });
+            return _app.Settings(settings);
         }
 
         /// <summary>The drawer's header opens the account hub when the menu holds no support items.</summary>
@@ -314,15 +284,6 @@ namespace BelroZo.Tests.Jobs
             var screen = _app.Screen.Render();
             var rest = screen.Substring(screen.IndexOf(text, StringComparison.Ordinal));
             return int.Parse(Regex.Match(rest, @"\[(\d+)\] \[entry\]").Groups[1].Value);
-        }
-
-        private sealed class Undo : IDisposable
-        {
-            private readonly Action _undo;
-
-            public Undo(Action undo) => _undo = undo;
-
-            public void Dispose() => _undo();
         }
     }
 }

@@ -69,11 +69,9 @@ namespace BelroZo.Tests.Jobs
             {
                 State.Customers["0912070000"] = new Customer { Phone = "0912070000", Name = "Lan", Active = true, ReferCode = "BZ070000" };
                 State.Customers[phone] = new Customer { Phone = phone, Name = "Bình", Active = true, ReferCode = "BZ070707", Reference = "BZ070000" };
-                // the operator sets a 2-second wait before a code may be sent again
-                State.Seed.Settings.Add(new SettingSync { Key = "ACCOUNT", Value = "{\"WaitSmsTime\": 2}", DataType = 4 });
-                State.Seed.Versions["Config"]++;
             }
-            try
+            // the operator sets a 2-second wait before a code may be sent again
+            using (_app.Settings(("ACCOUNT", "{\"WaitSmsTime\": 2}")))
             {
                 _app.SignedOut();
                 _app.Screen.Type(6, phone);
@@ -96,14 +94,6 @@ namespace BelroZo.Tests.Jobs
                 _app.See("== BookingPage");
                 Assert.Equal(("BZ070000", "Lan"), (SessionStore.User.ReferCode, SessionStore.User.ReferUser));
                 Assert.Equal(State.Find(phone).Password, SessionStore.User.Password);
-            }
-            finally
-            {
-                lock (State)
-                {
-                    State.Seed.Settings.RemoveAll(s => s.Key == "ACCOUNT");
-                    State.Seed.Versions["Config"]++;
-                }
             }
         }
 

@@ -74,8 +74,7 @@ namespace BelroZo.Tests.Jobs
                     if (Screen.Render().Contains("== OverviewPage =="))
                         Screen.Tap("Bỏ qua");
                 }
-            }, new SettingSync { Key = "APP_THEME", Value = "{\"style\": 20}", DataType = 4 },
-                new SettingSync { Key = ConfigParam.AccountConfig, Value = "{\"isOverView\": true}", DataType = 4 });
+            }, ("APP_THEME", "{\"style\": 20}"), (ConfigParam.AccountConfig, "{\"isOverView\": true}"));
         }
 
         // J08: the chosen language is kept and the app starts again in it.
@@ -167,8 +166,7 @@ namespace BelroZo.Tests.Jobs
                 Screen.Tap("Mã giới thiệu");
                 lock (DeviceState.Shared)
                     Assert.Equal(Server.Find(AppFixture.Phone).ReferCode, DeviceState.Shared.Last().Text);
-            }, new SettingSync { Key = ConfigParam.MenuConfig, Value = "{\"IsSupportInMenu\": false}", DataType = 4 },
-                new SettingSync { Key = ConfigParam.DriverJoinApp, Value = "True", DataType = 1 });
+            }, (ConfigParam.MenuConfig, "{\"IsSupportInMenu\": false}"), (ConfigParam.DriverJoinApp, "True"));
         }
 
         // J45: the title and text typed reach the server.
@@ -254,34 +252,11 @@ namespace BelroZo.Tests.Jobs
             _app.See(home);
         }
 
-        /// <summary>Runs the action while the server's settings hold these in place of those of the same keys (the app
-        /// gets them at its next start), then puts the old ones back and starts the app again.</summary>
-        private void WithSettings(Action action, params SettingSync[] settings)
+        /// <summary>Runs the action with the server's settings at these values (AppFixture.Settings).</summary>
+        private void WithSettings(Action action, params (string Key, string Value)[] settings)
         {
-            var settingsNow = Server.Seed.Settings;
-            var replaced = settingsNow.Where(old => settings.Any(setting => setting.Key == old.Key)).ToList();
-            lock (Server)
-            {
-                settingsNow.RemoveAll(replaced.Contains);
-                settingsNow.AddRange(settings);
-                Server.Seed.Versions["Config"]++;
-            }
-
-            try
-            {
+            using (_app.Settings(settings))
                 action();
-            }
-            finally
-            {
-                lock (Server)
-                {
-                    settingsNow.RemoveAll(settings.Contains);
-                    settingsNow.AddRange(replaced);
-                    Server.Seed.Versions["Config"]++;
-                }
-
-                _app.Restart();
-            }
         }
     }
 }

@@ -1,11 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Android.App;
 using BelroZo.Droid;
 using BelroZo.Server;
+using Newtonsoft.Json.Linq;
 using Shared.Business;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Dao;
+using Shared.Connect.Http.Sync.Model;
 using Xamarin.Essentials;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
@@ -96,6 +100,48 @@ namespace BelroZo.Tests.Jobs
             }
             See("== BookingPage");
             Screen.Wait(600); // the home page once laid out moves its map (half a second after)
+        }
+
+        /// <summary>The server's settings with these values (a JSON object merged into the setting's own, null for none) in a
+        /// new config version, which the app syncs as it starts again; disposed, the old ones are back and the app starts again.</summary>
+        public IDisposable Settings(params (string Key, string Value)[] settings)
+        {
+            var seed = Server.State.Seed;
+            var before = new List<SettingSync>();
+            lock (Server.State)
+            {
+                foreach (var (key, value) in settings)
+                {
+                    var old = seed.Settings.Find(s => s.Key == key);
+                    before.Add(old);
+                    seed.Settings.Remove(old);
+                    var json = value?.StartsWith("{") == true ? JObject.Parse(old?.Value?.StartsWith("{") == true ? old.Value : "{}") : null;
+                    json?.Merge(JObject.Parse(value));
+                    if (value != null)
+                        seed.Settings.Add(new SettingSync { Key = key, Value = json?.ToString() ?? value, DataType = json != null ? 4 : 1 });
+                }
+                seed.Versions["Config"]++;
+            }
+            Restart();
+            return new Undo(() =>
+            {
+                lock (Server.State)
+                {
+                    seed.Settings.RemoveAll(s => settings.Any(x => x.Key == s.Key));
+                    seed.Settings.AddRange(before.Where(s => s != null));
+                    seed.Versions["Config"]++;
+                }
+                Restart();
+            });
+        }
+
+        private sealed class Undo : IDisposable
+        {
+            private readonly Action _undo;
+
+            public Undo(Action undo) => _undo = undo;
+
+            public void Dispose() => _undo();
         }
 
         /// <summary>Runs on the app's main thread and waits for it.</summary>

@@ -17,7 +17,6 @@ namespace BelroZo.Tests.Jobs
         private const string Location = "android.permission.ACCESS_FINE_LOCATION";
 
         private readonly AppFixture _app;
-        private List<SettingSync> _seedTheme;
 
         public PermissionAndPlacesTests(AppFixture app) => _app = app;
 
@@ -85,9 +84,9 @@ namespace BelroZo.Tests.Jobs
         {
             _app.SignedIn();
             _app.OnMain(() => AddressHistoryDao.Delete(AddressHistoryType.Favourite));
-            Theme("{\"style\": 64}");
-            try
+            using (_app.Settings(("APP_THEME", "{\"style\": 64}")))
             {
+                _app.See("== BookingPage");
                 _app.Screen.Tap("Điểm ưa thích");
                 _app.Screen.Tap("Thêm địa điểm ưa thích");
                 _app.See("== AddFavouriteLocationModal ==");
@@ -114,38 +113,10 @@ namespace BelroZo.Tests.Jobs
                 Assert.DoesNotContain("Nhà ngoại", _app.Screen.Render());
                 Assert.Empty(Favourites());
             }
-            finally
-            {
-                Theme(null);
-            }
         }
 
         private static List<AddressHistory> Favourites() =>
             AddressHistoryDao.GetFavoriteAddressHistory().Where(p => p.AddressType == AddressHistoryType.Favourite).ToList();
-
-        // the operator's home design (the setting APP_THEME) in place of the seed's, taken by the app at its next start;
-        // null puts the seed's back
-        private void Theme(string value)
-        {
-            var settings = _app.Server.State.Seed.Settings;
-            lock (_app.Server.State)
-            {
-                if (value != null)
-                {
-                    _seedTheme = settings.Where(setting => setting.Key == "APP_THEME").ToList();
-                    settings.RemoveAll(_seedTheme.Contains);
-                    settings.Add(new SettingSync { Key = "APP_THEME", Value = value, DataType = 4 });
-                }
-                else
-                {
-                    settings.RemoveAll(setting => setting.Key == "APP_THEME");
-                    settings.AddRange(_seedTheme);
-                }
-                _app.Server.State.Seed.Versions["Config"]++;
-            }
-            _app.Restart();
-            _app.See("== BookingPage");
-        }
 
         // the number of the element on screen that shows the text
         private int Numbered(string text)

@@ -184,17 +184,11 @@ namespace BelroZo.Tests.Jobs
             _app.SignedIn();
             var state = _app.Server.State;
             var customer = state.Find(AppFixture.Phone);
-            var (settings, balance, payments) = (state.Seed.Settings.ToList(), customer.Balance, customer.Payments.Count);
-            lock (state)
-            {
-                // the dashboard, whose account page has the member card
-                state.Seed.Settings.RemoveAll(x => x.Key == "APP_THEME");
-                state.Seed.Settings.Add(new SettingSync { Key = "APP_THEME", Value = "{\"style\": 4}", DataType = 4 });
-                state.Seed.Versions["Config"]++;
-            }
+            var (balance, payments) = (customer.Balance, customer.Payments.Count);
+            // the dashboard, whose account page has the member card
             try
             {
-                _app.Restart();
+                using var dashboard = _app.Settings(("APP_THEME", "{\"style\": 4}"));
                 _app.See("== HomeDashboardTabPage ==");
                 _app.Screen.Tap(2); // the avatar
                 _app.Screen.Tap("Thẻ thành viên");
@@ -215,13 +209,9 @@ namespace BelroZo.Tests.Jobs
             {
                 lock (state)
                 {
-                    state.Seed.Settings.Clear();
-                    state.Seed.Settings.AddRange(settings);
-                    state.Seed.Versions["Config"]++;
                     customer.Balance = balance;
                     customer.Payments.RemoveRange(payments, customer.Payments.Count - payments);
                 }
-                _app.SignedIn();
             }
         }
 

@@ -22,35 +22,14 @@ namespace BelroZo.Tests.Jobs
 
         private void WithTheme(int style, Action job) => WithSetting("APP_THEME", "{\"style\":" + style + "}", job);
 
-        /// <summary>The job with the server's setting at this value (in a new version of the config table, which the
-        /// app syncs at its start); the setting is put back after it (the app's default theme for APP_THEME).</summary>
+        /// <summary>Signed in, the job on the home page with the server's setting at this value (AppFixture.Settings).</summary>
         private void WithSetting(string key, string value, Action job)
         {
             _app.SignedIn();
-            var old = Setting(key, value)?.Value ?? "{\"style\":2}";
-            try
+            using (_app.Settings((key, value)))
             {
-                _app.Restart();
                 _app.See("== BookingPage");
                 job();
-            }
-            finally
-            {
-                Setting(key, old);
-                _app.Restart();
-            }
-        }
-
-        private SettingSync Setting(string key, string value)
-        {
-            var state = _app.Server.State;
-            lock (state)
-            {
-                var old = state.Seed.Settings.Find(s => s.Key == key);
-                state.Seed.Settings.Remove(old);
-                state.Seed.Settings.Add(new SettingSync { Key = key, Value = value, DataType = 4 });
-                state.Seed.Versions["Config"] = state.Seed.Versions.GetValueOrDefault("Config") + 1;
-                return old;
             }
         }
 

@@ -55,37 +55,12 @@ namespace BelroZo.Tests.Jobs
             }
         }
 
-        /// <summary>The job with the server's settings at these values (a new config version, synced at the app's start);
-        /// the old values (or none) are put back after it.</summary>
+        /// <summary>Signed in, the job with the server's settings at these values (AppFixture.Settings).</summary>
         private void WithSettings(Action job, params (string Key, string Value)[] settings)
         {
             _app.SignedIn();
-            var old = settings.Select(s => Setting(s.Key, s.Value)).ToList();
-            try
-            {
-                _app.Restart();
+            using (_app.Settings(settings))
                 job();
-            }
-            finally
-            {
-                old.ForEach(s => Setting(s.Key, s.Value));
-                _app.Restart();
-            }
-        }
-
-        private (string Key, string Value) Setting(string key, string value)
-        {
-            var state = _app.Server.State;
-            lock (state)
-            {
-                var settings = state.Seed.Settings;
-                var old = settings.Find(s => s.Key == key);
-                settings.Remove(old);
-                if (value != null)
-                    settings.Add(new SettingSync { Key = key, Value = value, DataType = value.StartsWith("{") ? 4 : 1 });
-                state.Seed.Versions["Config"]++;
-                return (key, old?.Value);
-            }
         }
 
         /// <summary>Taps the n-th star of the rating on screen.</summary>
