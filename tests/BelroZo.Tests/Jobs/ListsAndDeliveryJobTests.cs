@@ -5,13 +5,15 @@ using System.Text.RegularExpressions;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Dao;
 using Shared.Connect.Controller.OrderTrip;
+using Shared.Connect.Http.ApiHistory;
 using Xamarin.Essentials;
 using Xunit;
 
 namespace BelroZo.Tests.Jobs
 {
-    /// <summary>The drawer's fixed lists (J49-J51), delivery orders and the cart (J52, J53), news (J27, J30) and a
-    /// finished trip's way home and back from history (J25), driven on the screen as a user does.</summary>
+    /// <summary>The drawer's fixed lists (J49-J51), delivery orders and the cart (J52, J53), a single order followed as
+    /// a trip (J54), news (J27, J30) and a finished trip's way home and back from history (J25), driven on the screen as
+    /// a user does.</summary>
     [Collection(nameof(AppCollection))]
     public class ListsAndDeliveryJobTests
     {
@@ -130,6 +132,41 @@ namespace BelroZo.Tests.Jobs
                 _app.Screen.Tap("Hoàn Thành");
                 _app.See("<f21e> | 1 | Hoàn thành");
                 Assert.Equal(OrderStatus.Done, Trip(kept.BookId).Order.OrderStatus);
+            }
+            finally
+            {
+                LeaveDelivery();
+            }
+        }
+
+        // J54: with one order at a time (ORDER_CONFIG), an order is booked at once and followed as a trip: what the
+        // sender paid for it once the shipper has it, the shipper's details, the handover, the rating at its end.
+        [Fact]
+        public void J54_ASingleOrderIsFollowedFromItsPaymentAndShipperToItsEnd()
+        {
+            ClearCart();
+            try
+            {
+                using (_app.Settings(("ORDER_CONFIG", "{\"isMultiOrder\": false}")))
+                {
+                    OrderForm("Times City", "Lê Nhận", "0987000111", 2);
+                    var total = Money("Tổng cộng");
+                    _app.Screen.Tap("Xác nhận");
+                    _app.See("== OrderDetailPage");
+                    _app.Screen.Tap("Xác nhận");
+
+                    _app.See("Bạn đã thanh toán thành công");
+                    var trip = BookingJobTests.LastTrip(_app);
+                    Assert.Contains($"số tiền {Format(total)} cho đơn hàng {trip.Order.ShippingMark}", _app.Screen.Text);
+                    _app.Screen.Tap("XEM CHI TIẾT");
+                    _app.See("== popup OrderDriverInfoDetailPage");
+                    _app.See(Seed.Drivers.Single(d => d.Code == trip.DriverCode).Name);
+                    _app.Screen.Tap("<f057>");
+                    _app.Screen.Tap("ĐÃ LÊN XE");
+                    _app.See("Đánh giá lái xe", 20000);
+                    Assert.Equal(HistoryStatus.Success, trip.Status);
+                    _app.Screen.Tap("BỎ QUA");
+                }
             }
             finally
             {

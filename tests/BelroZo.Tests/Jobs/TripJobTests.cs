@@ -172,7 +172,7 @@ namespace BelroZo.Tests.Jobs
                 _app.Screen.Tap("Chọn hãng");
                 _app.Screen.Tap("BelroZo Taxi");
                 _app.Screen.Tap("Xác nhận");
-                Assert.Empty(SessionStore.Current.Companies.Where(c => c.CompanyType == CompanyType.Favorite));
+                Assert.DoesNotContain(SessionStore.Current.Companies, c => c.CompanyType == CompanyType.Favorite);
             }, ("APP_THEME", "{\"style\":8}"), ("SELECT_FAVORITE_COMPANY", "True"));
         }
 
