@@ -36,10 +36,10 @@ namespace BelroZo.Tests.Jobs
             return _app.See("k - ");
         }
 
-        /// <summary>The destination field tapped, the place searched for and its result picked.</summary>
-        internal static void PickDestination(AppFixture app, string place)
+        /// <summary>The destination field (or another that opens the search) tapped, the place searched for and its result picked.</summary>
+        internal static void PickDestination(AppFixture app, string place, string field = "Chọn điểm đến")
         {
-            app.Screen.Tap("Chọn điểm đến");
+            app.Screen.Tap(field);
             var entry = Regex.Match(app.See("== SearchAddressPage"), @"\[(\d+)\] \[entry\]").Groups[1].Value;
             app.Screen.Type(int.Parse(entry), place);
             app.See("item 1: \"" + place);

@@ -219,11 +219,7 @@ namespace BelroZo.Tests.Jobs
             var lake = _app.Server.State.Seed.Places.Single(p => p.Name == "Hồ Tây");
             WhileTheDriverComes("Ga Hà Nội", () =>
             {
-                _app.Screen.Tap("<f067>");
-                var entry = Regex.Match(_app.See("== SearchAddressPage"), @"\[(\d+)\] \[entry\]").Groups[1].Value;
-                _app.Screen.Type(int.Parse(entry), "Hồ Tây");
-                _app.See("item 1: \"Hồ Tây");
-                _app.Screen.Item(1);
+                BookingJobTests.PickDestination(_app, lake.Name, "<f067>");
                 var pay = Regex.Match(_app.See("== ConfirmExtraToAddressPage"), @"Thanh toán: ([\d.]+ ₫)").Groups[1].Value;
                 _app.Screen.Tap("Xác nhận");
 
