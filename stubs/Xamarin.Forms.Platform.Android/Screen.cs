@@ -86,7 +86,9 @@ namespace Xamarin.Forms.Platform.Android
         int[] _handed = new int[3];
         string _clipboard;
         string _toast;
-        DateTime _toastUntil;
+        DateTime _toastUntil, _toastShown;
+        // when the last touch or wait began: a toast shown since then is printed with its screen, however long it settles
+        DateTime _stepStart;
 
         Screen()
         {
@@ -117,7 +119,8 @@ namespace Xamarin.Forms.Platform.Android
             lock (_gate)
             {
                 _toast = text;
-                _toastUntil = DateTime.UtcNow.AddMilliseconds(durationMs);
+                _toastShown = DateTime.UtcNow;
+                _toastUntil = _toastShown.AddMilliseconds(durationMs);
             }
         }
 
@@ -280,6 +283,7 @@ namespace Xamarin.Forms.Platform.Android
         /// <summary>Lets the time pass (timers fire, replies arrive), then shows the screen.</summary>
         public string Wait(int milliseconds)
         {
+            _stepStart = DateTime.UtcNow;
             MainThread.RunFor(milliseconds);
             return Settle();
         }
@@ -408,6 +412,7 @@ namespace Xamarin.Forms.Platform.Android
         {
             if (_targets.Count == 0 && _items.Count == 0)
                 Render();
+            _stepStart = DateTime.UtcNow;
             MainThread.InvokeOnMainThreadAsync(touch).GetAwaiter().GetResult();
             return Settle();
         }
@@ -615,7 +620,7 @@ namespace Xamarin.Forms.Platform.Android
             }
             lock (_gate)
             {
-                if (_toast != null && DateTime.UtcNow < _toastUntil)
+                if (_toast != null && (DateTime.UtcNow < _toastUntil || _toastShown >= _stepStart))
                     text.AppendLine("toast: \"" + _toast + "\"");
                 var dialog = _dialogs.LastOrDefault();
                 if (dialog != null)

@@ -4,6 +4,7 @@ using BelroZo.Server;
 using Shared.Connect.Http.ApiHistory;
 using Shared.Business.Storage;
 using Shared.Business.Utilities;
+using Xamarin.Essentials;
 using Xunit;
 
 namespace BelroZo.Tests.Jobs
@@ -68,12 +69,20 @@ namespace BelroZo.Tests.Jobs
 
             _app.See("Số 120, Lê Duẩn, Đống Đa");
             Assert.Equal(21.0245, SessionStore.ActiveBooked.SrcAddress.Lat, 4);
+
+            // outside the service area (no route of the seed): nothing to book there
+            _app.Screen.Map(10.7769, 106.7009);
+            _app.See("chưa hỗ trợ đặt xe ở khu vực này");
+            Assert.DoesNotContain("Đặt xe", _app.Screen.Text);
         }
 
         [Fact]
         public void J10_SearchAnAddress_TheBookedDestinationIsInTheSearchHistory()
         {
             ToConfirm("Văn Miếu - Quốc Tử Giám");
+            _app.Screen.Tap("<f00d>");
+            _app.See("== SearchAddressPage");
+            _app.Screen.Back();
             _app.Screen.Tap("Đặt xe");
             RideToItsEnd(_app);
 
@@ -114,6 +123,29 @@ namespace BelroZo.Tests.Jobs
             _app.See(driver.Plate + " - " + driver.VehicleName);
             _app.See("Taxi số " + driver.PrivateCode + " đã đến đón bạn");
             RideToItsEnd(_app);
+        }
+
+        [Fact]
+        public void J19_NoCarIsFree_TheCallCentreIsDialledFromThePopup()
+        {
+            var seed = _app.Server.State.Seed;
+            var drivers = seed.Drivers;
+            seed.Drivers = new System.Collections.Generic.List<Driver>();
+            try
+            {
+                ToConfirm("Ga Hà Nội");
+                _app.Screen.Tap("Đặt xe");
+                _app.See("== popup NoCarPopup");
+                var dialled = DeviceState.DialedNumbers.Count;
+                _app.Screen.Tap("Gọi tổng đài");
+                _app.Screen.Wait(1000);
+                Assert.Equal(dialled + 1, DeviceState.DialedNumbers.Count);
+                Assert.Contains(DeviceState.DialedNumbers.Last(), seed.Companies.Select(c => c.Phone));
+            }
+            finally
+            {
+                seed.Drivers = drivers;
+            }
         }
 
         [Fact]

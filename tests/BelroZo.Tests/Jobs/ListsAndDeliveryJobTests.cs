@@ -107,6 +107,9 @@ namespace BelroZo.Tests.Jobs
 
                 var shipper = Seed.Drivers.First(d => d.CompanyId == Seed.Routes.Single(r => r.RouteCode == "SHIP").CompanyId);
                 Assert.True(_app.Screen.WaitFor(shipper.Name, 30000), "a shipper takes the order:\n" + _app.Screen.Text);
+                _app.Screen.Tap("<f10b> | Gọi lái xe");
+                Assert.Equal(shipper.Phone, DeviceState.DialedNumbers.LastOrDefault());
+                DeviceState.DialedNumbers.Clear();
                 var kept = orders.Single(o => o.BookId != cancelled.BookId);
 
                 // J26: the order followed from the history: its shipper on the map, called from there

@@ -77,10 +77,10 @@ namespace BelroZo.Tests.Jobs
             }
         }
 
-        /// <summary>J33 (the CynoVan home): a favourite place is added on the map of its modal, renamed and deleted
-        /// through its swipe items; the app's saved places follow.</summary>
+        /// <summary>J33 (the CynoVan home): a favourite place is found by its modal's search, renamed and deleted in the
+        /// same visit through its swipe items; the app's saved places follow.</summary>
         [Fact]
-        public void FavouritePlaceIsAddedOnTheMapRenamedAndDeleted()
+        public void FavouritePlaceIsFoundRenamedAndDeleted()
         {
             _app.SignedIn();
             _app.OnMain(() => AddressHistoryDao.Delete(AddressHistoryType.Favourite));
@@ -90,28 +90,32 @@ namespace BelroZo.Tests.Jobs
                 _app.Screen.Tap("Điểm ưa thích");
                 _app.Screen.Tap("Thêm địa điểm ưa thích");
                 _app.See("== AddFavouriteLocationModal ==");
-                _app.Screen.Map(21.0245, 105.8412);
-                _app.See("Số 120, Lê Duẩn, Đống Đa");
-                _app.Screen.Type(8, "Nhà bà ngoại");
+                _app.Screen.Tap("<f5a0>");
+                _app.Screen.Type(11, "Times City");
+                _app.See("item 1: ");
+                _app.Screen.Item(1);
+                _app.See("Số 458, Minh Khai, Hai Bà Trưng");
+                _app.Screen.Type(8, "Siêu thị");
                 _app.Screen.Tap("Lưu điểm");
-                _app.See("Nhà bà ngoại | Số 120, Lê Duẩn, Đống Đa");
+                _app.See("Siêu thị | Số 458, Minh Khai");
                 var place = Favourites().Single();
-                Assert.Equal(("Nhà bà ngoại", 21.0245f, 105.8412f), (place.AddressName, place.AddressLatitude, place.AddressLongitude));
+                Assert.Equal(("Siêu thị", 20.9953f, 105.8686f), (place.AddressName, place.AddressLatitude, place.AddressLongitude));
 
                 // the next visit lists the saved place; its swipe items come before it: edit, then delete
                 _app.Screen.Back();
                 _app.Screen.Tap("Điểm ưa thích");
-                _app.Screen.Tap(Numbered("Nhà bà ngoại") - 2);
-                _app.Screen.Type(8, "Nhà ngoại");
+                _app.Screen.Tap(Numbered("Siêu thị") - 2);
+                _app.Screen.Type(8, "Times City");
                 _app.Screen.Tap("Lưu điểm");
-                _app.See("Nhà ngoại | Số 120");
-                Assert.Equal("Nhà ngoại", Favourites().Single().AddressName);
+                _app.See("Times City | Số 458");
+                Assert.Equal("Times City", Favourites().Single().AddressName);
 
+                _app.Screen.Tap(Numbered("Times City | Số 458") - 1);
+                Assert.DoesNotContain("Times City | Số 458", _app.Screen.Render());
+                Assert.Empty(Favourites());
                 _app.Screen.Back();
                 _app.Screen.Tap("Điểm ưa thích");
-                _app.Screen.Tap(Numbered("Nhà ngoại") - 1);
-                Assert.DoesNotContain("Nhà ngoại", _app.Screen.Render());
-                Assert.Empty(Favourites());
+                Assert.DoesNotContain("Times City | Số 458", _app.See("== HighlightLocationPage"));
             }
         }
 

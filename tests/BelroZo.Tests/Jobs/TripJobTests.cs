@@ -205,6 +205,10 @@ namespace BelroZo.Tests.Jobs
                 {
                     _app.Screen.Tap("Hủy đặt xe");
                     _app.See("Nhập lý do hủy cuốc");
+                    _app.Screen.Tap("Xác nhận");
+                    _app.See("toast: \"Yêu cầu bạn nhập lý do hủy\"");
+                    _app.Screen.Tap("Hủy đặt xe");
+                    _app.See("Nhập lý do hủy cuốc");
                     _app.Screen.Type(int.Parse(Regex.Match(_app.Screen.Text, @"\[(\d+)\] \[entry\]").Groups[1].Value), "Đợi lâu quá");
                     _app.Screen.Tap("Xác nhận");
                     _app.See("<f1b9> | Đặt xe");
@@ -307,6 +311,7 @@ namespace BelroZo.Tests.Jobs
             Comment("Thông tin góp ý thêm", "Đến muộn 10 phút");
             _app.Screen.Tap("Xác nhận");
             _app.See("Gửi đánh giá thành công.");
+            _app.See("== HistoryDetailPage");
 
             Assert.Equal((true, (byte)2, "Đến muộn 10 phút"), (trip.Rated, trip.RateNumber, trip.RateNotes));
             Assert.Equal(new[] { 4 }, trip.FeedbackTypes);

@@ -3,7 +3,8 @@ using Shared.Core.MVVM;
 namespace Shared.Business.Form
 {
     /// <summary>
-    /// A page to write a note: Accept gives the text back, Cancel leaves it; both go back.
+    /// A page to write a note: Accept gives the text back, Cancel leaves it; the caller's Accept and Cancel go back
+    /// (back by itself when the caller gives no Cancel).
     /// </summary>
     public class EditNotePageViewModel : ViewModel
     {
@@ -55,14 +56,12 @@ namespace Shared.Business.Form
 
         private void AcceptExecute()
         {
-            PageMap.Back();
             EditNotePageParams?.Accept?.Invoke(Text);
         }
 
         private void CancelExecute()
         {
-            PageMap.Back();
-            EditNotePageParams?.Cancel?.Invoke();
+            (EditNotePageParams?.Cancel ?? PageMap.Back).Invoke();
         }
     }
 }

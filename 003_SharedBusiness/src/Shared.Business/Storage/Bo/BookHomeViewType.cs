@@ -1,11 +1,11 @@
 namespace Shared.Business.Storage.Bo
 {
     /// <summary>
-    /// Alert shown on the booking view; default (0) means the place is supported
+    /// Alert shown on the booking view; default (0) means the place is not supported
     /// </summary>
     public enum BookHomeViewType
     {
-        LandmarkNotSupport = 1,
-        CarTypeViewOnly = 2
+        LandmarkNotSupport,
+        CarTypeViewOnly
     }
 }

@@ -259,9 +259,20 @@ namespace Shared.Business.Components.HighlightLocation
         public override void OnCreateView()
         {
             base.OnCreateView();
+            AutoCompleteVm.OnCreateView();
             MapManager.MapView.CameraIdled -= MapViewOnCameraIdled;
             MapManager.MapView.CameraIdled += MapViewOnCameraIdled;
             GetPositionOnTime();
+        }
+
+        public override void OnAppearView()
+        {
+            AutoCompleteVm.OnAppearView();
+        }
+
+        public override void OnDisappearView()
+        {
+            AutoCompleteVm.OnDisappearView();
         }
 
         private void ChangeSearchTypeExecute()

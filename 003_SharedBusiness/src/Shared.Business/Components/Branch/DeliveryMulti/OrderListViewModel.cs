@@ -41,9 +41,9 @@ namespace Shared.Business.Components.Branch.DeliveryMulti
             SelectedOneCommand = new DelegateCommand<object>(o => _process?.SelectedOneExecute(o));
             CallDriverCommand = new DelegateCommand<object>(o =>
             {
-                if (o is OrderListItem item && !string.IsNullOrWhiteSpace(item.ScheduleOrder.DriverInfo?.Phone))
+                if (o is string phone && !string.IsNullOrWhiteSpace(phone))
                 {
-                    Utils.CallPhone(item.ScheduleOrder.DriverInfo.Phone);
+                    Utils.CallPhone(phone);
                 }
             });
         }

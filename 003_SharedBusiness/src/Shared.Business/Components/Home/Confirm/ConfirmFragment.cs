@@ -20,16 +20,18 @@ namespace Shared.Business.Components.Home.Confirm
 
             var from = new FromAddressLayout { IsVisibleRight = false };
             from.SetBinding(AddressLayout.TextProperty, "Property.SrcAddressVm.Text");
-            AddTap(from, "Property.SrcAddressVm.Command");
+            from.SetBinding(AddressLayout.CommandProperty, "Property.SrcAddressVm.Command");
 
             var to = new ToAddressLayout();
             to.SetBinding(AddressLayout.TextProperty, "Property.DstAddressVm.Text");
-            AddTap(to, "Property.DstAddressVm.Command");
+            to.SetBinding(AddressLayout.CommandProperty, "Property.DstAddressVm.Command");
+            to.SetBinding(AddressLayout.RightCommandProperty, "Property.DstAddressVm.RightCommand");
 
             var to2 = new ToAddressLayout();
             to2.SetBinding(AddressLayout.TextProperty, "Property.DstAddressVm2.Text");
             to2.SetBinding(IsVisibleProperty, "Property.DstAddressVm2.IsVisible");
-            AddTap(to2, "Property.DstAddressVm2.Command");
+            to2.SetBinding(AddressLayout.CommandProperty, "Property.DstAddressVm2.Command");
+            to2.SetBinding(AddressLayout.RightCommandProperty, "Property.DstAddressVm2.RightCommand");
 
             var vehicle = Row("ConfirmBookingProperty.ActiveVehicleTypeModel.VehicleName", "ConfirmBookingProperty.ShowVehicleTypes");
             var price = new Label { FontSize = FontDimen.Medium, FontAttributes = FontAttributes.Bold };

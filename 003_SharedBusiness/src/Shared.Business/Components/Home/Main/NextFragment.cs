@@ -91,6 +91,7 @@ namespace Shared.Business.Components.Home.Main
         public virtual void ShowBookingFragment(BookingFragmentParam param)
         {
             IPageViewModel.ShowView(new BookingFragment(param));
+            (IPageViewModel as BookingPageViewModel)?.ShowNoCarPopupCallPhone();
         }
 
         protected virtual void ShowBookingConfirmFragment(BookingFragmentParam param)

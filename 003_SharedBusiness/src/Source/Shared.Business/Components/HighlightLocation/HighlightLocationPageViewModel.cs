@@ -107,7 +107,7 @@ namespace Shared.Business.Components.HighlightLocation
                         obj = new AddressHistoryViewModel(entity);                        
                         this.DataSet.Add(obj);
 
-                        InsertFavorite(typeAddress,FavoriteSearch.None);
+                        entity.Id = InsertFavorite(typeAddress,FavoriteSearch.None);
                         break;
                     case AddressHistoryType.Home:
                         this.DataSet.RemoveAt(0);                        
@@ -116,7 +116,7 @@ namespace Shared.Business.Components.HighlightLocation
                             Text =Resources.Strings.SearchAddressHome
                         };                        
                         this.DataSet.Insert(0, obj);
-                        InsertFavorite(typeAddress, FavoriteSearch.Home);
+                        entity.Id = InsertFavorite(typeAddress, FavoriteSearch.Home);
                         break;
                     case AddressHistoryType.Work:
                         this.DataSet.RemoveAt(1);                        
@@ -125,7 +125,7 @@ namespace Shared.Business.Components.HighlightLocation
                             Text =Resources.Strings.SearchAddressWorking
                         };                        
                         this.DataSet.Insert(1, obj);
-                        InsertFavorite(typeAddress, FavoriteSearch.Work);
+                        entity.Id = InsertFavorite(typeAddress, FavoriteSearch.Work);
                         break;
                     case AddressHistoryType.School:
                         break;
@@ -201,7 +201,7 @@ namespace Shared.Business.Components.HighlightLocation
                 }
 
                 DataSet.Add(new AddressHistoryViewModel(entity));
-                InsertFavorite(typeAddress, FavoriteSearch.None);
+                entity.Id = InsertFavorite(typeAddress, FavoriteSearch.None);
             }, AddressHistoryType.Favourite);
         }
 
@@ -278,27 +278,29 @@ namespace Shared.Business.Components.HighlightLocation
             return (Utils.DeviceWidth - 30) / 2 + 70;
         }
 
-        void InsertFavorite(Address address, FavoriteSearch type)
+        int InsertFavorite(Address address, FavoriteSearch type)
         {
             if (type == FavoriteSearch.Home)
             {
                 AddressHistoryDao.Delete(AddressHistoryType.Home);
-                AddressHistoryDao.InsertAddress(address, AddressHistoryType.Home);
+                return AddressHistoryDao.InsertAddress(address, AddressHistoryType.Home);
             }
             else if (type == FavoriteSearch.Work)
             {
                 AddressHistoryDao.Delete(AddressHistoryType.Work);
-                AddressHistoryDao.InsertAddress(address, AddressHistoryType.Work);
+                return AddressHistoryDao.InsertAddress(address, AddressHistoryType.Work);
             }
             else if (type == FavoriteSearch.School)
             {
                 AddressHistoryDao.Delete(AddressHistoryType.School);
-                AddressHistoryDao.InsertAddress(address, AddressHistoryType.School);
+                return AddressHistoryDao.InsertAddress(address, AddressHistoryType.School);
             }
             else if (type == FavoriteSearch.None)
             {
-                AddressHistoryDao.InsertAddress(address, AddressHistoryType.Favourite);
+                return AddressHistoryDao.InsertAddress(address, AddressHistoryType.Favourite);
             }
+
+            return 0;
         }
 
     }
