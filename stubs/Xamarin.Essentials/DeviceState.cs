@@ -3,6 +3,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
 using System.Text.Json;
 using System.Threading.Tasks;
 
@@ -18,6 +20,24 @@ namespace Xamarin.Essentials
     {
         private static readonly object Gate = new object();
         private static string _appDataDirectory;
+
+        // the app's HTTP stacks (HttpClient, and HttpWebRequest under RestSharp) go through the phone's network: while it
+        // is off, a request goes to a proxy that is not there and fails at once, as on a phone without a network
+        static DeviceState()
+        {
+#pragma warning disable SYSLIB0014
+            HttpClient.DefaultProxy = WebRequest.DefaultWebProxy = new NoNetwork();
+#pragma warning restore SYSLIB0014
+        }
+
+        private sealed class NoNetwork : IWebProxy
+        {
+            public ICredentials Credentials { get; set; }
+
+            public Uri GetProxy(Uri destination) => new Uri("http://127.0.0.1:0");
+
+            public bool IsBypassed(Uri host) => NetworkAccess != NetworkAccess.None;
+        }
 
         /// <summary>The app's private data folder (Preferences files live here): by default the personal folder of
         /// the phone's HOME ($HOME/Documents), as the app's files folder is its personal folder on Android.</summary>

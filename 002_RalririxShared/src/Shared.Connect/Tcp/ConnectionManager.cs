@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net.Sockets;
 using Shared.Core.Log;
+using Xamarin.Essentials;
 
 namespace Shared.Connect.Tcp
 {
@@ -14,6 +15,12 @@ namespace Shared.Connect.Tcp
 
         private readonly object _sendLock = new object();
         private TcpClient _client;
+
+        // a phone that loses its network drops the connections made over it
+        private ConnectionManager()
+        {
+            Connectivity.ConnectivityChanged += (sender, e) => { if (e.NetworkAccess == NetworkAccess.None) _client?.Close(); };
+        }
 
         public static ConnectionManager Get()
         {
@@ -45,6 +52,8 @@ namespace Shared.Connect.Tcp
             Disconnect();
             try
             {
+                if (Connectivity.NetworkAccess == NetworkAccess.None)
+                    throw new SocketException((int)SocketError.NetworkUnreachable);
                 var client = new TcpClient();
                 client.Connect(ipAddress, port);
                 _client = client;
