@@ -43,6 +43,30 @@ namespace Android.App
             });
         }
 
+        static (Activity Caller, Intent Intent, int RequestCode)? _other;
+
+        /// <summary>The action of the other app's screen (the phone's settings) in front of the app, opened for a result;
+        /// null: none.</summary>
+        public static string OtherApp => _other?.Intent.Action;
+
+        // another app's screen opens: the phone records it as handed out; one opened for a result stays in front until
+        // the user comes back
+        internal static void StartOther(Activity caller, Intent intent, int requestCode)
+        {
+            DeviceState.Record(DeviceState.OpenedUris, intent.Action);
+            if (requestCode >= 0)
+                _other = (caller, intent, requestCode);
+        }
+
+        /// <summary>Host hook: the user comes back from the other app (the back key); the activity that opened it gets
+        /// OnActivityResult with its request code on the main thread.</summary>
+        public static void ReturnFromOther()
+        {
+            var other = _other.Value;
+            _other = null;
+            MainThread.Post(() => other.Caller.RunActivityResult(other.RequestCode, Result.Canceled, null));
+        }
+
         internal static void Finished(Activity activity)
         {
             lock (Stack)

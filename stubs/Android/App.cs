@@ -43,6 +43,17 @@ namespace Android.App
             ActivityThread.Start(intent);
         }
 
+        /// <summary>Opens another app's screen by the intent's action (the phone's settings); with a request code of 0 or
+        /// more, OnActivityResult gets it when the user comes back.</summary>
+        public void StartActivityForResult(Intent intent, int requestCode)
+        {
+            ActivityThread.StartOther(this, intent, requestCode);
+        }
+
+        protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data)
+        {
+        }
+
         public void Finish()
         {
             if (IsFinishing)
@@ -54,6 +65,14 @@ namespace Android.App
         internal void RunCreate(Bundle savedInstanceState) => OnCreate(savedInstanceState);
 
         internal void RunResume() => OnResume();
+
+        internal void RunActivityResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
+    }
+
+    public enum Result
+    {
+        Canceled = 0,
+        Ok = -1
     }
 }
 

@@ -23,7 +23,15 @@ namespace Android.Content
             ActivityType = type;
         }
 
+        /// <summary>An intent to whichever app does the action (e.g. a settings page of the phone).</summary>
+        public Intent(string action)
+        {
+            Action = action;
+        }
+
         internal Type ActivityType { get; }
+
+        public string Action { get; }
 
         public Bundle Extras { get; private set; }
 

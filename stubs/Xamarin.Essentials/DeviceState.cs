@@ -179,6 +179,9 @@ namespace Xamarin.Essentials
         /// <summary>The contact the user picks when the app opens the contact picker (null: cancelled).</summary>
         public static Contact ContactToPick { get; set; }
 
+        /// <summary>The words the phone hears when the app listens (null: none).</summary>
+        public static string WordsToHear { get; set; }
+
         /// <summary>Path of the photo the user picks or takes (null: cancelled).</summary>
         public static string PhotoToPick { get; set; }
 

@@ -18,6 +18,7 @@ using Android.App;
 using FFImageLoading.Forms;
 using Rg.Plugins.Popup.Services;
 using Syncfusion.ListView.XForms;
+using Syncfusion.XForms.AvatarView;
 using Syncfusion.XForms.Buttons;
 using Xamarin.Essentials;
 using Xamarin.Forms.GoogleMaps;
@@ -193,9 +194,14 @@ namespace Xamarin.Forms.Platform.Android
             TapTarget(target);
         });
 
-        /// <summary>The back key: a dialog closes, a popup closes unless it takes the key, else the activity gets it.</summary>
+        /// <summary>The back key: the other app in front (the phone's settings) returns to the app, a dialog closes, a popup closes unless it takes the key, else the activity gets it.</summary>
         public string Back() => Touch(() =>
         {
+            if (ActivityThread.OtherApp != null)
+            {
+                ActivityThread.ReturnFromOther();
+                return;
+            }
             Dialog dialog;
             lock (_gate)
                 dialog = _dialogs.LastOrDefault();
@@ -236,6 +242,20 @@ namespace Xamarin.Forms.Platform.Android
             if (path != null && !File.Exists(path))
                 throw new InvalidOperationException("No such file: " + path);
             DeviceState.PhotoToPick = path == null ? null : Path.GetFullPath(path);
+            return Render();
+        }
+
+        /// <summary>The contact (a name and a phone number; null: none, the user cancels) that the next contact pick returns.</summary>
+        public string Contact(string name, string phone)
+        {
+            DeviceState.ContactToPick = name == null ? null : new Contact { DisplayName = name, Phones = { new ContactPhone { PhoneNumber = phone } } };
+            return Render();
+        }
+
+        /// <summary>The words (null: none) that the phone hears when the app next listens.</summary>
+        public string Voice(string words)
+        {
+            DeviceState.WordsToHear = words;
             return Render();
         }
 
@@ -306,7 +326,8 @@ namespace Xamarin.Forms.Platform.Android
         }
 
         /// <summary>The command loop: one command a line (tap N|"text", type N text, item N, back, map LAT LNG,
-        /// gps LAT LNG, gps on|off, network on|off, permission NAME allow|deny|ask, photo [PATH], pick V1 V2 .., push JSON,
+        /// gps LAT LNG, gps on|off, network on|off, permission NAME allow|deny|ask, photo [PATH], contact [NAME PHONE], voice [WORDS],
+        /// pick V1 V2 .., push JSON,
         /// wait MS, show, quit); the screen is written after each, then what the app handed to other apps meanwhile.</summary>
         public void Run(TextReader input, TextWriter output)
         {
@@ -387,8 +408,13 @@ namespace Xamarin.Forms.Platform.Android
                     return Render();
                 case "photo":
                     return Photo(rest.Length == 0 ? null : rest.Trim('"'));
+                case "contact":
+                    var contact = Values(rest);
+                    return contact.Length == 0 ? Contact(null, null) : Contact(string.Join(" ", contact.SkipLast(1)), contact.Last());
+                case "voice":
+                    return Voice(rest.Length == 0 ? null : rest);
                 case "pick":
-                    return Pick(Regex.Matches(rest, "\"([^\"]*)\"|\\S+").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray());
+                    return Pick(Values(rest));
                 case "push":
                     return Push(rest);
                 case "wait":
@@ -399,6 +425,10 @@ namespace Xamarin.Forms.Platform.Android
                     throw new InvalidOperationException("Unknown command: " + command);
             }
         }
+
+        // words, or values in quotes with blanks
+        static string[] Values(string text) =>
+            Regex.Matches(text, "\"([^\"]*)\"|\\S+").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray();
 
         static double Number(string text) => double.Parse(text, CultureInfo.InvariantCulture);
 
@@ -589,7 +619,11 @@ namespace Xamarin.Forms.Platform.Android
             var targets = new List<Target>();
             var items = new List<Target>();
             var text = new StringBuilder();
-            if (Top() == null && _activity != null)
+            if (ActivityThread.OtherApp != null)
+            {
+                text.AppendLine("== " + ActivityThread.OtherApp + " ==").AppendLine("(another app over " + DeviceState.AppName + ": back returns to it)");
+            }
+            else if (Top() == null && _activity != null)
             {
                 text.AppendLine("(the app is closed)");
             }
@@ -716,6 +750,9 @@ namespace Xamarin.Forms.Platform.Android
                     break;
                 case CachedImage cached when cached.Source != null:
                     plain = "image \"" + cached.Source + "\"";
+                    break;
+                case SfAvatarView avatar when avatar.ImageSource != null:
+                    plain = "image \"" + Source(avatar.ImageSource) + "\"";
                     break;
                 case ActivityIndicator indicator when indicator.IsRunning:
                     plain = "(busy)";
@@ -867,11 +904,18 @@ namespace Xamarin.Forms.Platform.Android
                     case CachedImage cached when cached.Source != null:
                         text = "image " + cached.Source;
                         break;
+                    case SfAvatarView avatar when avatar.ImageSource != null:
+                        text = "image " + Source(avatar.ImageSource);
+                        break;
                 }
                 if (!string.IsNullOrWhiteSpace(text))
                     yield return text;
             }
         }
+
+        // a picture given by a stream (a picked photo) has no name: it shows as its size
+        static string Source(ImageSource source) =>
+            source is StreamImageSource picture ? "(" + picture.Stream(CancellationToken.None).GetAwaiter().GetResult().Length + " bytes)" : source.ToString();
 
         static string Coordinates(Position position) =>
             position.Latitude.ToString("0.######", CultureInfo.InvariantCulture) + "," + position.Longitude.ToString("0.######", CultureInfo.InvariantCulture);

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using Shared.Business.Popups;
 using Shared.Core;
 using Shared.Core.Constant;
 using Shared.Core.Dependency;
@@ -31,6 +32,7 @@ namespace BelroZo.Droid
             DependencyService.Register<IListenToSmsRetriever, SmsRetriever>();
             DependencyService.Register<INotificationBar, NotificationBar>();
             DependencyService.Register<IFileSystem, DeviceFileSystem>();
+            DependencyService.Register<ISpeechToText, SpeechToText>();
         }
     }
 
@@ -44,14 +46,20 @@ namespace BelroZo.Droid
 
         public int BuildSdkVersion => 33;
 
-        public void OpenAppSetting(string action = "")
+        public void OpenAppSetting(string action = "", int requestCode = -1)
         {
-            DeviceState.OpenedUris.Add("settings:" + (string.IsNullOrEmpty(action) ? DeviceState.PackageName : action));
+            OpenSettings(string.IsNullOrEmpty(action) ? DeviceState.PackageName : action, requestCode);
         }
 
         public void OpenWifiSettings(int requestCode)
         {
-            DeviceState.OpenedUris.Add("settings:wifi");
+            OpenSettings("wifi", requestCode);
+        }
+
+        // the phone's settings page opens over the app's activity; with a request code, coming back gives it OnActivityResult
+        private static void OpenSettings(string page, int requestCode)
+        {
+            Android.App.ActivityThread.Activities.Last().StartActivityForResult(new Android.Content.Intent("settings:" + page), requestCode);
         }
 
         public void OpenRoamingSetting(int requestCode, Action<bool> callback = null)
@@ -220,6 +228,20 @@ namespace BelroZo.Droid
             }
             callback?.Invoke(path);
             return Task.CompletedTask;
+        }
+    }
+
+    /// <summary>The speech recognizer: it starts listening and ends with the words the phone hears (DeviceState.WordsToHear;
+    /// none: an error).</summary>
+    public class SpeechToText : ISpeechToText
+    {
+        public Action<CallbackStatus, string> Callback { get; set; }
+
+        public void StartSpeechToText()
+        {
+            Callback?.Invoke(CallbackStatus.SpeechStart, null);
+            var words = DeviceState.WordsToHear;
+            Callback?.Invoke(string.IsNullOrEmpty(words) ? CallbackStatus.SpeechError : CallbackStatus.SpeechFinish, words);
         }
     }
 

@@ -3,6 +3,7 @@ using Android.OS;
 using Shared.Business.GetWay;
 using Shared.Business.Storage;
 using Shared.Core;
+using Shared.Core.Interface;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -26,6 +27,12 @@ namespace BelroZo.Droid
             GateWayProcess.HttpGw2 = server.Gateway2;
 
             LoadApplication(new App());
+        }
+
+        protected override void OnActivityResult(int requestCode, Result resultCode, Android.Content.Intent data)
+        {
+            base.OnActivityResult(requestCode, resultCode, data);
+            ((IActivityResultAndroid)Xamarin.Forms.Application.Current).OnActivityResult(requestCode, (int)resultCode);
         }
     }
 }

@@ -4,6 +4,7 @@ using Shared.Core.Dependency;
 using Shared.Core.Dialog;
 using Shared.Core.Log;
 using Shared.Core.Resources;
+using Shared.Core.Utilities;
 using Xamarin.Essentials;
 
 namespace Shared.Core.JLocation
@@ -32,7 +33,7 @@ namespace Shared.Core.JLocation
 
         public static void OpenLocationSettings()
         {
-            NativeHelperService.Current.OpenAppSetting(LocationSourceSettings);
+            NativeHelperService.Current.OpenAppSetting(LocationSourceSettings, RequestCodeSetting.RequestGpsSettings);
         }
 
         /// <summary>

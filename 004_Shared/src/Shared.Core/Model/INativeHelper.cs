@@ -17,8 +17,9 @@ namespace Shared.Core.Model
 
         int BuildSdkVersion { get; }
 
-        /// <summary>Opens a system settings page by its action; empty opens the app's own settings.</summary>
-        void OpenAppSetting(string action = "");
+        /// <summary>Opens a system settings page by its action (empty: the app's own settings); with a request code of 0 or
+        /// more, the app's OnActivityResult gets it when the user comes back.</summary>
+        void OpenAppSetting(string action = "", int requestCode = -1);
 
         void OpenWifiSettings(int requestCode);
 
