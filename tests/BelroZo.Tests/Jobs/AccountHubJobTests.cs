@@ -143,7 +143,7 @@ namespace BelroZo.Tests.Jobs
                     _app.Screen.Tap("Allow");
                 _app.See("== EditImagePage");
                 _app.Screen.Tap("Xác nhận");
-                _app.See("== AccountDetailPage");
+                _app.See("image \"(8 bytes)\""); // the avatar is the picked photo
                 _app.Screen.Tap("<f00c>");
                 _app.See("Cập nhật thông tin thành công");
 

@@ -27,21 +27,28 @@ namespace BelroZo.Tests.Jobs
         }
 
         /// <summary>Home map moved to the pickup, the destination searched and picked: the confirm step shows its fare.</summary>
-        private string ToConfirm(string search = "Times City")
+        private string ToConfirm(string search = "Times City", bool spoken = false)
         {
             _app.SignedIn();
             _app.Screen.Map(PickupLat, PickupLng);
             _app.See("Số 2, Hùng Vương, Ba Đình");
-            PickDestination(_app, search);
+            PickDestination(_app, search, spoken: spoken);
             return _app.See("k - ");
         }
 
-        /// <summary>The destination field (or another that opens the search) tapped, the place searched for and its result picked.</summary>
-        internal static void PickDestination(AppFixture app, string place, string field = "Chọn điểm đến")
+        /// <summary>The destination field (or another that opens the search) tapped, the place searched for (typed, or said to
+        /// the microphone) and its result picked.</summary>
+        internal static void PickDestination(AppFixture app, string place, string field = "Chọn điểm đến", bool spoken = false)
         {
             app.Screen.Tap(field);
             var entry = Regex.Match(app.See("== SearchAddressPage"), @"\[(\d+)\] \[entry\]").Groups[1].Value;
-            app.Screen.Type(int.Parse(entry), place);
+            if (spoken)
+            {
+                app.Screen.Voice(place);
+                app.Screen.Tap("<f130>"); // the microphone
+            }
+            else
+                app.Screen.Type(int.Parse(entry), place);
             app.See("item 1: \"" + place);
             app.Screen.Item(1);
         }
@@ -71,9 +78,9 @@ namespace BelroZo.Tests.Jobs
         }
 
         [Fact]
-        public void J10_SearchAnAddress_TheBookedDestinationIsInTheSearchHistory()
+        public void J10_SearchAnAddressBySpeech_TheBookedDestinationIsInTheSearchHistory()
         {
-            ToConfirm("Văn Miếu - Quốc Tử Giám");
+            ToConfirm("Văn Miếu - Quốc Tử Giám", spoken: true);
             _app.Screen.Tap("Đặt xe");
             RideToItsEnd(_app);
 

@@ -35,6 +35,27 @@ namespace BelroZo.Tests.Jobs
         public void J51_TrucksLoadFilterAndCall() =>
             FixedList("Xe tải", Seed.FixedTrucks.Select(t => (t.VehiclePlate, t.Phone)).ToList());
 
+        /// <summary>J49 on a phone without a network: the list's call fails and shows its retry, which loads the list
+        /// once the network is back.</summary>
+        [Fact]
+        public void J49_OfflineTheFixedRoutesFailAndTheRetryLoadsThemOnline()
+        {
+            _app.SignedIn();
+            try
+            {
+                _app.Screen.Network(false);
+                Menu("Tuyến cố định");
+                Assert.DoesNotContain(Seed.FixedRoutes[0].VehiclePlate, _app.See("Thử lại"));
+            }
+            finally
+            {
+                _app.Screen.Network(true);
+            }
+            _app.Screen.Tap("Thử lại");
+            _app.See(Seed.FixedRoutes[0].VehiclePlate);
+            _app.Screen.Back();
+        }
+
         [Fact]
         public void J52_DeliveryOrderIsPricedByTheRoutesCompanyAndWeightTakesACodeAndGoesToTheCart()
         {

@@ -40,8 +40,8 @@ namespace BelroZo.Tests.Jobs
         }
 
         /// <summary>J04: a denied location is kept too: the app asks the user to allow it in the settings, and after a
-        /// restart the system does not ask again; a location service switched off stops the start with its dialog
-        /// until the user switches it on.</summary>
+        /// restart the system does not ask again; a location service switched off stops the start with its dialog, whose
+        /// settings page, once the user switches it on there and comes back, lets the start go on.</summary>
         [Fact]
         public void DeniedLocationIsKeptAndTheSettingsAreOffered()
         {
@@ -66,8 +66,10 @@ namespace BelroZo.Tests.Jobs
                 DeviceState.LocationServiceEnabled = false;
                 _app.Restart();
                 _app.See(Strings.GpsNotEnabled);
-                DeviceState.LocationServiceEnabled = true;
                 _app.Screen.Tap(Shared.Core.Resources.Strings.BtnSetting);
+                _app.See("== settings:android.settings.LOCATION_SOURCE_SETTINGS ==");
+                _app.Screen.LocationService(true);
+                _app.Screen.Back();
                 _app.See("== BookingPage");
             }
             finally

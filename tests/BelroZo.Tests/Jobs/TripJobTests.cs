@@ -141,8 +141,9 @@ namespace BelroZo.Tests.Jobs
             _app.Screen.Tap("Đặt hộ");
             _app.See("== BookForOtherPage");
             _app.Screen.Tap("Thanh toán qua thẻ");
-            _app.Screen.Type(3, "0987654321");
-            _app.Screen.Type(5, "Trần Bình");
+            DeviceState.SetPermission(PermissionStatus.Granted, "android.permission.READ_CONTACTS");
+            _app.Screen.Contact("Trần Bình", "0987 654 321");
+            _app.Screen.Tap("<f2b9>"); // the contacts
             _app.Screen.Tap("Đồng ý");
             _app.See("Đặt hộ khách hàng 0987654321, khách tự thanh toán?");
             _app.Screen.Tap("ĐỒNG Ý");
