@@ -194,7 +194,8 @@ namespace Xamarin.Forms.Platform.Android
             TapTarget(target);
         });
 
-        /// <summary>The back key: the other app in front (the phone's settings) returns to the app, a dialog closes, a popup closes unless it takes the key, else the activity gets it.</summary>
+        /// <summary>The back key: the other app in front (the phone's settings) returns to the app, a dialog closes, a popup
+        /// closes unless it takes the key, else the activity gets it.</summary>
         public string Back() => Touch(() =>
         {
             if (ActivityThread.OtherApp != null)
@@ -326,9 +327,9 @@ namespace Xamarin.Forms.Platform.Android
         }
 
         /// <summary>The command loop: one command a line (tap N|"text", type N text, item N, back, map LAT LNG,
-        /// gps LAT LNG, gps on|off, network on|off, permission NAME allow|deny|ask, photo [PATH], contact [NAME PHONE], voice [WORDS],
-        /// pick V1 V2 .., push JSON,
-        /// wait MS, show, quit); the screen is written after each, then what the app handed to other apps meanwhile.</summary>
+        /// gps LAT LNG, gps on|off, network on|off, permission NAME allow|deny|ask, photo [PATH], contact [NAME PHONE],
+        /// voice [WORDS], pick V1 V2 .., push JSON, wait MS, show, quit); the screen is written after each, then what the
+        /// app handed to other apps meanwhile.</summary>
         public void Run(TextReader input, TextWriter output)
         {
             Step(output, Settle);
