@@ -9,8 +9,9 @@ using Xunit;
 namespace BelroZo.Tests.Jobs
 {
     /// <summary>The confirm step as the server's settings shape it: the themes that offer extra services and show the
-    /// wallet (J15, J16; APP_THEME), JalbeTor2023's own confirm step, the call row where booking for another is off
-    /// (J11). A test sets the setting on the server, restarts the app, and puts the setting back at the end.</summary>
+    /// wallet (J15, J16; APP_THEME; GalteTix's ride then goes through its own driver step to its rating), JalbeTor2023's
+    /// own confirm step, the call row where booking for another is off (J11). A test sets the setting on the server,
+    /// restarts the app, and puts the setting back at the end.</summary>
     [Collection(nameof(AppCollection))]
     public class ThemeBookingJobTests
     {
@@ -47,7 +48,7 @@ namespace BelroZo.Tests.Jobs
         }
 
         [Fact]
-        public void J15_GalteTix_UtilitiesChangeThePrice()
+        public void J15_GalteTix_UtilitiesChangeThePriceAndTheRideGoesToItsRating()
         {
             WithTheme(GalteTix, () =>
             {
@@ -61,6 +62,9 @@ namespace BelroZo.Tests.Jobs
                 var seat = _app.Server.State.Seed.Utilities[0];
                 _app.See("Tiện ích | 2");
                 _app.See((before + 2 * seat.UtilityPrice) / 1000 + "k - ");
+                _app.Screen.Tap("Đặt xe");
+                BookingJobTests.RideToItsEnd(_app);
+                _app.See("Bạn thấy chuyến đi của mình thế nào?");
             });
         }
 
