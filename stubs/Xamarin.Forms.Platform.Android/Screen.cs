@@ -18,6 +18,7 @@ using Android.App;
 using FFImageLoading.Forms;
 using Rg.Plugins.Popup.Services;
 using Syncfusion.ListView.XForms;
+using Syncfusion.XForms.AvatarView;
 using Syncfusion.XForms.Buttons;
 using Xamarin.Essentials;
 using Xamarin.Forms.GoogleMaps;
@@ -717,6 +718,9 @@ namespace Xamarin.Forms.Platform.Android
                 case CachedImage cached when cached.Source != null:
                     plain = "image \"" + cached.Source + "\"";
                     break;
+                case SfAvatarView avatar when avatar.ImageSource != null:
+                    plain = "image \"" + avatar.ImageSource + "\"";
+                    break;
                 case ActivityIndicator indicator when indicator.IsRunning:
                     plain = "(busy)";
                     break;
@@ -866,6 +870,9 @@ namespace Xamarin.Forms.Platform.Android
                         break;
                     case CachedImage cached when cached.Source != null:
                         text = "image " + cached.Source;
+                        break;
+                    case SfAvatarView avatar when avatar.ImageSource != null:
+                        text = "image " + avatar.ImageSource;
                         break;
                 }
                 if (!string.IsNullOrWhiteSpace(text))

@@ -212,7 +212,7 @@ namespace BelroZo.Tests.Jobs
         }
 
         [Fact]
-        public void J32_GalteTixDashboardSlideTapOpensItsPage()
+        public void J32_GalteTixDashboardRouteTilesShowTheirImagesAndASlideTapOpensItsPage()
         {
             _app.SignedIn();
             using (Settings(("APP_THEME", GalteTixDashboard)))
@@ -220,6 +220,9 @@ namespace BelroZo.Tests.Jobs
                 _app.See("== HomeDashboardSfTabPageGalteTix");
                 _app.See("Ưu đãi nổi bật");
                 var before = _app.Screen.Text.Substring(0, _app.Screen.Text.IndexOf("Ưu đãi nổi bật", StringComparison.Ordinal));
+                // the seed's routes name no image of their own: each tile shows the default route icon
+                var tile = "item \\d+: \"image " + Shared.Business.Resources.Images.IcRouteDefault + "\"";
+                Assert.Equal(_app.Server.State.Seed.Routes.Count, Regex.Matches(before, tile).Count);
                 var slide = int.Parse(Regex.Matches(before, @"item (\d+):").Last().Groups[1].Value);
                 _app.Screen.Item(slide);
                 _app.See("== WebViewPage");

@@ -18,6 +18,7 @@ namespace Shared.Business.Components.Dashboard
         /// Link hình khuyến mãi
         /// </summary>
         public string Image { get; set; }
+        public string DisplayBase64 => Image;
 
         /// <summary>
         /// Loại khuyến mãi

@@ -67,6 +67,7 @@ namespace Shared.Business.Components.Dashboard
         }
 
         public string RouteName { get; set; }
+        public ImageSource DisplayBase64 => Source;
         public bool IsSelected { get; set; }
     }
 }

@@ -46,6 +46,7 @@ namespace Shared.Business.Components.Promotion
         public int TimeUsed { get; set; }
 
         public string Image { get; set; }
+        public string DisplayBase64 => Image;
 
         public bool Highlight { get; set; }
 
