@@ -270,14 +270,14 @@ namespace BelroZo.Server
             Session?.Send(content);
         }
 
-        /// <summary>The driver and car, with the fare of the route (Price), the promotion's share and what is left to pay.</summary>
+        /// <summary>The driver and car, with the fare of the route (TotalMoney), the promotion's share and what is left to pay (Price).</summary>
         public CarsInfoMessage2105 CarsInfo()
         {
             var d = Driver;
             var type = _s.VehicleType(d.CarType);
             return new CarsInfoMessage2105
             {
-                HasCar = true, MoneySale = Trip.Discount, PercentSale = Booking.Percent(_promotion), TotalMoney = Trip.Fee - Trip.Discount,
+                HasCar = true, MoneySale = Trip.Discount, PercentSale = Booking.Percent(_promotion), TotalMoney = Trip.Fee,
                 InfoMessages = new List<CarInfoModel>
                 {
                     new CarInfoModel
@@ -286,7 +286,7 @@ namespace BelroZo.Server
                         Lng = (float)_lng, DriverName = d.Name, DriverPhone = d.Phone, DriverRating = d.Rating, ImageLink = d.ImageLink,
                         CompanyId = d.CompanyId, SCarType = type?.Type ?? 0, VehicleName = d.VehicleName, VehicleColor = d.Color,
                         VehicleImage = d.ImageLink, VehicleTypeName = type?.NameEn, SeatNumber = d.Seat,
-                        Distance = (int)Geo.Distance(_lat, _lng, Trip.From.Lat, Trip.From.Lng), Price = Trip.Fee,
+                        Distance = (int)Geo.Distance(_lat, _lng, Trip.From.Lat, Trip.From.Lng), Price = Trip.Fee - Trip.Discount,
                         LinkViewCar = $"{_s.Http}/ViewCar?bookId={Trip.BookCode}"
                     }
                 }

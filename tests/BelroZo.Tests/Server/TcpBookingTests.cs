@@ -108,9 +108,12 @@ namespace BelroZo.Tests.Server
             Connect(new DriverTimings { TickMs = 50, SpeedKmh = 500000, AcceptAfterMs = 0, WaitAtPickupMs = 0 });
             Assert.Equal((int)LoginState.WrongPass, Login("wrong").LoginStatus);
             Assert.Equal((int)LoginState.Interage, Login("secret").LoginStatus);
-            Send(Book());
+            var book = Book();
+            book.Promotion = "BELROZO10";
+            Send(book);
             var bookId = Next<AckInitBookMessage2102>().BookId;
-            var car = Next<CarsInfoMessage2105>().InfoMessages[0];
+            var info = Next<CarsInfoMessage2105>();
+            var car = info.InfoMessages[0];
             Next<DoneInfoMessage2110>();
 
             Assert.Equal(new[]
@@ -122,8 +125,8 @@ namespace BelroZo.Tests.Server
             var km = Geo.Distance(21.0287f, 105.8524f, 20.9953f, 105.8686f) * 1.3 / 1000;
             var fare = (int)Math.Round((12000 + (km - 1) * 15000) / 1000) * 1000;
             var trip = _server.State.Trips.Single(t => t.BookCode == bookId);
-            // the nearest free driver of the vehicle type asked
-            Assert.Equal(("D001", fare, HistoryStatus.Success, "D001"), (car.DriverCode, car.Price, trip.Status, trip.DriverCode));
+            // the nearest free driver of the vehicle type asked; the trip panel's fare (TotalMoney) and what is left after the 10% code (Price)
+            Assert.Equal(("D001", fare, fare - fare / 10, HistoryStatus.Success, "D001"), (car.DriverCode, info.TotalMoney, car.Price, trip.Status, trip.DriverCode));
         }
 
         [Fact]
