@@ -166,7 +166,7 @@ namespace BelroZo.Tests.Jobs
                 Screen.Tap("Mã giới thiệu");
                 lock (DeviceState.Shared)
                     Assert.Equal(Server.Find(AppFixture.Phone).ReferCode, DeviceState.Shared.Last().Text);
-            }, (ConfigParam.MenuConfig, "{\"IsSupportInMenu\": false}"), (ConfigParam.DriverJoinApp, "True"));
+            }, (ConfigParam.MenuConfig, "{\"IsSupportInMenu\": false}"));
         }
 
         // J45: the title and text typed reach the server.
