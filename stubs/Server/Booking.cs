@@ -10,6 +10,7 @@ using Shared.Connect.Controller.OrderTrip;
 using Shared.Connect.Http;
 using Shared.Connect.Http.ApiHistory;
 using Shared.Connect.Http.ApiSchedule;
+using Shared.Connect.Http.Sync.Model;
 using Shared.Connect.Model;
 using Shared.Core.Model;
 
@@ -266,12 +267,13 @@ namespace BelroZo.Server
         {
             var seed = s.Seed;
             var route = seed.Routes.FirstOrDefault(x => x.RouteId == routeId)
-                        ?? seed.Routes.FirstOrDefault(x => companyId == 0 || x.CompanyId == companyId)
+                        ?? seed.Routes.FirstOrDefault(x => companyId == 0 || x.CompanyId == companyId || Serves(s, companyId, x))
                         ?? throw new Refused("No route here");
             var landmark = seed.Landmarks.FirstOrDefault(l => l.LandmarkId == route.LandmarkId);
             var multiplier = landmark?.DistanceMultiplier > 0 ? landmark.DistanceMultiplier : 1.3;
             var speed = landmark?.AverageSpeed > 0 ? landmark.AverageSpeed : 25;
-            var q = new Quote { CompanyId = route.CompanyId };
+            // the company asked for where it serves the route (e.g. one picked on the confirm step), else the route's own
+            var q = new Quote { CompanyId = Serves(s, companyId, route) ? companyId : route.CompanyId };
             if (from == null || (from.Latitude == 0 && from.Longitude == 0))
             {
                 throw new Refused("No pickup point");
@@ -312,6 +314,12 @@ namespace BelroZo.Server
             }
 
             return q;
+        }
+
+        /// <summary>A company serves a route where it has a fare for one of the route's vehicle types.</summary>
+        private static bool Serves(ServerState s, int companyId, RouteSync route)
+        {
+            return s.Seed.RouteVehicles.Any(v => v.RouteId == route.RouteId && v.IsVehicleActive && FareOf(s, companyId, v.VehicleId) != null);
         }
 
         /// <summary>The seed's surcharges on a fare of the company for a trip touching their zone.</summary>

@@ -163,14 +163,18 @@ namespace BelroZo.Tests.Jobs
                 _app.See("== BookingPage");
                 _app.Screen.Tap("Chọn hãng");
                 _app.See("== FavoriteCompanyPage");
-                _app.Screen.Tap("BelroZo Taxi");
+                _app.Screen.Tap("BelroZo Green");
                 _app.Screen.Tap("Xác nhận");
 
-                // the seed's companies are all groups (no parent): ticking one ticks every group
-                var favourites = CompanyDao.All().Where(c => c.CompanyType == CompanyType.Favorite);
-                Assert.Equal(_app.Server.State.Seed.Companies.Select(c => c.CompanyKey), favourites.Select(c => c.CompanyKey).OrderBy(k => k));
+                // a company of the seed's group is ticked alone; the group (no parent) ticks and unticks them all
+                int[] Favourites() => CompanyDao.All().Where(c => c.CompanyType == CompanyType.Favorite).Select(c => c.CompanyKey).OrderBy(k => k).ToArray();
+                Assert.Equal(new[] { 4 }, Favourites());
                 _app.Screen.Tap("Chọn hãng");
-                _app.Screen.Tap("BelroZo Taxi");
+                _app.Screen.Tap("BelroZo Group");
+                _app.Screen.Tap("Xác nhận");
+                Assert.Equal(_app.Server.State.Seed.Companies.Select(c => c.CompanyKey).OrderBy(k => k), Favourites());
+                _app.Screen.Tap("Chọn hãng");
+                _app.Screen.Tap("BelroZo Group");
                 _app.Screen.Tap("Xác nhận");
                 Assert.DoesNotContain(SessionStore.Current.Companies, c => c.CompanyType == CompanyType.Favorite);
             }, ("APP_THEME", "{\"style\":8}"), ("SELECT_FAVORITE_COMPANY", "True"));

@@ -212,6 +212,31 @@ namespace BelroZo.Tests.Server
             Assert.Equal((trip.Track, 1), (history.TrackingLog, history.TotalSecond));
         }
 
+        [Fact]
+        public async Task TheCompanyAskedForPricesAndTakesTheRideWhereItServesTheRoute()
+        {
+            Customer(Phone);
+            // Hồ Hoàn Kiếm to Times City on the taxi route: BelroZo Green (4) has taxi fares of its own, BelroZo Express (2) none
+            async Task<int> Fare(int company) => (await B(new CheckPriceAndSaleOffCodeV5Controller(), new CheckPriceAndSaleOffCodeRequestV5
+            {
+                CompanyId = company, RouterId = 1, CarTypeId = 1, FromCoordinate = new LatLng(21.0287, 105.8524), ToCoordinate = new LatLng(20.9953, 105.8686)
+            })).Price;
+            var green = await Fare(4);
+            Assert.NotEqual(await Fare(1), green);
+            Assert.Equal(await Fare(1), await Fare(2));
+
+            using var phone = new BookingConnection(_server.State.TcpPort);
+            phone.Send(new LoginMessage1201 { Phone = Phone, Password = "secret" });
+            phone.Key = phone.Next<AckLoginMessage2101>().SessionKey;
+            phone.Send(new InitBookMessage1209
+            {
+                CompanyKey = 4, RouteId = 1, CarType = 1, Phone = Phone, FromAddress = new Address { Lat = 21.0287f, Lng = 105.8524f },
+                ToAddress = new Address { Lat = 20.9953f, Lng = 105.8686f }
+            });
+            var car = phone.Next<CarsInfoMessage2105>();
+            Assert.Equal(("G001", green), (car.InfoMessages[0].DriverCode, car.TotalMoney));
+        }
+
         /// <summary>A customer's booking connection in the project's frames, as the app's TCP client speaks them.</summary>
         private sealed class BookingConnection : IDisposable
         {
