@@ -60,7 +60,9 @@ namespace BelroZo.Server
                     DriverPrice = x.Price, DriverMaxPrice = x.MaxPrice,
                     MoneySale = Promotions.Discount(p, x.Price), PercentSale = Percent(p), ValueSale = p?.Value ?? 0,
                     PromoteFormat = p?.Type ?? PromoteType.ByMoney, Description = s.VehicleType(x.CarType)?.NameEn,
-                    SubCarTypeIds = new List<int>(), SuggestSaleCode = p?.Code
+                    SubCarTypeIds = new List<int>(), SuggestSaleCode = p?.Code,
+                    // a delivery that collects money for the sender (COD) pays the seed's fee for it
+                    DebtFee = r.DebtMoney > 0 ? s.Seed.Delivery.MoneyTempFee : 0
                 }).ToList();
                 response.Utilities = (r.Utilities ?? new List<UtilityRequestItem>()).Select(u => Utility(s, u.UtilityId, u.Amount)).Where(u => u != null).ToList();
                 response.CarTypeIncreasePrices = q.Increases;

@@ -237,6 +237,17 @@ namespace BelroZo.Tests.Server
             Assert.Equal(("G001", green), (car.InfoMessages[0].DriverCode, car.TotalMoney));
         }
 
+        [Fact]
+        public async Task ADeliveryThatCollectsMoneyForTheSenderPaysTheSeedsCodFee()
+        {
+            async Task<int[]> Fees(double cod) => (await B(new CheckPriceAndSaleOffCodeV5Controller(), new CheckPriceAndSaleOffCodeRequestV5
+            {
+                CompanyId = 2, RouterId = 2, CarTypeId = 11, FromCoordinate = new LatLng(21.0287, 105.8524), ToCoordinate = new LatLng(21.0245, 105.8412), DebtMoney = cod
+            })).ChildPrices.Select(x => x.DebtFee).ToArray();
+            Assert.Equal(new[] { _server.State.Seed.Delivery.MoneyTempFee }, await Fees(200000));
+            Assert.Equal(new[] { 0 }, await Fees(0));
+        }
+
         /// <summary>A customer's booking connection in the project's frames, as the app's TCP client speaks them.</summary>
         private sealed class BookingConnection : IDisposable
         {
