@@ -52,6 +52,7 @@ namespace BelroZo.Server
         /// driver's timings given (null: the defaults of DriverTimings).</summary>
         public static ApiServer Start(int port, int tcpPort = 0, string seedPath = null, DriverTimings timings = null)
         {
+            timings ??= new DriverTimings();
             var state = new ServerState(Seed.Load(seedPath ?? Path.Combine(AppContext.BaseDirectory, "seed.json")));
             var api = new Api(state);
             Gateway.Register(api, state);
@@ -63,7 +64,7 @@ namespace BelroZo.Server
             History.Register(api, state);
             Wallet.Register(api, state);
             News.Register(api, state);
-            Delivery.Register(api, state);
+            Delivery.Register(api, state, timings);
             FixedLists.Register(api, state);
 
             var builder = WebApplication.CreateSlimBuilder();
@@ -76,7 +77,7 @@ namespace BelroZo.Server
             var bound = new Uri(app.Services.GetRequiredService<Microsoft.AspNetCore.Hosting.Server.IServer>()
                 .Features.Get<IServerAddressesFeature>().Addresses.First()).Port;
             state.Http = "http://127.0.0.1:" + bound;
-            var tcp = new TcpBooking(state, timings ?? new DriverTimings(), tcpPort > 0 ? tcpPort : port > 0 ? bound + 1 : 0);
+            var tcp = new TcpBooking(state, timings, tcpPort > 0 ? tcpPort : port > 0 ? bound + 1 : 0);
             state.TcpPort = tcp.Port;
             Log.Write($"listening on {state.Http} and TCP {state.Host}:{state.TcpPort} (booking)");
             return new ApiServer(app, tcp, state, api, bound);

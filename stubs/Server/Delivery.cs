@@ -6,6 +6,7 @@ using System.Linq;
 using Shared.Connect.Controller.ApiHistory;
 using Shared.Connect.Controller.OrderTrip;
 using Shared.Connect.Http.ApiHistory;
+using Shared.Connect.Model;
 
 namespace BelroZo.Server
 {
@@ -19,7 +20,7 @@ namespace BelroZo.Server
         /// <summary>An order waits this long (seconds) for a shipper.</summary>
         private const long ShipperAfter = 10;
 
-        public static void Register(Api api, ServerState s)
+        public static void Register(Api api, ServerState s, DriverTimings timings)
         {
             api.On(Api.Route<OrderDataSyncV2Controller>(), (OrderDataSyncRequestV2 r) => s.Seed.Delivery);
             api.On(Api.Route<InitMultiTripController>(), (InitMultiTripRequest r) =>
@@ -51,7 +52,7 @@ namespace BelroZo.Server
             api.On(Api.Route<GetMultiTripStatusController>(), (GetMultiTripStatusRequest r) =>
             {
                 var c = s.Check(r.Mobile, r.Password);
-                return Status(s, c, (r.Trips ?? new List<GetMultiTripRequestItem>()).Select(t => t.BookId), r.Lat, r.Lng);
+                return Status(s, timings, c, (r.Trips ?? new List<GetMultiTripRequestItem>()).Select(t => t.BookId), r.Lat, r.Lng);
             });
             api.On(Api.Route<UpdateMultiTripStatusController>(), (UpdateMultiTripStatusRequest r) =>
             {
@@ -62,7 +63,7 @@ namespace BelroZo.Server
                     Step(s, trip, item.OrderState, item.Comment);
                 }
 
-                return Status(s, c, (r.Trips ?? new List<UpdateMultiTripStatusItem>()).Select(t => t.BookId), 0, 0);
+                return Status(s, timings, c, (r.Trips ?? new List<UpdateMultiTripStatusItem>()).Select(t => t.BookId), 0, 0);
             });
             api.On(Api.Route<TrackingLocationController>(), (TrackingLocationRequest r) =>
             {
@@ -70,7 +71,7 @@ namespace BelroZo.Server
                 var trip = Order(s, c, r.BookCode) ?? s.Trips.FirstOrDefault(t => t.Phone == c.Phone && t.Order?.ShippingMark == r.ShippingMark && r.ShippingMark != null)
                            ?? throw new Refused("Unknown order");
                 Advance(s, trip);
-                var (lat, lng) = Position(s, trip);
+                var (lat, lng) = Position(s, timings, trip);
                 return new TrackingLocationResponse { Lat = lat, Lng = lng, OrderStatus = trip.Order?.OrderStatus ?? OrderStatus.None };
             });
         }
@@ -135,6 +136,7 @@ namespace BelroZo.Server
             if (driver != null)
             {
                 trip.DriverCode = driver.Code;
+                trip.ShipperSince = ServerState.Now;
                 trip.Order.OrderStatus = OrderStatus.DriverReceived;
             }
         }
@@ -156,6 +158,7 @@ namespace BelroZo.Server
             else if (to == OrderStatus.Delivering && (now == OrderStatus.DriverReceived || now == OrderStatus.CaughtCar))
             {
                 trip.Order.OrderStatus = OrderStatus.Delivering;
+                trip.HandedOver = ServerState.Now;
             }
             else if (to == OrderStatus.Done && (now == OrderStatus.Delivering || now == OrderStatus.Arrived))
             {
@@ -170,7 +173,7 @@ namespace BelroZo.Server
             Log.Write($"order {trip.OrderCode}: {Text(trip.Order.OrderStatus)}");
         }
 
-        private static GetMultiTripStatusResponse Status(ServerState s, Customer c, IEnumerable<string> bookIds, double lat, double lng)
+        private static GetMultiTripStatusResponse Status(ServerState s, DriverTimings timings, Customer c, IEnumerable<string> bookIds, double lat, double lng)
         {
             var items = new List<GetMultiTripResponseItem>();
             foreach (var trip in bookIds.Select(id => Order(s, c, id)).Where(t => t != null))
@@ -178,7 +181,7 @@ namespace BelroZo.Server
                 Advance(s, trip);
                 var d = s.Driver(trip.DriverCode);
                 var type = s.VehicleType(d?.CarType ?? trip.CarTypeId);
-                var (dLat, dLng) = Position(s, trip);
+                var (dLat, dLng) = Position(s, timings, trip);
                 items.Add(new GetMultiTripResponseItem
                 {
                     BookId = trip.BookCode, OrderCode = trip.OrderCode, OrderStatus = trip.Order.OrderStatus,
@@ -199,18 +202,31 @@ namespace BelroZo.Server
             return new GetMultiTripStatusResponse { Trips = items, Lat = lat, Lng = lng };
         }
 
-        /// <summary>Where the shipper is: at its seed place until it has the goods, then half way, then at the end.</summary>
-        private static (double, double) Position(ServerState s, Trip trip)
+        /// <summary>Where the shipper is: an order booked over TCP where its ride is; an order of the cart driven as a ride's
+        /// driver drives, from the shipper's seed place toward the pickup once it has the order, from the pickup toward the
+        /// destination once the goods are handed over, at the end once delivered.</summary>
+        private static (double, double) Position(ServerState s, DriverTimings timings, Trip trip)
         {
+            if (s.Rides.TryGetValue(trip.BookCode, out var ride))
+            {
+                return ride.Position;
+            }
+
             var d = s.Driver(trip.DriverCode);
             switch (trip.Order?.OrderStatus)
             {
                 case OrderStatus.Delivering:
-                    return ((trip.From.Lat + trip.To.Lat) / 2, (trip.From.Lng + trip.To.Lng) / 2);
+                    return Drive(trip.From.Lat, trip.From.Lng, trip.To, trip.HandedOver);
                 case OrderStatus.Done:
                     return (trip.To.Lat, trip.To.Lng);
                 default:
-                    return d == null ? (0, 0) : (d.Lat, d.Lng);
+                    return d == null ? (0, 0) : Drive(d.Lat, d.Lng, trip.From, trip.ShipperSince);
+            }
+
+            (double, double) Drive(double lat, double lng, Address to, long since)
+            {
+                var (x, y, _) = Ride.Toward(lat, lng, to, timings.SpeedKmh / 3.6 * (ServerState.Now - since));
+                return (x, y);
             }
         }
 

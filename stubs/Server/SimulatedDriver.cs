@@ -60,6 +60,9 @@ namespace BelroZo.Server
 
         public Trip Trip { get; }
 
+        /// <summary>Where the car is now (none yet: 0, 0).</summary>
+        public (double Lat, double Lng) Position => (_lat, _lng);
+
         public Driver Driver { get; private set; }
 
         public TripStep Step { get; private set; } = TripStep.WaitCar;
@@ -162,18 +165,24 @@ namespace BelroZo.Server
         /// <summary>Moves the car a tick's way toward the point and reports it; true once there.</summary>
         private bool Move(Address to)
         {
-            var left = Geo.Distance(_lat, _lng, to.Lat, to.Lng);
-            var step = _booking.Timings.SpeedKmh / 3.6 * _booking.Timings.TickMs / 1000;
-            var part = left <= step ? 1 : step / left;
-            _lat += (to.Lat - _lat) * part;
-            _lng += (to.Lng - _lng) * part;
+            bool there;
+            (_lat, _lng, there) = Toward(_lat, _lng, to, _booking.Timings.SpeedKmh / 3.6 * _booking.Timings.TickMs / 1000);
             if (SubStep == SubStep.CatchedUser)
             {
                 _path.Add((_lat, _lng));
             }
 
             Send(new ServerViewCarMessage2115 { Lat = (float)_lat, Lng = (float)_lng, Status = (int)SubStep });
-            return part >= 1;
+            return there;
+        }
+
+        /// <summary>Where a car at (lat, lng) is after driving so many metres straight toward the point, and whether it is there
+        /// (also a delivery order's shipper, Delivery).</summary>
+        internal static (double Lat, double Lng, bool There) Toward(double lat, double lng, Address to, double metres)
+        {
+            var left = Geo.Distance(lat, lng, to.Lat, to.Lng);
+            var part = left <= metres ? 1 : metres / left;
+            return (lat + (to.Lat - lat) * part, lng + (to.Lng - lng) * part, part >= 1);
         }
 
         private void Board()

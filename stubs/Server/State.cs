@@ -215,6 +215,8 @@ namespace BelroZo.Server
         public List<AlertEmergencyRequest> Alerts = new List<AlertEmergencyRequest>();
         /// <summary>Delivery orders: the order and its state.</summary>
         public HistoryOrderTrip Order;
+        /// <summary>Orders of the cart: when a shipper took it and when the goods were handed over (unix seconds).</summary>
+        public long ShipperSince, HandedOver;
     }
 
     /// <summary>Everything the server knows: the seed and what calls changed. Calls run one at a time (Api locks it).</summary>

@@ -248,6 +248,50 @@ namespace BelroZo.Tests.Server
             Assert.Equal(new[] { 0 }, await Fees(0));
         }
 
+        [Fact]
+        public async Task TheShipperOfAnOrderDrivesToThePickupAndWithTheGoodsToTheDestination()
+        {
+            Customer(Phone);
+            _server.Timings.SpeedKmh = 36; // 10 m/s
+            // an order of the cart, Hồ Hoàn Kiếm to Times City, that has waited its 10 s for a shipper
+            Address from = new Address { Lat = 21.0287f, Lng = 105.8524f }, to = new Address { Lat = 20.9953f, Lng = 105.8686f };
+            var sent = await B(new InitMultiTripController(), new InitMultiTripRequest
+            {
+                Mobile = Phone, Password = "secret", Trips = new System.Collections.Generic.List<InitMultiTripItem>
+                {
+                    new InitMultiTripItem { BookId = Guid.NewGuid().ToString(), RouteId = 2, CarType = 11, FromAddress = from, ToAddress = to }
+                }
+            });
+            var trip = _server.State.Trips.Single(t => t.BookCode == sent.Trips.Single().BookId);
+            trip.BookTime -= 10;
+            async Task<TrackingLocationResponse> Shipper() => await B(new TrackingLocationController(), new TrackingLocationRequest
+            {
+                PhoneNumber = Phone, Password = "secret", BookCode = trip.BookCode
+            });
+            // Driven so far (metres) on the way from a to b, once on that way.
+            double Driven(TrackingLocationResponse at, double aLat, double aLng, Address b)
+            {
+                var (done, left) = (Geo.Distance(aLat, aLng, at.Lat, at.Lng), Geo.Distance(at.Lat, at.Lng, b.Lat, b.Lng));
+                Assert.InRange(done + left - Geo.Distance(aLat, aLng, b.Lat, b.Lng), -1, 1);
+                return done;
+            }
+
+            await Shipper();
+            var shipper = _server.State.Driver(trip.DriverCode);
+            trip.ShipperSince -= 30;
+            Assert.InRange(Driven(await Shipper(), shipper.Lat, shipper.Lng, from), 295, 325);
+
+            await B(new UpdateMultiTripStatusController(), new UpdateMultiTripStatusRequest
+            {
+                Mobile = Phone, Password = "secret", Trips = new System.Collections.Generic.List<UpdateMultiTripStatusItem>
+                {
+                    new UpdateMultiTripStatusItem { BookId = trip.BookCode, OrderState = OrderStatus.Delivering }
+                }
+            });
+            trip.HandedOver -= 60;
+            Assert.InRange(Driven(await Shipper(), from.Lat, from.Lng, to), 595, 625);
+        }
+
         /// <summary>A customer's booking connection in the project's frames, as the app's TCP client speaks them.</summary>
         private sealed class BookingConnection : IDisposable
         {
