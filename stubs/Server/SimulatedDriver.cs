@@ -60,6 +60,9 @@ namespace BelroZo.Server
 
         public Trip Trip { get; }
 
+        /// <summary>Where the car is now (none yet: 0, 0).</summary>
+        public (double Lat, double Lng) Position => (_lat, _lng);
+
         public Driver Driver { get; private set; }
 
         public TripStep Step { get; private set; } = TripStep.WaitCar;
@@ -162,18 +165,24 @@ namespace BelroZo.Server
         /// <summary>Moves the car a tick's way toward the point and reports it; true once there.</summary>
         private bool Move(Address to)
         {
-            var left = Geo.Distance(_lat, _lng, to.Lat, to.Lng);
-            var step = _booking.Timings.SpeedKmh / 3.6 * _booking.Timings.TickMs / 1000;
-            var part = left <= step ? 1 : step / left;
-            _lat += (to.Lat - _lat) * part;
-            _lng += (to.Lng - _lng) * part;
+            bool there;
+            (_lat, _lng, there) = Toward(_lat, _lng, to, _booking.Timings.SpeedKmh / 3.6 * _booking.Timings.TickMs / 1000);
             if (SubStep == SubStep.CatchedUser)
             {
                 _path.Add((_lat, _lng));
             }
 
             Send(new ServerViewCarMessage2115 { Lat = (float)_lat, Lng = (float)_lng, Status = (int)SubStep });
-            return part >= 1;
+            return there;
+        }
+
+        /// <summary>Where a car at (lat, lng) is after driving so many metres straight toward the point, and whether it is there
+        /// (also a delivery order's shipper, Delivery).</summary>
+        internal static (double Lat, double Lng, bool There) Toward(double lat, double lng, Address to, double metres)
+        {
+            var left = Geo.Distance(lat, lng, to.Lat, to.Lng);
+            var part = left <= metres ? 1 : metres / left;
+            return (lat + (to.Lat - lat) * part, lng + (to.Lng - lng) * part, part >= 1);
         }
 
         private void Board()
@@ -270,14 +279,14 @@ namespace BelroZo.Server
             Session?.Send(content);
         }
 
-        /// <summary>The driver and car, with the fare of the route (Price), the promotion's share and what is left to pay.</summary>
+        /// <summary>The driver and car, with the fare of the route (TotalMoney), the promotion's share and what is left to pay (Price).</summary>
         public CarsInfoMessage2105 CarsInfo()
         {
             var d = Driver;
             var type = _s.VehicleType(d.CarType);
             return new CarsInfoMessage2105
             {
-                HasCar = true, MoneySale = Trip.Discount, PercentSale = Booking.Percent(_promotion), TotalMoney = Trip.Fee - Trip.Discount,
+                HasCar = true, MoneySale = Trip.Discount, PercentSale = Booking.Percent(_promotion), TotalMoney = Trip.Fee,
                 InfoMessages = new List<CarInfoModel>
                 {
                     new CarInfoModel
@@ -286,7 +295,7 @@ namespace BelroZo.Server
                         Lng = (float)_lng, DriverName = d.Name, DriverPhone = d.Phone, DriverRating = d.Rating, ImageLink = d.ImageLink,
                         CompanyId = d.CompanyId, SCarType = type?.Type ?? 0, VehicleName = d.VehicleName, VehicleColor = d.Color,
                         VehicleImage = d.ImageLink, VehicleTypeName = type?.NameEn, SeatNumber = d.Seat,
-                        Distance = (int)Geo.Distance(_lat, _lng, Trip.From.Lat, Trip.From.Lng), Price = Trip.Fee,
+                        Distance = (int)Geo.Distance(_lat, _lng, Trip.From.Lat, Trip.From.Lng), Price = Trip.Fee - Trip.Discount,
                         LinkViewCar = $"{_s.Http}/ViewCar?bookId={Trip.BookCode}"
                     }
                 }
