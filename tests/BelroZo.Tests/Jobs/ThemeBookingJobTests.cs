@@ -108,11 +108,18 @@ namespace BelroZo.Tests.Jobs
                 BookingJobTests.PickDestination(_app, "Times City");
                 _app.See("Tổng số tiền");
                 Assert.Matches("\"[1-9][0-9]*k - [1-9][0-9]*k\"", _app.See("k - ")); // the fare, asked once the panel is laid out
+                // the company picked there (the seed's second taxi company) takes the ride
+                var green = _app.Server.State.Seed.Companies.Single(c => c.Name == "BelroZo Green");
+                var group = _app.Server.State.Seed.Companies.Single(c => c.CompanyKey == green.ParentId);
+                _app.Screen.Tap("image logo_about | " + group.Name + " | " + group.Reputation);
+                _app.Screen.Tap("image logo_about | BelroZo Green");
+                _app.See("BelroZo Green | " + green.Reputation);
                 _app.Screen.Tap("Đặt xe");
 
-                _app.See("30A-123.45");
+                _app.See(_app.Server.State.Seed.Drivers.Single(d => d.CompanyId == green.CompanyKey).Plate);
                 BookingJobTests.RideToItsEnd(_app);
                 Assert.Equal(20.9953, BookingJobTests.LastTrip(_app).To.Lat, 4);
+                Assert.Equal(green.CompanyKey, BookingJobTests.LastTrip(_app).CompanyId);
             });
         }
     }

@@ -35,7 +35,7 @@ namespace Shared.Business.Components.Home.ViewCar.TcpProcess
             Logger.Debug("InitBookMessage = ", "OldBookId = " + _activeBooked.OldBookId);
             var bookCar = new InitBookMessage1209
             {
-                CompanyKey = _activeBooked.ActiveRegion?.Company?.CompanyKey ?? 0,
+                CompanyKey = _activeBooked.Company?.CompanyKey ?? _activeBooked.ActiveRegion?.Company?.CompanyKey ?? 0,
                 CaughtTime = DateTimeExtender.ServerCurrentSeconds(_activeBooked.CaughtTime),
                 FromAddress = new Address
                 {
