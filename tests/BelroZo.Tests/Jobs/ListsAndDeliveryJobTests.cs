@@ -268,8 +268,8 @@ namespace BelroZo.Tests.Jobs
             _app.Screen.Tap("ĐẶT LẠI");
             _app.Screen.Tap("ĐẶT XE A->B");
             _app.See("<f1b9> | Đặt xe", 15000);
-            Assert.Contains("<f192> | " + trip.From.FormattedAddress, _app.Screen.Text);
-            Assert.Contains("<f192> | " + destination.Address + " | <f00d>", _app.Screen.Text);
+            Assert.Contains("(tap) \"" + trip.From.FormattedAddress + "\"", _app.Screen.Text);
+            Assert.Contains("(tap) \"" + destination.Address + "\"", _app.Screen.Text);
             _app.Screen.Back();
         }
 
