@@ -91,7 +91,6 @@ namespace Shared.Business.Components.Home.Main
         public virtual void ShowBookingFragment(BookingFragmentParam param)
         {
             IPageViewModel.ShowView(new BookingFragment(param));
-            (IPageViewModel as BookingPageViewModel)?.ShowNoCarPopupCallPhone();
         }
 
         protected virtual void ShowBookingConfirmFragment(BookingFragmentParam param)
@@ -102,6 +101,7 @@ namespace Shared.Business.Components.Home.Main
         public void ShowBookingFragmentOfTrip(BookingFragmentByTrip type)
         {
             ShowBookingFragment(new BookingFragmentParam(type));
+            (IPageViewModel as BookingPageViewModel)?.ShowNoCarPopupCallPhone();
         }
 
         public virtual void ShowConfirmFragment(ConfirmFragmentParam param = null)
