@@ -63,6 +63,11 @@ namespace BelroZo.Tests.Jobs
                 _app.See("Tiện ích | 2");
                 _app.See((before + 2 * seat.UtilityPrice) / 1000 + "k - ");
                 _app.Screen.Tap("Đặt xe");
+                var card = _app.See("Gọi lái xe"); // the driver's card: driver, plate, the extras taken, the fare
+                var driver = _app.Server.State.Seed.Drivers.Single(d => d.Code == BookingJobTests.LastTrip(_app).DriverCode);
+                Assert.Contains($"\"{driver.Name}\"", card);
+                Assert.Contains(driver.Plate, card);
+                Assert.Contains($"\"{seat.UtilityName}(2)\"", card);
                 BookingJobTests.RideToItsEnd(_app);
                 _app.See("Bạn thấy chuyến đi của mình thế nào?");
             });

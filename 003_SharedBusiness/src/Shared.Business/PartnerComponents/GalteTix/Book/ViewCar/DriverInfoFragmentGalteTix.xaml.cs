@@ -4,7 +4,6 @@ using Shared.Business.Components.Home.Main;
 using Shared.Business.Storage;
 using Shared.Core.Extender;
 using Shared.Core.Widget;
-using Shared.Data.Extensions;
 using Xamarin.Forms.Xaml;
 
 namespace Shared.Business.PartnerComponents.GalteTix.Book.ViewCar
