@@ -197,6 +197,7 @@ namespace BelroZo.Tests.Jobs
                     _app.See("Bạn có muốn hủy chuyến đi này không?");
                     _app.Screen.Tap("ĐỒNG Ý");
                     _app.See("<f1b9> | Đặt xe");
+                    _app.See("pin \"\" "); // the cars near the pickup are back on the map
                 }
                 finally
                 {

@@ -1076,6 +1076,7 @@ namespace Shared.Business.Components.Home.ViewCar.TcpProcess
             ProcessClientCancel = null;
 
             ActiveBooked.State = BookedStep.Start;
+            ActiveBooked.IsBooking = false;
             Toast.Show(Strings.BookedTaxiCancelSuccess);
 
             ShowBookTaxiFragmentByCancel();
