@@ -20,5 +20,24 @@ namespace BelroZo.Tests.Start
 
             Assert.Equal(_app.Server.State.Seed.Companies.Count, CompanyDao.All().Count);
         }
+
+        [Fact]
+        public void OfflineTheDialogOpensTheWifiSettingsAndTheStartGoesOnOnceBackOnline()
+        {
+            _app.SignedIn();
+            _app.Screen.Network(false);
+            try
+            {
+                _app.Restart();
+                _app.Screen.Tap("CÀI ĐẶT");
+                _app.See("== settings:wifi");
+            }
+            finally
+            {
+                _app.Screen.Network(true);
+            }
+            _app.Screen.Back();
+            _app.See("== BookingPage");
+        }
     }
 }

@@ -106,6 +106,10 @@ namespace Shared.Business.Components.LoadApp
 
                 ShowNextPage();
             }
+            else if (requestCode == 3)
+            {
+                SyncDataWithNet();
+            }
         }
 
         #region Permission Callback
