@@ -87,7 +87,7 @@ namespace BelroZo.Tests.Jobs
         public void J10_SearchAnAddressBySpeech_TheBookedDestinationIsInTheSearchHistory()
         {
             ToConfirm("Văn Miếu - Quốc Tử Giám", spoken: true);
-            _app.Screen.Tap("<f00d>");
+            _app.Screen.Tap("<f067>"); // the destination's right icon as its view model gives it: add a stop
             _app.See("== SearchAddressPage");
             _app.Screen.Back();
             _app.Screen.Tap("Đặt xe");

@@ -26,6 +26,8 @@ namespace Shared.Business.Components.Home.Confirm
             to.SetBinding(AddressLayout.TextProperty, "Property.DstAddressVm.Text");
             to.SetBinding(AddressLayout.CommandProperty, "Property.DstAddressVm.Command");
             to.SetBinding(AddressLayout.RightCommandProperty, "Property.DstAddressVm.RightCommand");
+            to.SetBinding(AddressLayout.IsVisibleRightProperty, "Property.DstAddressVm.IsVisibleRight");
+            to.SetBinding(AddressLayout.RightIconProperty, "Property.DstAddressVm.RightIcon");
 
             var to2 = new ToAddressLayout();
             to2.SetBinding(AddressLayout.TextProperty, "Property.DstAddressVm2.Text");
