@@ -114,6 +114,11 @@ namespace BelroZo.Tests.Jobs
                 _app.Screen.Tap("image logo_about | " + group.Name + " | " + group.Reputation);
                 _app.Screen.Tap("image logo_about | BelroZo Green");
                 _app.See("BelroZo Green | " + green.Reputation);
+                // kept when a promotion makes the step again
+                _app.Screen.Tap("Khuyến mại");
+                _app.Screen.Type(3, "BELROZO10");
+                _app.Screen.Tap("<f00c>");
+                Assert.Contains("BelroZo Green | " + green.Reputation, _app.See("\"10%\""));
                 _app.Screen.Tap("Đặt xe");
 
                 _app.See(_app.Server.State.Seed.Drivers.Single(d => d.CompanyId == green.CompanyKey).Plate);

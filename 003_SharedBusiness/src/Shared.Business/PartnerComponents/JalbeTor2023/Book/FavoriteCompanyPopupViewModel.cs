@@ -2,6 +2,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
+using Shared.Business.Storage.Dao;
 using Shared.Core.MVVM;
 using Shared.Core.Widget;
 using Xamarin.Forms;
@@ -10,7 +11,7 @@ namespace Shared.Business.PartnerComponents.JalbeTor2023.Book
 {
     /// <summary>
     /// View model of FavoriteCompanyPopup: the companies of the route, the booking's company marked; a tap
-    /// closes the popup and hands the company to the opener.
+    /// makes the company the favourite (as the confirm step marks one), closes the popup and hands it to the opener.
     /// </summary>
     public class FavoriteCompanyPopupViewModel : BindableLayoutViewModel<FavoriteCompanyItemViewModel>
     {
@@ -27,6 +28,15 @@ namespace Shared.Business.PartnerComponents.JalbeTor2023.Book
 
         public override async void ItemTappedExecute(FavoriteCompanyItemViewModel item)
         {
+            foreach (Company company in SessionStore.Current.Companies)
+            {
+                company.CompanyType = company.CompanyKey == item.Model.CompanyKey ||
+                                      company.ParentId == item.Model.CompanyKey
+                    ? CompanyType.Favorite
+                    : CompanyType.Default;
+                CompanyDao.Update(company);
+            }
+
             await LfPopupPage.DismissAsync();
             _param?.CallBack?.Invoke(item.Model);
         }
