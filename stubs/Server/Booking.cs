@@ -337,7 +337,7 @@ namespace BelroZo.Server
                 }).ToList();
         }
 
-        private static Fare FareOf(ServerState s, int companyId, int carType)
+        internal static Fare FareOf(ServerState s, int companyId, int carType)
         {
             var now = ServerState.Now;
             var row = s.Seed.Prices.FirstOrDefault(p => p.CompanyId == companyId && p.ListVehicleTypes.Contains(carType)

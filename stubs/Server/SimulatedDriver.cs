@@ -77,6 +77,9 @@ namespace BelroZo.Server
 
         public bool Running => Step == TripStep.WaitCar || Step == TripStep.ViewCar;
 
+        /// <summary>None of the favourite companies the booking named had a free car: no driver takes it.</summary>
+        public bool NoCar { get; set; }
+
         public void Start()
         {
             var tick = _booking.Timings.TickMs;
@@ -144,7 +147,7 @@ namespace BelroZo.Server
 
         private void Assign()
         {
-            Driver = _s.Seed.Drivers.Where(d => d.CarType == Trip.CarTypeId && d.CompanyId == Trip.CompanyId && !_booking.Busy(d))
+            Driver = NoCar ? null : _s.Seed.Drivers.Where(d => d.CarType == Trip.CarTypeId && d.CompanyId == Trip.CompanyId && !_booking.Busy(d))
                 .OrderBy(d => Geo.Distance(d.Lat, d.Lng, Trip.From.Lat, Trip.From.Lng)).FirstOrDefault();
             if (Driver == null)
             {

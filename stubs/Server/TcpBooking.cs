@@ -299,11 +299,15 @@ namespace BelroZo.Server
                 return;
             }
 
+            // favourites sent (FavComp): the first (the booking's company where it is one) with a fare for the vehicle type and a
+            // free car takes the ride; none has one: the ride is cancelled for want of a car (Ride.NoCar), as when no car is free
+            var favourite = r.FavComp?.OrderBy(id => id != r.CompanyKey).FirstOrDefault(id => Booking.FareOf(S, id, r.CarType) != null
+                && S.Seed.Drivers.Any(d => d.CompanyId == id && d.CarType == r.CarType && !_booking.Busy(d))) ?? 0;
             Booking.Quote q;
             try
             {
                 var order = r.IsOrderTrip ? r.NewOrderTrip : null;
-                q = Booking.Price(S, r.CompanyKey, r.RouteId, Point(r.FromAddress), Point(r.ToAddress), Point(r.ToAddress2),
+                q = Booking.Price(S, favourite == 0 ? r.CompanyKey : favourite, r.RouteId, Point(r.FromAddress), Point(r.ToAddress), Point(r.ToAddress2),
                     (r.UtilitiesV2 ?? new List<InitBookUtilitiesV2>()).Select(u => (u.Id, (double)u.Amount)), order?.GoodsTypeId ?? 0,
                     order?.WeightId ?? 0);
             }
@@ -339,7 +343,7 @@ namespace BelroZo.Server
             }
 
             S.Trips.Add(trip);
-            _ride = new Ride(S, _booking, trip, p) { Session = this };
+            _ride = new Ride(S, _booking, trip, p) { Session = this, NoCar = r.FavComp?.Count > 0 && favourite == 0 };
             _booking.Rides[trip.BookCode] = _ride;
             _ride.Start();
             Log.Write($"{_customer.Phone} booked {trip.BookCode} (vehicle type {trip.CarTypeId}, fare {trip.Fee}"

@@ -157,7 +157,7 @@ namespace BelroZo.Tests.Jobs
         }
 
         [Fact]
-        public void J17_JalbeTor_TheFavouriteCompanyTickedIsKeptInTheAppsStore()
+        public void J17_JalbeTor_TheFavouriteCompanyTickedIsKeptInTheAppsStoreAndTakesTheRide()
         {
             WithSettings(() =>
             {
@@ -170,6 +170,13 @@ namespace BelroZo.Tests.Jobs
                 // a company of the seed's group is ticked alone; the group (no parent) ticks and unticks them all
                 int[] Favourites() => CompanyDao.All().Where(c => c.CompanyType == CompanyType.Favorite).Select(c => c.CompanyKey).OrderBy(k => k).ToArray();
                 Assert.Equal(new[] { 4 }, Favourites());
+                // its car takes the ride, at its fare
+                ToConfirm("Times City");
+                _app.Screen.Tap("Đặt xe");
+                _app.See(_app.Server.State.Seed.Drivers.Single(d => d.CompanyId == 4).Plate);
+                BookingJobTests.RideToItsEnd(_app);
+                Assert.Equal(4, LastTrip.CompanyId);
+                _app.SignedIn();
                 _app.Screen.Tap("Chọn hãng");
                 _app.Screen.Tap("BelroZo Group");
                 _app.Screen.Tap("Xác nhận");

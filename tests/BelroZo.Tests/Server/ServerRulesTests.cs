@@ -238,6 +238,33 @@ namespace BelroZo.Tests.Server
         }
 
         [Fact]
+        public void AFavouriteCompanyWithAFreeCarTakesTheRideAndWithNoneFreeItIsCancelledForWantOfACar()
+        {
+            _server.Timings.SpeedKmh = 0.1; // the first ride's driver stays on it
+            // on the taxi route: BelroZo Taxi (1), BelroZo Express (2, no taxi fare), BelroZo Green (4, its one taxi G001)
+            BookingConnection Book(string phone, int company, params int[] favourites)
+            {
+                Customer(phone);
+                var connection = new BookingConnection(_server.State.TcpPort);
+                connection.Send(new LoginMessage1201 { Phone = phone, Password = "secret" });
+                connection.Key = connection.Next<AckLoginMessage2101>().SessionKey;
+                connection.Send(new InitBookMessage1209
+                {
+                    CompanyKey = company, RouteId = 1, CarType = 1, Phone = phone, FavComp = favourites.ToList(),
+                    FromAddress = new Address { Lat = 21.0287f, Lng = 105.8524f }, ToAddress = new Address { Lat = 20.9953f, Lng = 105.8686f }
+                });
+                return connection;
+            }
+
+            // the booking's company first where it is a favourite
+            using var first = Book(Phone, 4, 1, 4);
+            Assert.Equal("G001", first.Next<CarsInfoMessage2105>().InfoMessages[0].DriverCode);
+            Assert.Equal(4, _server.State.Trips.Single(t => t.Phone == Phone).CompanyId);
+            using var second = Book("0912000111", 1, 2, 4);
+            Assert.Equal(1, second.Next<OperatorCancelMessage2151>().CancelType);
+        }
+
+        [Fact]
         public async Task ADeliveryThatCollectsMoneyForTheSenderPaysTheSeedsCodFee()
         {
             async Task<int[]> Fees(double cod) => (await B(new CheckPriceAndSaleOffCodeV5Controller(), new CheckPriceAndSaleOffCodeRequestV5
