@@ -11,6 +11,7 @@ namespace Shared.Business.PartnerComponents.JalbeTor2023.Dashboard
     {
         public string Name { get; set; }
         public string Image { get; set; }
+        public string ImageSource => Image;
 
         public DashboardBonusType DashboardBonusType { get; set; }
 
