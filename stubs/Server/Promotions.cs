@@ -29,9 +29,9 @@ namespace BelroZo.Server
                     PromotionList = r.SaleOffCodeRequest == SaleOffCodeRequestEnum.Ads ? new System.Collections.Generic.List<PromotionCodeV5>()
                         : codes.Select(p => new PromotionCodeV5
                         {
-                            Name = p.Name, PromotionModel = new PromotionCodeModel { Code = p.Code, PromoteType = p.Type, Banner = p.Image },
+                            Name = p.Name, PromotionModel = new PromotionCodeModel { Code = p.Code, PromoteType = p.Type, Banner = s.Expand(p.Image) },
                             Money = p.Value, TimeEnd = p.TimeEnd, IsUsed = false, TimeLimited = p.TimeLimited,
-                            PromoteForCompanyIds = string.Join(",", p.CompanyIds), TimeUsed = Used(c, p), Image = p.Image,
+                            PromoteForCompanyIds = string.Join(",", p.CompanyIds), TimeUsed = Used(c, p), Image = s.Expand(p.Image),
                             Highlight = p.Highlight, LinkWebView = s.Expand(p.LinkWebView), IsDisplay = true, MaxMoney = p.MaxMoney,
                             BrandList = p.CompanyIds.Select(id => s.CompanyOf(id)?.Name).Where(n => n != null).ToList()
                         }).ToList(),
@@ -40,7 +40,7 @@ namespace BelroZo.Server
                             .Select(a => new AdvertiseModelV2
                             {
                                 PK_AdvertiseId = a.PK_AdvertiseId, FK_CompanyId = a.FK_CompanyId, Title = a.Title, LinkWeb = s.Expand(a.LinkWeb),
-                                Image = a.Image, Type = a.Type
+                                Image = s.Expand(a.Image), Type = a.Type
                             }).ToList()
                         : new System.Collections.Generic.List<AdvertiseModelV2>()
                 };
@@ -52,12 +52,12 @@ namespace BelroZo.Server
                 {
                     PromotionList = Usable(s, c, 0).Select(p => new PromotionCodeV4
                     {
-                        Name = p.Name, PromoteModel = JsonConvert.SerializeObject(new PromotionCodeModel { Code = p.Code, PromoteType = p.Type, Banner = p.Image }),
+                        Name = p.Name, PromoteModel = JsonConvert.SerializeObject(new PromotionCodeModel { Code = p.Code, PromoteType = p.Type, Banner = s.Expand(p.Image) }),
                         Money = p.Value, TimeEnd = p.TimeEnd, TimeLimited = p.TimeLimited, PromoteForCompanyIds = string.Join(",", p.CompanyIds),
-                        TimeUsed = Used(c, p), Image = p.Image, Highlight = p.Highlight, LinkWebView = s.Expand(p.LinkWebView),
+                        TimeUsed = Used(c, p), Image = s.Expand(p.Image), Highlight = p.Highlight, LinkWebView = s.Expand(p.LinkWebView),
                         IsDisplay = true, MaxMoney = p.MaxMoney
                     }).ToList(),
-                    Advertises = s.Seed.Advertises.Select(a => new AdvertiseModel { Title = a.Title, Image = a.Image, LinkWeb = s.Expand(a.LinkWeb) }).ToList()
+                    Advertises = s.Seed.Advertises.Select(a => new AdvertiseModel { Title = a.Title, Image = s.Expand(a.Image), LinkWeb = s.Expand(a.LinkWeb) }).ToList()
                 };
             });
             api.On(Api.Route<CheckPromotionDashboardController>(), (PromotionDashboardRequest r) =>

@@ -220,10 +220,11 @@ namespace BelroZo.Tests.Jobs
                 _app.See("== HomeDashboardSfTabPageGalteTix");
                 _app.See("Ưu đãi nổi bật");
                 var before = _app.Screen.Text.Substring(0, _app.Screen.Text.IndexOf("Ưu đãi nổi bật", StringComparison.Ordinal));
-                // the seed's routes name no image of their own: each tile shows the default route icon
-                var tile = "item \\d+: \"image " + Shared.Business.Resources.Images.IcRouteDefault + "\"";
-                Assert.Equal(_app.Server.State.Seed.Routes.Count, Regex.Matches(before, tile).Count);
+                // each route tile shows the icon its route names, the slide its banner's image
+                var icons = _app.Server.State.Seed.Routes.Select(r => Regex.Match(r.RouteJson, "ic_route_[a-z]+").Value);
+                Assert.Equal(icons, Regex.Matches(before, "item \\d+: \"image (ic_route_[a-z]+)\"").Select(m => m.Groups[1].Value));
                 var slide = int.Parse(Regex.Matches(before, @"item (\d+):").Last().Groups[1].Value);
+                Assert.Contains($"item {slide}: \"image {_app.Server.State.Expand(_app.Server.State.Seed.Advertises.Single().Image)}\"", before);
                 _app.Screen.Item(slide);
                 _app.See("== WebViewPage");
                 Assert.Contains(_app.Server.State.Expand(_app.Server.State.Seed.Advertises.Single().LinkWeb), _app.Screen.Text);

@@ -331,7 +331,7 @@ namespace BelroZo.Tests.Jobs
             if (!again)
             {
                 _app.SignedIn();
-                _app.Screen.Tap("image ic_route_default | Giao hàng");
+                _app.Screen.Tap("image ic_route_truck | Giao hàng");
                 _app.See("<f1b9> | Giao hàng");
             }
 
@@ -384,7 +384,7 @@ namespace BelroZo.Tests.Jobs
         private void LeaveDelivery()
         {
             _app.SignedIn();
-            _app.Screen.Tap("image ic_route_default | Taxi");
+            _app.Screen.Tap("image ic_route_taxi | Taxi");
             _app.Screen.Wait(300);
         }
     }
