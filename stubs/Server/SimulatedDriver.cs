@@ -147,7 +147,7 @@ namespace BelroZo.Server
 
         private void Assign()
         {
-            Driver = NoCar ? null : _s.Seed.Drivers.Where(d => d.CarType == Trip.CarTypeId && d.CompanyId == Trip.CompanyId && !_booking.Busy(d))
+            Driver = NoCar ? null : _booking.FreeCars(Trip.CompanyId, Trip.CarTypeId)
                 .OrderBy(d => Geo.Distance(d.Lat, d.Lng, Trip.From.Lat, Trip.From.Lng)).FirstOrDefault();
             if (Driver == null)
             {

@@ -87,6 +87,12 @@ namespace BelroZo.Server
             return Rides.Values.Any(r => r.Running && r.Driver == driver);
         }
 
+        /// <summary>The seed's cars of the company and vehicle type that are on no running ride.</summary>
+        public IEnumerable<Driver> FreeCars(int companyId, int carType)
+        {
+            return State.Seed.Drivers.Where(d => d.CarType == carType && d.CompanyId == companyId && !Busy(d));
+        }
+
         public void Stop()
         {
             _listener.Stop();
@@ -302,7 +308,7 @@ namespace BelroZo.Server
             // favourites sent (FavComp): the first (the booking's company where it is one) with a fare for the vehicle type and a
             // free car takes the ride; none has one: the ride is cancelled for want of a car (Ride.NoCar), as when no car is free
             var favourite = r.FavComp?.OrderBy(id => id != r.CompanyKey).FirstOrDefault(id => Booking.FareOf(S, id, r.CarType) != null
-                && S.Seed.Drivers.Any(d => d.CompanyId == id && d.CarType == r.CarType && !_booking.Busy(d))) ?? 0;
+                && _booking.FreeCars(id, r.CarType).Any()) ?? 0;
             Booking.Quote q;
             try
             {
