@@ -180,9 +180,7 @@ namespace BelroZo.Tests.Server
             });
             Assert.Equal(PromotionStatus.Apply, check.SaleCodeStatus);
 
-            using var phone = new BookingConnection(_server.State.TcpPort);
-            phone.Send(new LoginMessage1201 { Phone = Phone, Password = "secret" });
-            phone.Key = phone.Next<AckLoginMessage2101>().SessionKey;
+            using var phone = BookingConnection.LoggedIn(_server.State.TcpPort, Phone);
             phone.Send(new InitBookMessage1209
             {
                 CompanyKey = 1, RouteId = 1, CarType = 1, Phone = Phone, FromAddress = new Address { Lat = 21.0287f, Lng = 105.8524f },
@@ -225,14 +223,7 @@ namespace BelroZo.Tests.Server
             Assert.NotEqual(await Fare(1), green);
             Assert.Equal(await Fare(1), await Fare(2));
 
-            using var phone = new BookingConnection(_server.State.TcpPort);
-            phone.Send(new LoginMessage1201 { Phone = Phone, Password = "secret" });
-            phone.Key = phone.Next<AckLoginMessage2101>().SessionKey;
-            phone.Send(new InitBookMessage1209
-            {
-                CompanyKey = 4, RouteId = 1, CarType = 1, Phone = Phone, FromAddress = new Address { Lat = 21.0287f, Lng = 105.8524f },
-                ToAddress = new Address { Lat = 20.9953f, Lng = 105.8686f }
-            });
+            using var phone = BookTaxi(Phone, 4);
             var car = phone.Next<CarsInfoMessage2105>();
             Assert.Equal(("G001", green), (car.InfoMessages[0].DriverCode, car.TotalMoney));
         }
@@ -242,25 +233,11 @@ namespace BelroZo.Tests.Server
         {
             _server.Timings.SpeedKmh = 0.1; // the first ride's driver stays on it
             // on the taxi route: BelroZo Taxi (1), BelroZo Express (2, no taxi fare), BelroZo Green (4, its one taxi G001)
-            BookingConnection Book(string phone, int company, params int[] favourites)
-            {
-                Customer(phone);
-                var connection = new BookingConnection(_server.State.TcpPort);
-                connection.Send(new LoginMessage1201 { Phone = phone, Password = "secret" });
-                connection.Key = connection.Next<AckLoginMessage2101>().SessionKey;
-                connection.Send(new InitBookMessage1209
-                {
-                    CompanyKey = company, RouteId = 1, CarType = 1, Phone = phone, FavComp = favourites.ToList(),
-                    FromAddress = new Address { Lat = 21.0287f, Lng = 105.8524f }, ToAddress = new Address { Lat = 20.9953f, Lng = 105.8686f }
-                });
-                return connection;
-            }
-
             // the booking's company first where it is a favourite
-            using var first = Book(Phone, 4, 1, 4);
+            using var first = BookTaxi(Phone, 4, 1, 4);
             Assert.Equal("G001", first.Next<CarsInfoMessage2105>().InfoMessages[0].DriverCode);
             Assert.Equal(4, _server.State.Trips.Single(t => t.Phone == Phone).CompanyId);
-            using var second = Book("0912000111", 1, 2, 4);
+            using var second = BookTaxi("0912000111", 1, 2, 4);
             Assert.Equal(1, second.Next<OperatorCancelMessage2151>().CancelType);
         }
 
@@ -319,6 +296,20 @@ namespace BelroZo.Tests.Server
             Assert.InRange(Driven(await Shipper(), from.Lat, from.Lng, to), 595, 625);
         }
 
+        /// <summary>A customer logged in over TCP who books a 4-seat taxi from Hồ Hoàn Kiếm to Times City with the company and
+        /// favourite companies given.</summary>
+        private BookingConnection BookTaxi(string phone, int company, params int[] favourites)
+        {
+            Customer(phone);
+            var connection = BookingConnection.LoggedIn(_server.State.TcpPort, phone);
+            connection.Send(new InitBookMessage1209
+            {
+                CompanyKey = company, RouteId = 1, CarType = 1, Phone = phone, FavComp = favourites.ToList(),
+                FromAddress = new Address { Lat = 21.0287f, Lng = 105.8524f }, ToAddress = new Address { Lat = 20.9953f, Lng = 105.8686f }
+            });
+            return connection;
+        }
+
         /// <summary>A customer's booking connection in the project's frames, as the app's TCP client speaks them.</summary>
         private sealed class BookingConnection : IDisposable
         {
@@ -338,6 +329,15 @@ namespace BelroZo.Tests.Server
                     while ((count = _client.GetStream().Read(buffer, 0, buffer.Length)) > 0)
                         reader.Received(buffer.Take(count).ToArray());
                 });
+            }
+
+            /// <summary>Connected and logged in as the customer (password "secret").</summary>
+            public static BookingConnection LoggedIn(int port, string phone)
+            {
+                var connection = new BookingConnection(port);
+                connection.Send(new LoginMessage1201 { Phone = phone, Password = "secret" });
+                connection.Key = connection.Next<AckLoginMessage2101>().SessionKey;
+                return connection;
             }
 
             public void Send(AbstractSentMessage message)
