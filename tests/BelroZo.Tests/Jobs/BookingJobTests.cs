@@ -129,7 +129,18 @@ namespace BelroZo.Tests.Jobs
             var driver = _app.Server.State.Seed.Drivers[0];
             _app.See(driver.Plate + " - " + driver.VehicleName);
             _app.See("Taxi số " + driver.PrivateCode + " đã đến đón bạn");
+            // the network drops for a few pings and comes back: the app logs in again and follows the ride to its rating
+            try
+            {
+                _app.Screen.Network(false);
+                _app.Screen.Wait(2 * Shared.Connect.Constant.TcpConstant.PingDelay);
+            }
+            finally
+            {
+                _app.Screen.Network(true);
+            }
             RideToItsEnd(_app);
+            _app.See("Chuyến đi của bạn thế nào?");
         }
 
         [Fact]

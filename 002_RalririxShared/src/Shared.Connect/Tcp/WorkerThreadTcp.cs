@@ -71,7 +71,7 @@ namespace Shared.Connect.Tcp
         {
             var receiver = _receiver;
             var keepAlive = _keepAlive;
-            KillConnection(false);
+            CloseConnection();
             if (receiver == null || !Connect())
             {
                 return false;
@@ -87,14 +87,7 @@ namespace Shared.Connect.Tcp
         /// <param name="clearReceiver">Bỏ cả receiver (không thể StartConnectTcpWithReceiverWorker nữa)</param>
         public void KillConnection(bool clearReceiver)
         {
-            if (_receiving != null)
-            {
-                _receiving.Killed = true;
-                _receiving = null;
-            }
-
-            ConnectionManager.Instance.Disconnect();
-            IsRunning = false;
+            CloseConnection();
             _keepAlive?.OnFinishSent();
 
             if (clearReceiver)
@@ -150,11 +143,26 @@ namespace Shared.Connect.Tcp
 
             if (!receiving.Killed)
             {
-                KillConnection(false);
+                CloseConnection();
                 Post(() => receiver.OnTcpError(null));
             }
 
             receiver.OnFinishReceived();
+        }
+
+        /// <summary>
+        /// Đóng kết nối hiện tại; Ping vẫn chạy để mỗi lần gửi lỗi đòi đăng nhập lại
+        /// </summary>
+        private void CloseConnection()
+        {
+            if (_receiving != null)
+            {
+                _receiving.Killed = true;
+                _receiving = null;
+            }
+
+            ConnectionManager.Instance.Disconnect();
+            IsRunning = false;
         }
 
         private void Post(Action action)

@@ -8,14 +8,14 @@ namespace Shared.Core.JLocation
 {
     /// <summary>
     /// Location updates read from the device's location service at a fixed interval: a new position raises
-    /// LocationChanged, a failure LocationError, and the service gaining or losing its fix GpsStatusChanged.
+    /// LocationChanged, a failure LocationError, and each update the service's status (its fix or none) GpsStatusChanged.
     /// </summary>
     internal class FuseLocation : IFuseLocation
     {
         private Timer _timer;
         private Location _last;
 
-        public FuseLocationStatus ClientStatus { get; private set; } = FuseLocationStatus.Disconnect;
+        public FuseLocationStatus ClientStatus { get; private set; } = FuseLocationStatus.Connect;
 
         public Action<IFuseLocation, Location> LocationChanged { get; set; }
 
@@ -60,13 +60,12 @@ namespace Shared.Core.JLocation
 
         private void SetStatus(FuseLocationStatus status)
         {
-            if (ClientStatus == status)
+            if (ClientStatus != status)
             {
-                return;
+                ClientStatus = status;
+                Logger.Debug(nameof(FuseLocation), status);
             }
 
-            ClientStatus = status;
-            Logger.Debug(nameof(FuseLocation), status);
             GpsStatusChanged?.Invoke(status);
         }
 
