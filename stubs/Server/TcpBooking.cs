@@ -315,7 +315,7 @@ namespace BelroZo.Server
                 var order = r.IsOrderTrip ? r.NewOrderTrip : null;
                 q = Booking.Price(S, favourite == 0 ? r.CompanyKey : favourite, r.RouteId, Point(r.FromAddress), Point(r.ToAddress), Point(r.ToAddress2),
                     (r.UtilitiesV2 ?? new List<InitBookUtilitiesV2>()).Select(u => (u.Id, (double)u.Amount)), order?.GoodsTypeId ?? 0,
-                    order?.WeightId ?? 0);
+                    Delivery.WeightBand(S, order?.WeightId ?? 0, order?.WeightValue ?? 0));
             }
             catch (Refused e)
             {
@@ -334,6 +334,8 @@ namespace BelroZo.Server
             var trip = new Trip
             {
                 BookCode = Guid.NewGuid().ToString(), Phone = _customer.Phone, CompanyId = q.CompanyId, CarTypeId = r.CarType,
+                // the ride's contract code, numbered after the rides the server holds (a delivery's order code replaces it)
+                OrderCode = "HD" + (S.Trips.Count(t => t.Order == null) + 1).ToString("000000"),
                 From = r.FromAddress, To = Point(r.ToAddress) == null ? null : r.ToAddress, To2 = Point(r.ToAddress2) == null ? null : r.ToAddress2,
                 BookTime = ServerState.Now, Status = HistoryStatus.PROCESSING, Note = r.Comment, PromoCode = p?.Code, Fee = price.Price,
                 Discount = Promotions.Discount(p, price.Price), MinPrice = price.Price, MaxPrice = price.MaxPrice, Distance = q.Distance,

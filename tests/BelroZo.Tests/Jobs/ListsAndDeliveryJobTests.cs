@@ -164,16 +164,17 @@ namespace BelroZo.Tests.Jobs
         }
 
         // J54: with one order at a time (ORDER_CONFIG), an order is booked at once and followed as a trip: what the
-        // sender paid for it once the shipper has it, the shipper's details, the handover, the rating at its end.
+        // sender paid for it once the shipper has it (the order page's price, with its weight's surcharge: J52), the
+        // shipper's details, the handover, the rating at its end.
         [Fact]
-        public void J54_ASingleOrderIsFollowedFromItsPaymentAndShipperToItsEnd()
+        public void J54_J52_ASingleOrderIsFollowedFromItsPaymentAndShipperToItsEnd()
         {
             ClearCart();
             try
             {
                 using (_app.Settings(("ORDER_CONFIG", "{\"isMultiOrder\": false}")))
                 {
-                    OrderForm("Times City", "Lê Nhận", "0987000111", 2);
+                    OrderForm("Times City", "Lê Nhận", "0987000111", 7);
                     var total = Money("Tổng cộng");
                     _app.Screen.Tap("Xác nhận");
                     _app.See("== OrderDetailPage");
