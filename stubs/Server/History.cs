@@ -2,6 +2,7 @@
 // callers and its own DTOs (Shared.Connect), so both ends speak one format.
 using System.Collections.Generic;
 using System.Linq;
+using Shared.Connect.Constant;
 using Shared.Connect.Controller;
 using Shared.Connect.Controller.ApiHistory;
 using Shared.Connect.Http;
@@ -49,12 +50,12 @@ namespace BelroZo.Server
             api.On(Api.Route<DriverFeedbackController>(), (BookingFeedbackRequest r) =>
             {
                 var trip = Rate(s, r.Phone, r.Password, r.BookCode, r.RateNumber, r.Notes, new[] { r.FeedbackTypeId, r.RatingNoteID });
-                return new BookingFeedbackResponse { BookingFeedback = trip?.FeedbackTypes ?? new List<int>() };
+                return new BookingFeedbackResponse { BookingFeedback = trip?.FeedbackTypes };
             });
             api.On(Api.Route<DriverFeedbackV3Controller>(), (BookingFeedbackV3Request r) =>
             {
                 var trip = Rate(s, r.Phone, r.Password, r.BookCode, r.RateNumber, r.Notes, r.FeedbackTypeIdList?.ToArray() ?? new int[0]);
-                return new BookingFeedbackV3Response { BookingFeedback = trip?.FeedbackTypes ?? new List<int>() };
+                return new BookingFeedbackV3Response { BookingFeedback = trip?.FeedbackTypes };
             });
             api.On(Api.Route<DriverFeedbackLaterController>(), (BookingFeedbackRequestLater r) =>
             {
@@ -78,7 +79,9 @@ namespace BelroZo.Server
         {
             var c = s.Check(phone, password);
             var trip = s.Trips.FirstOrDefault(t => t.BookCode == bookCode && t.Phone == c.Phone);
-            if (trip == null || trip.Status != HistoryStatus.Success || trip.Rated || ServerState.Now - trip.BookTime > RateWindow
+            // a ride with the customer on board is rated as one that has ended ("Hoàn Thành" ends it on the app's side)
+            if (trip == null || (trip.Status != HistoryStatus.Success && !(s.Rides.TryGetValue(bookCode, out var ride) && ride.Running
+                && ride.SubStep == SubStep.CatchedUser)) || trip.Rated || ServerState.Now - trip.BookTime > RateWindow
                 || stars < 1 || stars > 5)
             {
                 return null;

@@ -242,6 +242,24 @@ namespace BelroZo.Tests.Server
         }
 
         [Fact]
+        public async Task ARideHasItsContractCodeAndTakesOneRatingWithTheCustomerOnBoardAndARefusedOneIsAnsweredNull()
+        {
+            using var phone = BookTaxi(Phone, 1);
+            var ack = phone.Next<AckInitBookMessage2102>();
+            var trip = _server.State.Trips.Single(t => t.BookCode == ack.BookId);
+            Assert.Matches("^HD\\d{6}$", ack.BillCode);
+            Assert.Equal(trip.OrderCode, ack.BillCode);
+
+            // "Hoàn Thành" on board: the app rates the ride the server still drives
+            phone.Next<CatcherUserMessage2107>();
+            var rating = new BookingFeedbackRequest { Phone = Phone, Password = "secret", BookCode = ack.BookId, RateNumber = 4 };
+            Assert.NotNull((await A(new DriverFeedbackController(), rating)).BookingFeedback);
+            Assert.Equal((true, (byte)4), (trip.Rated, trip.RateNumber));
+            Assert.Null((await A(new DriverFeedbackController(), rating)).BookingFeedback);
+            Assert.Null((await B(new DriverFeedbackV3Controller(), new BookingFeedbackV3Request { Phone = Phone, Password = "secret", BookCode = ack.BookId, RateNumber = 5 }))?.BookingFeedback);
+        }
+
+        [Fact]
         public async Task ADeliveryThatCollectsMoneyForTheSenderPaysTheSeedsCodFee()
         {
             async Task<int[]> Fees(double cod) => (await B(new CheckPriceAndSaleOffCodeV5Controller(), new CheckPriceAndSaleOffCodeRequestV5
