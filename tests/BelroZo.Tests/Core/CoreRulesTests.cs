@@ -8,8 +8,10 @@ using Shared.Core.Constant;
 using Shared.Core.Converter;
 using Shared.Core.Extender;
 using Shared.Core.Interface;
+using Shared.Core.JLocation;
 using Shared.Core.MVVM;
 using Shared.Core.Utilities;
+using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xunit;
 
@@ -62,6 +64,29 @@ namespace BelroZo.Tests.Core
             var timer = new CountDownTimer(200, 50) { OnFinish = cancelled.Set }.Start();
             timer.Cancel();
             Assert.False(cancelled.Wait(600));
+        }
+
+        /// <summary>The home page starts the updates when they do not run with a fix (IsGpsEventStarted reads ClientStatus), and
+        /// follows the fix from what each start and update hands on.</summary>
+        [Fact]
+        public void LocationUpdatesRunWithAFixOnlyOnceStartedAndEachStartHandsItsStatusAndPositionOn()
+        {
+            var updates = (IFuseLocation)Activator.CreateInstance(typeof(IFuseLocation).Assembly.GetType("Shared.Core.JLocation.FuseLocation"), true);
+            var statuses = new List<FuseLocationStatus>();
+            var positions = new List<Location>();
+            updates.GpsStatusChanged = statuses.Add;
+            updates.LocationChanged = (_, position) => positions.Add(position);
+            Assert.Equal(FuseLocationStatus.Disconnect, updates.ClientStatus);
+
+            DeviceState.Location ??= new Location(21.0285, 105.8542);
+            updates.StartLocationUpdates(60000);
+            MainThread.RunFor(200);
+            updates.StartLocationUpdates(60000);
+            MainThread.RunFor(200);
+
+            Assert.Equal(FuseLocationStatus.Connect, updates.ClientStatus);
+            Assert.Equal(new[] { FuseLocationStatus.Disconnect, FuseLocationStatus.Connect, FuseLocationStatus.Connect, FuseLocationStatus.Connect }, statuses);
+            Assert.Equal(2, positions.Count);
         }
 
         [Fact]

@@ -77,8 +77,9 @@ namespace BelroZo.Tests.Jobs
         }
 
         /// <summary>The phone is signed in as the customer of this number (an account the server knows), and the app is on
-        /// its home page. The first call signs in as a user does: the number, the code the server sent (location is allowed).</summary>
-        public void SignedIn(string phone = Phone)
+        /// its home page. The first call signs in as a user does: the number, the code the server sent (location is allowed,
+        /// or what the user does on the sign-in page before).</summary>
+        public void SignedIn(string phone = Phone, Action onSignInPage = null)
         {
             if (SessionStore.User?.Phone != phone || string.IsNullOrEmpty(SessionStore.User?.Password))
             {
@@ -86,6 +87,7 @@ namespace BelroZo.Tests.Jobs
                     if (Server.State.Find(phone) == null)
                         Server.State.Customers[phone] = new Customer { Phone = phone, Name = "Khách " + phone.Substring(phone.Length - 3), Active = true, ReferCode = "BZ" + phone.Substring(phone.Length - 6) };
                 SignedOut();
+                onSignInPage?.Invoke();
                 Screen.Type(6, phone);
                 Screen.Tap("Tiếp tục");
                 See("== ValidateSmsV2Page ==");

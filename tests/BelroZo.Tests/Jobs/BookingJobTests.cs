@@ -2,6 +2,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using BelroZo.Server;
 using Shared.Connect.Http.ApiHistory;
+using Shared.Business.Resources;
 using Shared.Business.Storage;
 using Shared.Business.Utilities;
 using Xamarin.Essentials;
@@ -71,6 +72,16 @@ namespace BelroZo.Tests.Jobs
         [Fact]
         public void J09_MovingTheMapSetsThePickupFromTheReverseGeocodedPlace()
         {
+            // a new user allows the location on the sign-in page, the phone has no fix yet: home says so until one comes
+            var location = "android.permission.ACCESS_FINE_LOCATION";
+            DeviceState.Location = null;
+            DeviceState.SetPermission(PermissionStatus.Unknown, location);
+            _app.SignedIn("0912000009", () => DeviceState.SetPermission(PermissionStatus.Granted, location));
+            _app.See(Strings.GpsNetworkNotEnabled);
+            _app.Screen.Gps(21.0285, 105.8542);
+            _app.Screen.Wait(5000);
+            Assert.DoesNotContain(Strings.GpsNetworkNotEnabled, _app.Screen.Render());
+
             _app.SignedIn();
             _app.Screen.Map(21.0245, 105.8412);
 

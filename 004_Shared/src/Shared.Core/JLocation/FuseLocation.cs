@@ -9,13 +9,14 @@ namespace Shared.Core.JLocation
     /// <summary>
     /// Location updates read from the device's location service at a fixed interval: a new position raises
     /// LocationChanged, a failure LocationError, and each update the service's status (its fix or none) GpsStatusChanged.
+    /// ClientStatus is Connect while the updates run and have a fix; a (re)start hands its status and its first position on.
     /// </summary>
     internal class FuseLocation : IFuseLocation
     {
         private Timer _timer;
         private Location _last;
 
-        public FuseLocationStatus ClientStatus { get; private set; } = FuseLocationStatus.Connect;
+        public FuseLocationStatus ClientStatus { get; private set; } = FuseLocationStatus.Disconnect;
 
         public Action<IFuseLocation, Location> LocationChanged { get; set; }
 
@@ -26,6 +27,8 @@ namespace Shared.Core.JLocation
         public void StartLocationUpdates(int intervalMillis)
         {
             _timer?.Dispose();
+            _last = null;
+            GpsStatusChanged?.Invoke(ClientStatus);
             _timer = new Timer(_ => MainThread.BeginInvokeOnMainThread(Update), null, 0, intervalMillis);
         }
 
