@@ -70,6 +70,21 @@ namespace BelroZo.Tests.Jobs
                 Assert.Contains($"\"{seat.UtilityName}(2)\"", card);
                 BookingJobTests.RideToItsEnd(_app);
                 _app.See("Bạn thấy chuyến đi của mình thế nào?");
+
+                // rated, the confirm step of the next ride books the fare it quoted
+                var trip = BookingJobTests.LastTrip(_app);
+                _app.Screen.Tap("☆");
+                _app.Screen.Item(1);
+                _app.Screen.Tap("GỬI");
+                _app.See("Xin cảm ơn!");
+                _app.Screen.Tap("Bỏ qua");
+                var quote = _app.See("k - ");
+                _app.Screen.Tap("Đặt xe");
+                _app.Screen.Wait(1000);
+                var next = BookingJobTests.LastTrip(_app);
+                Assert.NotSame(trip, next);
+                Assert.Contains($"{next.MinPrice / 1000}k - {next.MaxPrice / 1000}k", quote);
+                BookingJobTests.RideToItsEnd(_app);
             });
         }
 

@@ -19,7 +19,7 @@ namespace Shared.Business.Components.Home.BookConfirm.Reload
             if (ActiveBooked.IsValidDstAddress())
             {
                 BookingConfirmVm.Header.SetCloseHeader();
-                await BookingConfirmVm.RequestPriceAndSaleOffCode(PromotionActionType.CallFromApp, true);
+                await BookingConfirmVm.CheckPriceAndSaleOffCode(PromotionActionType.CallFromApp, true);
             }
         }
     }
