@@ -298,7 +298,7 @@ namespace BelroZo.Server
                         Lng = (float)_lng, DriverName = d.Name, DriverPhone = d.Phone, DriverRating = d.Rating, ImageLink = d.ImageLink,
                         CompanyId = d.CompanyId, SCarType = type?.Type ?? 0, VehicleName = d.VehicleName, VehicleColor = d.Color,
                         VehicleImage = d.ImageLink, VehicleTypeName = type?.NameEn, SeatNumber = d.Seat,
-                        Distance = (int)Geo.Distance(_lat, _lng, Trip.From.Lat, Trip.From.Lng), Price = Trip.Fee - Trip.Discount,
+                        Distance = Trip.Distance, Price = Trip.Fee - Trip.Discount,
                         LinkViewCar = $"{_s.Http}/ViewCar?bookId={Trip.BookCode}"
                     }
                 }

@@ -200,6 +200,7 @@ namespace BelroZo.Tests.Server
             Assert.True(changed.Status);
             var car = phone.Next<CarsInfoMessage2105>();
             Assert.True(car.InfoMessages[0].Price > check.Price && car.TotalMoney == trip.Fee, "new fare " + car.TotalMoney);
+            Assert.Equal(trip.Distance, car.InfoMessages[0].Distance);
             phone.Next<DoneInfoMessage2110>();
 
             Assert.Equal(500000.0 - trip.Fee, c.Balance);

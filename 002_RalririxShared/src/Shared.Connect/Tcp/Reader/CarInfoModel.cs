@@ -71,7 +71,7 @@ namespace Shared.Connect.Tcp.Reader
         public int SeatNumber { get; set; }
 
         /// <summary>
-        /// Khoảng cách tới điểm đón (m)
+        /// Quãng đường của chuyến (m), như khi báo giá
         /// </summary>
         [PropertyIndex(Index = 17)]
         public int Distance { get; set; }
