@@ -163,6 +163,7 @@ namespace BelroZo.Server
             else if (to == OrderStatus.Done && (now == OrderStatus.Delivering || now == OrderStatus.Arrived))
             {
                 trip.Order.OrderStatus = OrderStatus.Done;
+                trip.TotalSecond = (int)(ServerState.Now - trip.HandedOver);
                 s.Finish(trip);
             }
             else

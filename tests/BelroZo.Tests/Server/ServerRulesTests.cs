@@ -272,7 +272,7 @@ namespace BelroZo.Tests.Server
         }
 
         [Fact]
-        public async Task TheShipperOfAnOrderDrivesToThePickupAndWithTheGoodsToTheDestination()
+        public async Task TheShipperOfAnOrderDrivesToThePickupAndWithTheGoodsToTheDestinationInTheOrdersTime()
         {
             Customer(Phone);
             _server.Timings.SpeedKmh = 36; // 10 m/s
@@ -304,15 +304,19 @@ namespace BelroZo.Tests.Server
             trip.ShipperSince -= 30;
             Assert.InRange(Driven(await Shipper(), shipper.Lat, shipper.Lng, from), 295, 325);
 
-            await B(new UpdateMultiTripStatusController(), new UpdateMultiTripStatusRequest
+            Task Step(OrderStatus to) => B(new UpdateMultiTripStatusController(), new UpdateMultiTripStatusRequest
             {
                 Mobile = Phone, Password = "secret", Trips = new System.Collections.Generic.List<UpdateMultiTripStatusItem>
                 {
-                    new UpdateMultiTripStatusItem { BookId = trip.BookCode, OrderState = OrderStatus.Delivering }
+                    new UpdateMultiTripStatusItem { BookId = trip.BookCode, OrderState = to }
                 }
             });
+            await Step(OrderStatus.Delivering);
             trip.HandedOver -= 60;
             Assert.InRange(Driven(await Shipper(), from.Lat, from.Lng, to), 595, 625);
+            // received a minute after the handover: the order took that minute (history's time)
+            await Step(OrderStatus.Done);
+            Assert.InRange(trip.TotalSecond, 60, 62);
         }
 
         /// <summary>A customer logged in over TCP who books a 4-seat taxi from Hồ Hoàn Kiếm to Times City with the company and
