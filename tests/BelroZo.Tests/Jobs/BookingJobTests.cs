@@ -73,12 +73,12 @@ namespace BelroZo.Tests.Jobs
         public void J09_MovingTheMapSetsThePickupFromTheReverseGeocodedPlace()
         {
             // a new user allows the location on the sign-in page, the phone has no fix yet: home says so until one comes
-            var location = "android.permission.ACCESS_FINE_LOCATION";
+            var fix = DeviceState.Location;
             DeviceState.Location = null;
-            DeviceState.SetPermission(PermissionStatus.Unknown, location);
-            _app.SignedIn("0912000009", () => DeviceState.SetPermission(PermissionStatus.Granted, location));
+            DeviceState.SetPermission(PermissionStatus.Unknown, PermissionAndPlacesTests.Location);
+            _app.SignedIn("0912000009", () => DeviceState.SetPermission(PermissionStatus.Granted, PermissionAndPlacesTests.Location));
             _app.See(Strings.GpsNetworkNotEnabled);
-            _app.Screen.Gps(21.0285, 105.8542);
+            _app.Screen.Gps(fix.Latitude, fix.Longitude);
             _app.Screen.Wait(5000);
             Assert.DoesNotContain(Strings.GpsNetworkNotEnabled, _app.Screen.Render());
 

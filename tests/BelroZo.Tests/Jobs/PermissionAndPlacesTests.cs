@@ -14,7 +14,7 @@ namespace BelroZo.Tests.Jobs
     [Collection(nameof(AppCollection))]
     public class PermissionAndPlacesTests
     {
-        private const string Location = "android.permission.ACCESS_FINE_LOCATION";
+        internal const string Location = "android.permission.ACCESS_FINE_LOCATION";
 
         private readonly AppFixture _app;
 
