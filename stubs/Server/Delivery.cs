@@ -78,13 +78,20 @@ namespace BelroZo.Server
 
         private static Trip New(ServerState s, Customer c, InitMultiTripItem item)
         {
+            // priced as a delivery booked over TCP is (the app sends the cart without TripPrices), so the fare, the history's
+            // breakdown and the points are what the order page quoted
+            var o = item.OrderTrip;
+            var q = Booking.Price(s, item.CompanyId, item.RouteId, TcpSession.Point(item.FromAddress), TcpSession.Point(item.ToAddress), null,
+                Enumerable.Empty<(int, double)>(), o?.GoodsTypeId ?? 0, WeightBand(s, o?.WeightId ?? 0, o?.WeightValue ?? 0));
+            var price = q.Prices.FirstOrDefault(x => x.CarType == item.CarType);
+            Promotions.Check(s, c, item.SaleOffCode, q.CompanyId, out var p);
             var trip = new Trip
             {
                 BookCode = Guid.TryParse(item.BookId, out var id) ? id.ToString() : Guid.NewGuid().ToString(), Phone = c.Phone,
-                CompanyId = s.Seed.Routes.FirstOrDefault(x => x.RouteId == item.RouteId)?.CompanyId ?? item.CompanyId, CarTypeId = item.CarType, From = item.FromAddress,
+                CompanyId = q.CompanyId, CarTypeId = item.CarType, From = item.FromAddress,
                 To = item.ToAddress, BookTime = ServerState.Now, Status = HistoryStatus.PROCESSING, Note = item.Comment,
-                PromoCode = item.SaleOffCode, Distance = (int)item.Distance,
-                Fee = item.TripPrices?.FirstOrDefault(p => p.CarType == item.CarType)?.Price ?? 0
+                PromoCode = p?.Code, Distance = q.Distance, Fee = price.Price, Discount = Promotions.Discount(p, price.Price),
+                Increases = q.Increases.FirstOrDefault(i => i.CarType == item.CarType)?.PriceIncreases ?? new List<PriceIncreaseItem>()
             };
             AddOrder(s, trip, item.OrderTrip, OrderStatus.WaitingDriverReceive);
             s.Trips.Add(trip);

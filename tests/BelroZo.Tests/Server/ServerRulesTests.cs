@@ -319,6 +319,48 @@ namespace BelroZo.Tests.Server
             Assert.InRange(trip.TotalSecond, 60, 62);
         }
 
+        [Fact]
+        public async Task ACartOrderIsChargedTheFareItsPageQuotedWithTheWeightAndEarnsItsPointsOnceDelivered()
+        {
+            Customer(Phone);
+            // a 15 kg order from Hồ Hoàn Kiếm to Văn Miếu, quoted as the order page asks and sent as the cart sends it (no TripPrices)
+            Address from = new Address { Lat = 21.0287f, Lng = 105.8524f }, to = new Address { Lat = 21.0277f, Lng = 105.8355f };
+            var quote = await B(new CheckPriceAndSaleOffCodeV5Controller(), new CheckPriceAndSaleOffCodeRequestV5
+            {
+                UserName = Phone, Password = "secret", CompanyId = 2, RouterId = 2, CarTypeId = 11, FromCoordinate = new LatLng(from.Lat, from.Lng),
+                ToCoordinate = new LatLng(to.Lat, to.Lng), GoodsId = 1, Weight = 15
+            });
+            var sent = await B(new InitMultiTripController(), new InitMultiTripRequest
+            {
+                Mobile = Phone, Password = "secret", Trips = new System.Collections.Generic.List<InitMultiTripItem>
+                {
+                    new InitMultiTripItem
+                    {
+                        BookId = Guid.NewGuid().ToString(), CompanyId = 2, RouteId = 2, CarType = 11, FromAddress = from, ToAddress = to,
+                        OrderTrip = new NewOrderTrip { GoodsTypeId = 1, WeightValue = 15, ServiceId = 11 }
+                    }
+                }
+            });
+            var trip = _server.State.Trips.Single(t => t.BookCode == sent.Trips.Single().BookId);
+            var fare = quote.ChildPrices.Single(x => x.CarType == 11).Price;
+            Assert.Equal((fare, quote.Distance), (trip.Fee, trip.Distance));
+
+            // handed over once a shipper has it, then received: the finished order earns its points
+            trip.BookTime -= 10;
+            foreach (var step in new[] { OrderStatus.Delivering, OrderStatus.Done })
+            {
+                await B(new UpdateMultiTripStatusController(), new UpdateMultiTripStatusRequest
+                {
+                    Mobile = Phone, Password = "secret", Trips = new System.Collections.Generic.List<UpdateMultiTripStatusItem>
+                    {
+                        new UpdateMultiTripStatusItem { BookId = trip.BookCode, OrderState = step }
+                    }
+                });
+            }
+
+            Assert.Equal(fare / 1000 * _server.State.Seed.PointsPer1000, _server.State.Customers[Phone].Points);
+        }
+
         /// <summary>A customer logged in over TCP who books a 4-seat taxi from Hồ Hoàn Kiếm to Times City with the company and
         /// favourite companies given.</summary>
         private BookingConnection BookTaxi(string phone, int company, params int[] favourites)
