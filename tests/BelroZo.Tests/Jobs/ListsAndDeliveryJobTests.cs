@@ -271,7 +271,35 @@ namespace BelroZo.Tests.Jobs
             _app.See("<f1b9> | Đặt xe", 15000);
             Assert.Contains("(tap) \"" + trip.From.FormattedAddress + "\"", _app.Screen.Text);
             Assert.Contains("(tap) \"" + destination.Address + "\"", _app.Screen.Text);
-            _app.Screen.Back();
+
+            // booked and cancelled while searching: book again from history opens the confirm step, and books on its tap only
+            var accept = _app.Server.Timings.AcceptAfterMs;
+            _app.Server.Timings.AcceptAfterMs = 60000;
+            try
+            {
+                _app.Screen.Tap("<f1b9> | Đặt xe");
+                _app.Screen.Tap("Hủy đặt xe");
+                _app.Screen.Tap("ĐỒNG Ý");
+                _app.See("<f0c9>");
+                var booked = _app.Server.State.Trips.Count;
+                Menu("Lịch sử đặt xe");
+                _app.See("Thất bại");
+                _app.Screen.Item(1);
+                _app.Screen.Tap("ĐẶT LẠI");
+                _app.Screen.Tap("ĐẶT XE A->B");
+                var fare = Regex.Match(_app.See("<f1b9> | Đặt xe", 15000), @"""(\d+)k - ").Groups[1].Value;
+                Assert.Equal(booked, _app.Server.State.Trips.Count);
+                _app.Screen.Tap("<f1b9> | Đặt xe");
+                _app.See("đang tìm kiếm lái xe");
+                Assert.Equal(fare + "000", _app.Server.State.Trips.Last(t => t.Phone == AppFixture.Phone).Fee.ToString());
+                _app.Screen.Tap("Hủy đặt xe");
+                _app.Screen.Tap("ĐỒNG Ý");
+                _app.See("<f0c9>");
+            }
+            finally
+            {
+                _app.Server.Timings.AcceptAfterMs = accept;
+            }
         }
 
         /// <summary>A fixed list from the drawer shows the seed's entries, the search keeps the one typed, and its

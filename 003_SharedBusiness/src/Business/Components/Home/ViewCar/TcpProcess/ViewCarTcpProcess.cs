@@ -1714,6 +1714,11 @@ namespace Shared.Business.Components.Home.ViewCar.TcpProcess
         private void ShowBookTaxiFragment(BookingFragmentByTrip type)
         {
             Log("ViewCarViewModel ShowBookTaxiFragment >>>>>>>>>>>>>>>>>>>>>>>>>>>>>");
+            if (!type.IsFlag(BookingFragmentByTrip.BackWithDoneStateAndLoad))
+            {
+                // the booking ended without finishing: no trip is held any more (HasBook), as after a finished one
+                ActiveBooked.BookCode = string.Empty;
+            }
 
             StopAnimation();
             DisconnectAll();
