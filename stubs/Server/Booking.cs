@@ -214,16 +214,10 @@ namespace BelroZo.Server
                 var other = TcpSession.Point(r.OtherAddress) == null ? null : r.OtherAddress;
                 var q = Price(s, trip.CompanyId, 0, TcpSession.Point(trip.From), TcpSession.Point(to), TcpSession.Point(other),
                     Enumerable.Empty<(int, double)>(), 0, 0);
-                var price = q.Prices.FirstOrDefault(x => x.CarType == trip.CarTypeId);
-                Promotions.Check(s, s.Find(trip.Phone), r.SaleOffCode, q.CompanyId, out var p);
                 trip.To = to;
                 trip.To2 = other;
                 trip.Note = r.Note ?? trip.Note;
-                trip.Distance = q.Distance;
-                trip.Fee = price.Price;
-                trip.Increases = q.Increases.FirstOrDefault(i => i.CarType == trip.CarTypeId)?.PriceIncreases ?? new List<PriceIncreaseItem>();
-                trip.PromoCode = p?.Code;
-                trip.Discount = Promotions.Discount(p, price.Price);
+                Charge(s, trip, q, r.SaleOffCode);
                 if (s.Rides.TryGetValue(trip.BookCode, out var ride))
                 {
                     ride.Rerouted();
@@ -260,6 +254,19 @@ namespace BelroZo.Server
         private static Trip Scheduled(ServerState s, string phone)
         {
             return s.Trips.FirstOrDefault(t => t.IsSchedule && t.Phone == phone?.Trim() && t.Status == HistoryStatus.PROCESSING);
+        }
+
+        /// <summary>The trip is charged the quote's fare of its vehicle type and route distance, less the code's discount where
+        /// the code is good for it.</summary>
+        internal static void Charge(ServerState s, Trip trip, Quote q, string code)
+        {
+            var price = q.Prices.FirstOrDefault(x => x.CarType == trip.CarTypeId);
+            Promotions.Check(s, s.Find(trip.Phone), code, q.CompanyId, out var p);
+            trip.Distance = q.Distance;
+            trip.Fee = price.Price;
+            trip.Increases = q.Increases.FirstOrDefault(i => i.CarType == trip.CarTypeId)?.PriceIncreases ?? new List<PriceIncreaseItem>();
+            trip.PromoCode = p?.Code;
+            trip.Discount = Promotions.Discount(p, price.Price);
         }
 
         /// <summary>The route's distance (straight line times the landmark's multiplier), duration (its speed) and

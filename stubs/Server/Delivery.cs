@@ -83,16 +83,13 @@ namespace BelroZo.Server
             var o = item.OrderTrip;
             var q = Booking.Price(s, item.CompanyId, item.RouteId, TcpSession.Point(item.FromAddress), TcpSession.Point(item.ToAddress), null,
                 Enumerable.Empty<(int, double)>(), o?.GoodsTypeId ?? 0, WeightBand(s, o?.WeightId ?? 0, o?.WeightValue ?? 0));
-            var price = q.Prices.FirstOrDefault(x => x.CarType == item.CarType);
-            Promotions.Check(s, c, item.SaleOffCode, q.CompanyId, out var p);
             var trip = new Trip
             {
                 BookCode = Guid.TryParse(item.BookId, out var id) ? id.ToString() : Guid.NewGuid().ToString(), Phone = c.Phone,
                 CompanyId = q.CompanyId, CarTypeId = item.CarType, From = item.FromAddress,
-                To = item.ToAddress, BookTime = ServerState.Now, Status = HistoryStatus.PROCESSING, Note = item.Comment,
-                PromoCode = p?.Code, Distance = q.Distance, Fee = price.Price, Discount = Promotions.Discount(p, price.Price),
-                Increases = q.Increases.FirstOrDefault(i => i.CarType == item.CarType)?.PriceIncreases ?? new List<PriceIncreaseItem>()
+                To = item.ToAddress, BookTime = ServerState.Now, Status = HistoryStatus.PROCESSING, Note = item.Comment
             };
+            Booking.Charge(s, trip, q, item.SaleOffCode);
             AddOrder(s, trip, item.OrderTrip, OrderStatus.WaitingDriverReceive);
             s.Trips.Add(trip);
             Log.Write($"{c.Phone} sent order {trip.OrderCode} ({trip.BookCode})");
