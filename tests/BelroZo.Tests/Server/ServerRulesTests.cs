@@ -304,18 +304,11 @@ namespace BelroZo.Tests.Server
             trip.ShipperSince -= 30;
             Assert.InRange(Driven(await Shipper(), shipper.Lat, shipper.Lng, from), 295, 325);
 
-            Task Step(OrderStatus to) => B(new UpdateMultiTripStatusController(), new UpdateMultiTripStatusRequest
-            {
-                Mobile = Phone, Password = "secret", Trips = new System.Collections.Generic.List<UpdateMultiTripStatusItem>
-                {
-                    new UpdateMultiTripStatusItem { BookId = trip.BookCode, OrderState = to }
-                }
-            });
-            await Step(OrderStatus.Delivering);
+            await Step(trip, OrderStatus.Delivering);
             trip.HandedOver -= 60;
             Assert.InRange(Driven(await Shipper(), from.Lat, from.Lng, to), 595, 625);
             // received a minute after the handover: the order took that minute (history's time)
-            await Step(OrderStatus.Done);
+            await Step(trip, OrderStatus.Done);
             Assert.InRange(trip.TotalSecond, 60, 62);
         }
 
@@ -347,19 +340,20 @@ namespace BelroZo.Tests.Server
 
             // handed over once a shipper has it, then received: the finished order earns its points
             trip.BookTime -= 10;
-            foreach (var step in new[] { OrderStatus.Delivering, OrderStatus.Done })
-            {
-                await B(new UpdateMultiTripStatusController(), new UpdateMultiTripStatusRequest
-                {
-                    Mobile = Phone, Password = "secret", Trips = new System.Collections.Generic.List<UpdateMultiTripStatusItem>
-                    {
-                        new UpdateMultiTripStatusItem { BookId = trip.BookCode, OrderState = step }
-                    }
-                });
-            }
+            await Step(trip, OrderStatus.Delivering);
+            await Step(trip, OrderStatus.Done);
 
             Assert.Equal(fare / 1000 * _server.State.Seed.PointsPer1000, _server.State.Customers[Phone].Points);
         }
+
+        /// <summary>The customer moves the order on (hands it over, confirms its receipt) as the order page does.</summary>
+        private Task Step(Trip trip, OrderStatus to) => B(new UpdateMultiTripStatusController(), new UpdateMultiTripStatusRequest
+        {
+            Mobile = Phone, Password = "secret", Trips = new System.Collections.Generic.List<UpdateMultiTripStatusItem>
+            {
+                new UpdateMultiTripStatusItem { BookId = trip.BookCode, OrderState = to }
+            }
+        });
 
         /// <summary>A customer logged in over TCP who books a 4-seat taxi from Hồ Hoàn Kiếm to Times City with the company and
         /// favourite companies given.</summary>
