@@ -103,6 +103,7 @@ namespace BelroZo.Server
             o = o ?? new NewOrderTrip();
             var number = s.Trips.Count(t => t.Order != null) + 1;
             trip.OrderCode = "DH" + number.ToString("000000");
+            trip.PaymentGroup = o.PaymentGroupType;
             trip.Order = new HistoryOrderTrip
             {
                 ShippingMark = "SM" + number.ToString("000000"), OrderStatus = status, ServiceId = o.ServiceId,

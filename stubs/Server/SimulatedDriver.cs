@@ -126,7 +126,8 @@ namespace BelroZo.Server
                 }
                 else
                 {
-                    if (Trip.Order != null && !_orderAcked)
+                    // the sender's payment, for an order the sender pays
+                    if (Trip.Order != null && !_orderAcked && Trip.PaymentGroup != (int) PaymentGroupTypeEnum.Receiver)
                     {
                         Send(new OrderTripMessage2118 { SenderPayment = Trip.Fee - Trip.Discount });
                     }

@@ -215,6 +215,8 @@ namespace BelroZo.Server
         public List<AlertEmergencyRequest> Alerts = new List<AlertEmergencyRequest>();
         /// <summary>Delivery orders: the order and its state.</summary>
         public HistoryOrderTrip Order;
+        /// <summary>Delivery orders: who pays the fare (PaymentGroupTypeEnum, 2 the receiver).</summary>
+        public int PaymentGroup;
         /// <summary>Orders of the cart: when a shipper took it and when the goods were handed over (unix seconds).</summary>
         public long ShipperSince, HandedOver;
     }

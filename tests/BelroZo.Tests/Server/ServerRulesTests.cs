@@ -346,6 +346,23 @@ namespace BelroZo.Tests.Server
             Assert.Equal(fare / 1000 * _server.State.Seed.PointsPer1000, _server.State.Customers[Phone].Points);
         }
 
+        [Fact]
+        public void ADeliveryTheReceiverPaysIsHandedOverAndDeliveredWithNoPaymentNoticeToTheSender()
+        {
+            Customer(Phone);
+            using var phone = BookingConnection.LoggedIn(_server.State.TcpPort, Phone);
+            phone.Send(new InitBookMessage1209
+            {
+                CompanyKey = 2, RouteId = 2, CarType = 11, Phone = Phone, IsOrderTrip = true,
+                NewOrderTrip = new NewOrderTrip { PaymentGroupType = (int)PaymentGroupTypeEnum.Receiver },
+                FromAddress = new Address { Lat = 21.0287f, Lng = 105.8524f }, ToAddress = new Address { Lat = 21.0277f, Lng = 105.8355f }
+            });
+            object message;
+            do message = phone.Next<object>();
+            while (!(message is OrderTripMessage2118 || message is DoneInfoMessage2110));
+            Assert.IsType<DoneInfoMessage2110>(message);
+        }
+
         /// <summary>The customer moves the order on (hands it over, confirms its receipt) as the order page does.</summary>
         private Task Step(Trip trip, OrderStatus to) => B(new UpdateMultiTripStatusController(), new UpdateMultiTripStatusRequest
         {
