@@ -170,10 +170,24 @@ namespace BelroZo.Tests.Jobs
                 // a company of the seed's group is ticked alone; the group (no parent) ticks and unticks them all
                 int[] Favourites() => CompanyDao.All().Where(c => c.CompanyType == CompanyType.Favorite).Select(c => c.CompanyKey).OrderBy(k => k).ToArray();
                 Assert.Equal(new[] { 4 }, Favourites());
-                // its car takes the ride, at its fare
+                // a 7-seat ride, which Green has no car for, is booked with another company ('ĐẶT HÃNG KHÁC') and cancelled:
+                // the next booking is sent with the favourites again
+                var drivers = _app.Server.State.Seed.Drivers;
                 ToConfirm("Times City");
+                _app.Screen.Tap("Taxi 4 chỗ");
+                _app.Screen.Tap("Taxi 7 chỗ");
                 _app.Screen.Tap("Đặt xe");
-                _app.See(_app.Server.State.Seed.Drivers.Single(d => d.CompanyId == 4).Plate);
+                _app.Screen.Tap("ĐẶT HÃNG KHÁC");
+                _app.See(drivers.Single(d => d.CarType == 2).Plate);
+                _app.Screen.Tap("Hủy đặt xe");
+                _app.Screen.Tap("ĐỒNG Ý");
+                _app.See("Chọn hãng");
+                _app.Screen.Tap("Đặt xe");
+                _app.Screen.Tap("Taxi 7 chỗ");
+                _app.Screen.Tap("Taxi 4 chỗ");
+                // its car takes the ride, at its fare
+                _app.Screen.Tap("Đặt xe");
+                _app.See(drivers.Single(d => d.CompanyId == 4).Plate);
                 BookingJobTests.RideToItsEnd(_app);
                 Assert.Equal(4, LastTrip.CompanyId);
                 _app.SignedIn();

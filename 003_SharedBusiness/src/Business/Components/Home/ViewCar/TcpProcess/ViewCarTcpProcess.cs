@@ -1716,8 +1716,10 @@ namespace Shared.Business.Components.Home.ViewCar.TcpProcess
             Log("ViewCarViewModel ShowBookTaxiFragment >>>>>>>>>>>>>>>>>>>>>>>>>>>>>");
             if (!type.IsFlag(BookingFragmentByTrip.BackWithDoneStateAndLoad))
             {
-                // the booking ended without finishing: no trip is held any more (HasBook), as after a finished one
+                // the booking ended without finishing: no trip is held any more (HasBook), and the next one is sent with the
+                // favourite companies again (IsRetryOtherCompany), as after a finished one
                 ActiveBooked.BookCode = string.Empty;
+                ActiveBooked.IsRetryOtherCompany = false;
             }
 
             StopAnimation();
