@@ -443,7 +443,7 @@ namespace Shared.Connect.BASearch
                     {
                         try
                         {
-                            var username = propertyInfo.GetCustomAttribute<JsonPropertyAttribute>().PropertyName ?? propertyInfo.Name;
+                            var username = propertyInfo.GetCustomAttribute<JsonPropertyAttribute>()?.PropertyName ?? propertyInfo.Name;
                             var password = propertyInfo.GetValue(data.Headers, null).ToString();
                             request.AddHeader(username, password);
                             
@@ -522,10 +522,10 @@ namespace Shared.Connect.BASearch
             {
                 try
                 {
-                    var username = propertyInfo.GetCustomAttribute<JsonPropertyAttribute>().PropertyName;
+                    var username = propertyInfo.GetCustomAttribute<JsonPropertyAttribute>()?.PropertyName;
                     var password = propertyInfo.GetValue(obj, null).ToString();
                 
-                    request.AddParameter(username ?? propertyInfo.Name, System.Web.HttpUtility.UrlEncode(password));
+                    request.AddParameter(username ?? propertyInfo.Name, password);
                 }
                 catch (Exception e)
                 {
