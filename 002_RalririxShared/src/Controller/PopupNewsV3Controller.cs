@@ -42,7 +42,7 @@ namespace Shared.Connect.Controller
     }
     public class NewsV3
     {
-        [JsonProperty("Password")]
+        [JsonProperty("Id")]
         public string Id { get; set; }
         [JsonProperty("Type")]
         public NewsType Type { get; set; }
