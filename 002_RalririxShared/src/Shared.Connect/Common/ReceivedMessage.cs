@@ -49,7 +49,7 @@ namespace Shared.Connect.Common
                 {
                     OnUnpacketize(bytes);
                 }
-                else
+                else if (bytes.Length < GetMinMessageLength() || bytes.Length < GetDataLength(bytes) + GetMinMessageLength())
                 {
                     remindBytes = bytes;
                 }
