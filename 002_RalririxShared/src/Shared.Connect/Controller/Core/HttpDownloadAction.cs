@@ -160,7 +160,7 @@ namespace Shared.Connect.Controller.Core
                     
                     request.AddHeader("Accept", "*/*");
                     
-                    var response = client.DownloadData(request, true);
+                    var response = await Task.Run(() => client.DownloadData(request, true));
 
                     if (!HttpParams.IsMultiRequest)
                     {
