@@ -387,7 +387,7 @@ namespace Shared.Connect.Http.Core
 
             if (IsWaitingProp)
             {
-                if (string.IsNullOrWhiteSpace(WaitingMessage))
+                if (!string.IsNullOrWhiteSpace(WaitingMessage))
                 {
                     await WaitDialog.Show(WaitingMessage);
                 }
