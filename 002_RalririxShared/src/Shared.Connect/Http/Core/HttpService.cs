@@ -37,7 +37,8 @@ namespace Shared.Connect.Http.Core
 
             string jsonData = JsonConvert.SerializeObject(httpRequest);
 
-            while (_httpParams.Retry > 0)
+            int retry = _httpParams.Retry;
+            while (retry > 0)
             {
                 ApiLogModel apiLogModel = new ApiLogModel();
                 if (!_httpParams.IsMultiRequest)
@@ -49,12 +50,12 @@ namespace Shared.Connect.Http.Core
 
                 try
                 {
-                    StringContent content = new StringContent(jsonData, Encoding.UTF8);
-                    content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/json");
-
-                    HttpClient httpClient = new HttpClient() {BaseAddress = new Uri(_httpParams.Url),
+                    using (StringContent content = new StringContent(jsonData, Encoding.UTF8))
+                    using (HttpClient httpClient = new HttpClient() {BaseAddress = new Uri(_httpParams.Url),
                         Timeout = TimeSpan.FromMilliseconds(_httpParams.Timeout)
-                    };
+                    })
+                    {
+                    content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/json");
 
                     httpClient.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json")); //ACCEPT header
                     httpClient.DefaultRequestHeaders.AcceptCharset.Add(new System.Net.Http.Headers.StringWithQualityHeaderValue("UTF-8"));
@@ -82,7 +83,8 @@ namespace Shared.Connect.Http.Core
                     }
 
 
-                    HttpResponseMessage message = await httpClient.PostAsync(_httpParams.RequestUri, content);
+                    using (HttpResponseMessage message = await httpClient.PostAsync(_httpParams.RequestUri, content))
+                    {
 
                     // Một số API mất kết nối hoặc mất qua Internet thì trả về Not Found
                     // Lí do sẽ bị lỗi khi ng dùng mạng public để connect về server (bị chặn theo urls)
@@ -115,6 +117,8 @@ namespace Shared.Connect.Http.Core
 
                    
                     return result; //Or do some process on result 
+                    }
+                    }
                 }
                 catch (HttpStatusException ex) //API Not found 404
                 {
@@ -134,7 +138,7 @@ namespace Shared.Connect.Http.Core
                         Log("API-Response Exception", ex.Message);
                     }
 
-                    if (--_httpParams.Retry == 0) // Check to see if this was the last retry and throw.
+                    if (--retry == 0) // Check to see if this was the last retry and throw.
                     {
                         throw new TimeoutException("Request nhiều lần không có giá trị");
                     }
@@ -159,7 +163,8 @@ namespace Shared.Connect.Http.Core
 
             string jsonData = JsonConvert.SerializeObject(httpRequest);
 
-            while (_httpParams.Retry > 0)
+            int retry = _httpParams.Retry;
+            while (retry > 0)
             {
                 ApiLogModel apiLogModel = new ApiLogModel();
                 if (!_httpParams.IsMultiRequest)
@@ -246,7 +251,7 @@ namespace Shared.Connect.Http.Core
                         Log("API-Response", "RestSharp Exception: " + ex.Message);
                     }
 
-                    if (--_httpParams.Retry == 0) // Check to see if this was the last retry and throw.
+                    if (--retry == 0) // Check to see if this was the last retry and throw.
                     {
                         throw new TimeoutException(ex.Message);
                     }
