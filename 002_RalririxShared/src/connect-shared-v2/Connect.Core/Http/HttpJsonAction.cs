@@ -40,7 +40,9 @@ namespace Shared.Connect.Controller.Core
             {
                 Key = url,
                 Url = url,
-                RequestJson = new Uri(url).Query
+                RequestJson = Uri.TryCreate(url, UriKind.Absolute, out var absoluteUri)
+                    ? absoluteUri.Query
+                    : (url.IndexOf('?') >= 0 ? url.Substring(url.IndexOf('?')) : string.Empty)
             };
             T httpResponse;
             try
