@@ -85,7 +85,7 @@ namespace Shared.Business.Components.Home.Book
                     {
                         var url = !string.IsNullOrWhiteSpace(route.RouteOption?.LinkWeb)
                             ? route.RouteOption?.LinkWeb?.Formats(SessionStore.User.Phone)
-                            : $"http://{ConfigParam.GetString("DOMAIN_LIMOUSINE")}/customer/search?userName={SessionStore.User.Phone}";
+                            : $"http://{ConfigParam.GetString("DOMAIN_LIMOUSINE")}/customer/search?userName={System.Uri.EscapeDataString(SessionStore.User.Phone ?? string.Empty)}";
 
                         PageMap.Next(new LimousinePage(url, route.RouteNameVi));
                         return;
