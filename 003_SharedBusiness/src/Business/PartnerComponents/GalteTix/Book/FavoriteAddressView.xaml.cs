@@ -79,6 +79,7 @@ namespace Shared.Business.PartnerComponents.GalteTix.Book {
         }
 
         protected override void OnPropertyChanged(string propertyName = null) {
+            base.OnPropertyChanged(propertyName);
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
     }
