@@ -60,8 +60,8 @@ namespace Shared.Business.PartnerComponents.JalbeTor
 
             return SessionStore.Current.Companies.FindAll(company =>
             {
-                var route = routeMotorBike.Find(r => r.CompanyId != company.CompanyKey);
-                return route != null;
+                var route = routeMotorBike.Find(r => r.CompanyId == company.CompanyKey);
+                return route == null;
             });
         }
 
