@@ -58,7 +58,7 @@ namespace Shared.Business.Storage
                 }
 
                 var value = Map[genKey];
-                if (value.GetType() != typeof(T))
+                if (!(value is T))
                 {
                     Logger.Debug($"ParameterStore Get sai loại dữ liệu key = {key}=>>>>", value.GetType().Name);
 
