@@ -68,7 +68,7 @@ namespace Shared.Business.PartnerComponents.GalteTix.AboutMe
             }
 
             await new ExchangePointHistoryController().OnSubscribe(_request)
-                .IsError(result => result?.Data.PointExchangeHistories == null)
+                .IsError(result => result?.Data?.PointExchangeHistories == null)
                 .OnError((i, response) => SetError(Strings.ErrorAlert))
                 .IsNoResult(result => result.Data.PointExchangeHistories.Count == 0 && _request.PageNumber == 1)
                 .OnNoResult(result => { WaitState = WaitViewState.NoResult; })
@@ -100,7 +100,7 @@ namespace Shared.Business.PartnerComponents.GalteTix.AboutMe
         {
             Model = model;
             Id = model.Id;
-            DateTimeStr = model.DateTime.Second2DateTime().ToString("hh:mm dd/MM/yyyy");
+            DateTimeStr = model.DateTime.Second2DateTime().ToString("HH:mm dd/MM/yyyy");
             Point = Math.Abs(model.Point);
             Note = model.Note;
             PointExchangeType = model.Point > 0 ? PointExchangeType.Increase : PointExchangeType.Decrease;
