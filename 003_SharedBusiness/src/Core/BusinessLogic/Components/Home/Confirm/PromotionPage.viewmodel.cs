@@ -115,6 +115,7 @@ namespace Shared.Business.Components.Home.Confirm
             if (!IsNetConnected())
             {
                 SetNotNetwork();
+                return;
             }
 
             var client = new GetSaleOffCodeV5Controller()
