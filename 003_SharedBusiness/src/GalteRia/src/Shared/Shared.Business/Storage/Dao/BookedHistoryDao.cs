@@ -219,6 +219,14 @@ namespace Shared.Business.Storage.Dao
                 PercentSale = realm.PercentSale,
                 TotalMoney = realm.TotalMoney
             };
+            model.DriverInfo = new DriverInfo()
+            {
+                DriverCode = realm.DriverCode,
+                Name = realm.DriverName,
+                Phone = realm.DriverPhone,
+                Rating = realm.DriverRating,
+                AvatarLink = realm.DriverAvatar
+            };
 
             try
             {
