@@ -19,7 +19,7 @@ namespace Shared.Business.Components.Search.Google
             var url = new StringBuilder();
             url.Append(AutoComplete);
             url.Append("?key=" + googleKey);
-            url.Append("&input=" + searchText);
+            url.Append("&input=" + System.Uri.EscapeDataString(searchText ?? string.Empty));
             url.Append("&language=vi");
             url.Append("&components=country:vn");
             url.Append($"&radius={radiusSearch}");
