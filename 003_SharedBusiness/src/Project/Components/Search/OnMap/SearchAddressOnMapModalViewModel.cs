@@ -55,6 +55,7 @@ namespace Shared.Business.Components.Search.OnMap
 
         private string _gymAddress;
         private Position _gymPosition;
+        private int _addressRequestId;
 
         private bool _showActionConfirm;
         public bool ShowActionConfirm { get => _showActionConfirm; set => SetProperty(ref _showActionConfirm, value); }
@@ -216,6 +217,7 @@ namespace Shared.Business.Components.Search.OnMap
         private async void GetAddressFromLocation(double lat, double lng)
         {
             ShowActionConfirm = false;
+            var requestId = ++_addressRequestId;
             var request = new BaGeocodingRequest
             {
                 Lat = lat.Float(),
@@ -225,11 +227,13 @@ namespace Shared.Business.Components.Search.OnMap
                 .OnSubscribe(request)
                 .OnError((i, serialize) =>
                 {
+                    if (requestId != _addressRequestId) return;
                     GymAddress = Strings.BookSearchLatLngPoint;
                     ShowActionConfirm = true;
                 })
                 .OnComplete(response =>
                 {
+                    if (requestId != _addressRequestId) return;
                     var address = UiUtils.GetAddress(response);
                     GymAddress = string.IsNullOrWhiteSpace(address) ? Strings.PinPoint : address;
                     ShowActionConfirm = true;
