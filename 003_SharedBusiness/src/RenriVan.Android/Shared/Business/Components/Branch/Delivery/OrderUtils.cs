@@ -286,7 +286,7 @@ namespace Shared.Business.Components.Branch.Delivery
                         Longitude = SessionStore.CurrentLng.Float(),
                     },
                     CarType = scheduleOrder.VehicleId,
-                    Comment = scheduleOrder.OrderTrip.DriverNote,
+                    Comment = scheduleOrder.OrderTrip?.DriverNote,
                     SaleOffCode = scheduleOrder.PromotionStore?.Code ?? string.Empty,
                     Distance = (float) scheduleOrder.Distance,
                     RouteId = scheduleOrder.RouteId,
