@@ -272,6 +272,11 @@ namespace Shared.Business.Components.Branch.DeliveryMulti
 
             public virtual void UpdateDriverInfo()
             {
+                ShowDriverInfo();
+            }
+
+            protected void ShowDriverInfo()
+            {
                 var vehicle = ScheduleOrder.VehicleInfo;
                 var driver = ScheduleOrder.DriverInfo;
                 var alertEmergency = ConfigParam.GetMapJsonObj<AlertEmergencyConfig>("ALERT_EMERGENCY", null);
@@ -284,9 +289,9 @@ namespace Shared.Business.Components.Branch.DeliveryMulti
                 DriverInfo.IsVisibleDetailDriverInfo =
                     !string.IsNullOrWhiteSpace(ScheduleOrder.VehicleInfo.VehicleName) ||
                     !string.IsNullOrWhiteSpace(ScheduleOrder.VehicleInfo.VehicleColor) ||
-                    alertEmergency.Emergency ||
-                    alertEmergency.Warning ||
-                    alertEmergency.Share;
+                    alertEmergency?.Emergency == true ||
+                    alertEmergency?.Warning == true ||
+                    alertEmergency?.Share == true;
 
                 UpdateDriverDetailV2(driver, vehicle);
 
@@ -529,6 +534,11 @@ namespace Shared.Business.Components.Branch.DeliveryMulti
                 ViewModel.CancelButton.IsVisible = true;
                 ViewModel.AcceptButton.IsVisible = true;
                 ViewModel.AcceptButton.Text = Strings.BtnComplete;
+            }
+
+            public override void UpdateDriverInfo()
+            {
+                ShowDriverInfo();
             }
 
             public override async void AcceptExecute()
