@@ -635,10 +635,10 @@ public class OrderConfirmPageViewModel : BaseViewModel
             Comment = Property.DriverNote,
             PriceMax = (int) Property.TotalAmount.Text,
             PromotionStore = Property.OrderPromotionPrice.PromotionStore,
-            PriceMin = _responseV5.Price < 0 ? 0 : _responseV5.MaxPrice,
+            PriceMin = _responseV5.Price < 0 ? 0 : _responseV5.Price,
             Distance = _responseV5.Distance,
             VehicleId = service.Key,
-            CompanyId = ActiveBooked.Company.CompanyKey,
+            CompanyId = _scheduleOrder?.CompanyId ?? ActiveBooked.Company?.CompanyKey ?? 0,
             RouteId = ActiveBooked.Route?.RouteId ?? 0,
             LandmarkId = ActiveBooked.ActiveRegion?.LandmarkId ?? 0,
             
