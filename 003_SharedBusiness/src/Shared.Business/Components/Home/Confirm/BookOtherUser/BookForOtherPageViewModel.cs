@@ -234,7 +234,7 @@ namespace Shared.Business.Components.Home.Confirm.BookOtherUser
                 .OnComplete((response) =>
                 {
                     PayWithCard.IsChecked = response.Status == CardPaymentStatus.Active;
-                    PayWithCard.IsVisible = response.Status != CardPaymentStatus.Active;
+                    PayWithCard.IsVisible = response.Status == CardPaymentStatus.Active;
                     PayWithCard.IsEnable = response.Status == CardPaymentStatus.Active;
                 });
         }
