@@ -384,7 +384,14 @@ namespace Shared.Business.Components.Home.Main.Maps
 
         public async void MoveCameraToMyLocation(double lat, double lng, TimeSpan? duration = null)
         {
-            await BearCamera(lat, lng, duration);
+            try
+            {
+                await BearCamera(lat, lng, duration);
+            }
+            catch (Exception e)
+            {
+                Log("MoveCameraToMyLocation =>>" + e);
+            }
             await MoveCameraAsync(new Position(lat, lng), duration);
         }
 
