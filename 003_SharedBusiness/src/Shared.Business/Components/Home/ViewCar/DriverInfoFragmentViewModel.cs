@@ -379,6 +379,7 @@ namespace Shared.Business.Components.Home.ViewCar
 
         protected virtual void CallDriverExecute()
         {
+            if (ActiveBooked.DriverInfo == null) return;
             Utils.CallPhone(ActiveBooked.DriverInfo.Phone);
         }
 
