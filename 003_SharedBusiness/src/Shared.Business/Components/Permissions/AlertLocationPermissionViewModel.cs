@@ -241,6 +241,7 @@ namespace Shared.Business.Components.Permissions
         private class AlertLocationPermissionIos : AlertLocationPermissionAndroid
         {
             protected bool IsCheckAgainInAppear;
+            private bool _isFromAppear;
 
             public AlertLocationPermissionIos(AlertLocationPermissionViewModel viewModel)
                 : base(viewModel)
@@ -254,6 +255,8 @@ namespace Shared.Business.Components.Permissions
 
             public override async void CheckPermissionLocation()
             {
+                var isFromAppear = _isFromAppear;
+                _isFromAppear = false;
                 IsCheckAgainInAppear = true;
                 if (await PermissionUtils.RequestPermissionLocation())
                 {
@@ -263,7 +266,10 @@ namespace Shared.Business.Components.Permissions
 
                 if (SharedCache.DontAllowLocation)
                 {
-                    NativeHelperService.Current.OpenAppSetting();
+                    if (isFromAppear)
+                        ViewModel.ShowPermissionLocationFail(Strings.GpsNotEnabled);
+                    else
+                        NativeHelperService.Current.OpenAppSetting();
                     return;
                 }
                 SharedCache.DontAllowLocation = true;
@@ -275,6 +281,7 @@ namespace Shared.Business.Components.Permissions
             {
                 if(IsCheckAgainInAppear is false) return;
                 IsCheckAgainInAppear = false;
+                _isFromAppear = true;
                 CheckPermissionLocation();
             }
         }
