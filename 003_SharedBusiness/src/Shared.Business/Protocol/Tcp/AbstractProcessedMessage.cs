@@ -117,7 +117,6 @@ namespace Shared.Business.Protocol.Tcp
         public override void OnChecksumError(byte[] bs)
         {
             Logger.Binary(bs);
-            Logger.Binary(ConnectionManager.Instance.SessionKey);
         }
     }
 }
