@@ -159,7 +159,7 @@ namespace Shared.Business.Resources
 
         public static string DialogRateSendSuccess => GetString("DialogRateSendSuccess", "Gửi đánh giá thành công.", "Your feedback has been sent successfully");
 
-        public static string DialogRateSendFail => GetString("DialogRateSendFail", "Gửi đánh giá không thành công.", "Your feedback has been sent unsuccessfully", "您的意见送达成功");
+        public static string DialogRateSendFail => GetString("DialogRateSendFail", "Gửi đánh giá không thành công.", "Your feedback has been sent unsuccessfully", "您的意见送达失败");
 
         public static string DialogRateContentNote => GetString("DialogRateContentNote", "Thông tin góp ý thêm", "Additional information", "补充意见");
 
