@@ -617,7 +617,7 @@ namespace Shared.Business.Components.LoadApp
             {
                 var versionData = GetVersionData();
 
-                var realmEntity = new HostRealmEntity();
+                var realmEntity = HostRealmDao.GetDictionary().TryGet(HostRealmKey.CompanyMinor);
 
                 var request = new SyncDataAlteTraRequest
                 {
