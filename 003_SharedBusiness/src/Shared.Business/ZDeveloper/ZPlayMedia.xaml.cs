@@ -15,7 +15,8 @@ namespace Shared.Business.ZDeveloper {
                                                  | BindingFlags.Public
                                                  | BindingFlags.NonPublic
                                                  | BindingFlags.FlattenHierarchy);
-            var list = methods.Select(info => info.Invoke(null, null))
+            var list = methods.Where(info => info.GetParameters().Length == 0)
+                              .Select(info => info.Invoke(null, null))
                               .Select(o => new Tuple<string>(o?.ToString())).ToList();
             SfListViewName.ItemsSource      = list;
             SfListViewName.ItemTapped += (sender, args) => {
