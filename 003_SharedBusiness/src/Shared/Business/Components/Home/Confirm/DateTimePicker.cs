@@ -140,7 +140,9 @@ namespace Shared.Business.Components.Home.Confirm
                 select.Add("0" + mi.ToString());
             else select.Add(mi.ToString());
 
-            var other = Strings.BookConfirmScheduleCurrentDay;
+            var other = then.Date > DateTime.Today
+                ? UiUtils.GetDayName (then.DayOfWeek) + " " + then.Day.ToString () + " " + UiUtils.GetMonthName (then.Month)
+                : Strings.BookConfirmScheduleCurrentDay;
             select.Add(other);
 
             SelectedItem = select;
