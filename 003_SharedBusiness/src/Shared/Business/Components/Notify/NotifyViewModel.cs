@@ -40,7 +40,7 @@ namespace Shared.Business.Components.Notify {
         public override void ItemTappedExecute(ArticleRes article) {
             base.ItemTappedExecute(article);
             PageMap.Next(new WebViewPage(new WebViewPageParams {
-                Title = SessionStore.Current.Language == Core.Constant.LocaleLanguage.Vietnamese ? article.TitleEn : article.TitleVi,
+                Title = SessionStore.Current.Language == Core.Constant.LocaleLanguage.Vietnamese ? article.TitleVi : article.TitleEn,
                 Header = Strings.NotifyDashboard,
                 IsVisibleTitle = true,
                 TextIcon = "\uF0F3",
