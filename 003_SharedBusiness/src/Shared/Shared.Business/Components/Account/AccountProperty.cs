@@ -262,6 +262,12 @@ namespace Shared.Business.Components.Account
                 Address.IsError = true;
                 return false;
             }
+            if (DateOfBirth != null && DateOfBirth.IsVisible && DateOfBirth.IsRequiredInput && string.IsNullOrWhiteSpace(DateOfBirth.Text))
+            {
+                Toast.Show(Resources.Strings.DateOfBirthRequired, ToastDuration.SHORT);
+                DateOfBirth.IsError = true;
+                return false;
+            }
             if (Email.IsVisible)
             {
                 var isEmail = EmailUtils.IsValid(Email.Text, Email.IsRequiredInput, error =>
