@@ -91,9 +91,9 @@ namespace Shared.Business.Components.Register
 
         protected override bool IsInfoChange()
         {
-            var c = base.IsInfoChange() && Convert.ToInt32(User.Gender) != Property.Gender.Value;
+            var c = base.IsInfoChange() || Convert.ToInt32(User.Gender) != Property.Gender.Value;
             if (Property.DateOfBirth.IsVisible && !Property.DateOfBirth.Model.IsDefault())
-                c = c && User.DateOfBirth != Property.DateOfBirth.Model.CurrentSeconds();
+                c = c || User.DateOfBirth != Property.DateOfBirth.Model.CurrentSeconds();
 
             return c;
         }
