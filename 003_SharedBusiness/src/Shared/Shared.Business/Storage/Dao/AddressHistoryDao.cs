@@ -86,7 +86,8 @@ namespace Shared.Business.Storage.Dao
                 return;
 
             var list = BaseRepository.Instance.All<AddressHistoryRealm>(RealmContextType.AndroidApp)
-                .Where(c => c.AddressType == (int) AddressHistoryType.Deliver).ToList();
+                .Where(c => c.AddressType == (int) AddressHistoryType.Deliver)
+                .OrderByDescending(c => c.UpdateDate).ToList();
 
             var length = list.Count;
 
