@@ -101,7 +101,7 @@ namespace Shared.Business.Utilities
 
                 StringBuilder stringBuilder = new StringBuilder();
                 if (list.Empty()) return null;
-                for (int i = 0; i < list.Count - 1; i++)
+                for (int i = 0; i < list.Count; i++)
                 {
                     if (i == 2) break;
                     if (i > 0)
