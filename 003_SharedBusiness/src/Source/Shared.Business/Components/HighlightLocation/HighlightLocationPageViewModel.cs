@@ -215,7 +215,7 @@ namespace Shared.Business.Components.HighlightLocation
                 Select(e => new AddressHistoryViewModel(e)
                 {
                     Text = e.AddressName
-                }).Take(5).ToObservableCollection();
+                }).Take(5).Reverse().ToObservableCollection();
 
             DataSet ??= new ObservableCollection<AddressHistoryViewModel>();
 
