@@ -80,6 +80,13 @@ namespace Shared.Business.Storage.Dao
 
         private static User DataToModel(UserRealm data)
         {
+            Country naCode;
+            try
+            {
+                naCode = JsonConvert.DeserializeObject<Country>(data.NaCode);
+            } catch (Exception e) {
+                naCode = null;
+            }
             return new User
             {
                 Id = data.Id,
@@ -89,6 +96,7 @@ namespace Shared.Business.Storage.Dao
                 ReferUser = data.ReferUser,
                 ReferCode = data.ReferCode,
                 ClientId = data.ClientId,
+                NaCode = naCode,
                 LiftBanTime = data.LiftBanTime,
                 Password = data.Password,
                 RefIdTemp = data.RefIdTemp,
