@@ -151,9 +151,9 @@ namespace Shared.Business.Components.Home.ViewCar
                     DisplayName = scheduleOrder.DriverInfo.Name,
                     DriverPhone = scheduleOrder.DriverInfo.Phone,
 
-                    VehicleImage = scheduleOrder.VehicleInfo.VehicleName,
+                    VehicleImage = scheduleOrder.VehicleInfo.VehicleImage,
                     VehicleColor = scheduleOrder.VehicleInfo.VehicleColor,
-                    VehicleName = scheduleOrder.VehicleInfo.VehicleImage,
+                    VehicleName = scheduleOrder.VehicleInfo.VehicleName,
                     LinkViewCar = scheduleOrder.VehicleInfo.LinkViewCar,
 
                     EmergencyType = (int)emergencyType,
