@@ -230,14 +230,23 @@ namespace Shared.Business.Components.Home.Main
 
         private void RegisterEnableNetWork()
         {
-            Connectivity.ConnectivityChanged += delegate(object sender, ConnectivityChangedEventArgs args)
-            {
-                ConnectivityChanged(args.NetworkAccess.Convert());
-            };
+            Connectivity.ConnectivityChanged -= OnConnectivityChanged;
+            Connectivity.ConnectivityChanged += OnConnectivityChanged;
             if (Connectivity.NetworkAccess != NetworkAccess.Internet)
             {
                 ConnectivityChanged(Connectivity.NetworkAccess.Convert());
             }
+        }
+
+        private void OnConnectivityChanged(object sender, ConnectivityChangedEventArgs args)
+        {
+            ConnectivityChanged(args.NetworkAccess.Convert());
+        }
+
+        public override void OnDestroy()
+        {
+            Connectivity.ConnectivityChanged -= OnConnectivityChanged;
+            base.OnDestroy();
         }
 
         public override void OnAppearView()
