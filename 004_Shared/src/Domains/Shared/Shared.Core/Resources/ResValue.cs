@@ -14,7 +14,7 @@ namespace Shared.Core.Resources
             {
                 if (Application.Current?.Resources == null)
                 {
-                    _dictionary = new Dictionary<string, object>();
+                    _dictionary ??= new Dictionary<string, object>();
                 }
                 else
                 {
