@@ -20,17 +20,17 @@ namespace Shared.Core.Widget
         }
         public virtual void OnCreateView()
         {
-            ViewModel?.OnCreateView();
+            (BindingContext as ViewModel)?.OnCreateView();
         }
 
         public virtual void OnAppearView()
         {
-            ViewModel?.OnAppearView();
+            (BindingContext as ViewModel)?.OnAppearView();
         }
 
         public virtual void OnDisappearView()
         {
-            ViewModel?.OnDisappearView();
+            (BindingContext as ViewModel)?.OnDisappearView();
         }
         public JGrid()
         {
