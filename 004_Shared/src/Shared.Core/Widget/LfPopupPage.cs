@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Rg.Plugins.Popup.Pages;
@@ -12,6 +13,7 @@ namespace Shared.Core.Widget
     [ContentProperty("Content")]
     public class LfPopupPage : PopupPage
     {
+        private static readonly HashSet<PopupPage> PendingPages = new HashSet<PopupPage>();
         public static async Task Show(PopupPage page)
         {
             await PushAsync(page);
@@ -35,7 +37,22 @@ namespace Shared.Core.Widget
                 return;
             }
 
-            ShowAsync(page);
+            Device.BeginInvokeOnMainThread(async () =>
+            {
+                if (IsShowing(page) || !PendingPages.Add(page))
+                {
+                    return;
+                }
+
+                try
+                {
+                    await Show(page);
+                }
+                finally
+                {
+                    PendingPages.Remove(page);
+                }
+            });
         }
 
         public static async Task PushAsync(PopupPage page)
