@@ -68,9 +68,9 @@ namespace Shared.Core.Utilities
                     // just delay until done
                     delay = millisLeft - lastTickDuration;
 
-                    if (delay < 0)
+                    if (delay <= 0)
                     {
-                        delay = 0;
+                        delay = 1;
                     }
                 }
                 else
@@ -137,7 +137,7 @@ namespace Shared.Core.Utilities
         {
             _mCancelled = true;
             _timer.Stop();
-            _timer.Close();
+            _timer.Elapsed -= TimerTick;
         }
 
         public void Dispose()
