@@ -24,9 +24,8 @@ namespace Shared.Core.Dependency
             // Decode Image from Base64
             byte[] imgByte = Convert.FromBase64String(base64);
 
-            var ms = new MemoryStream(imgByte);
             // Stream to Image
-            ImageSource imageSourceConvert = ImageSource.FromStream(() => ms);
+            ImageSource imageSourceConvert = ImageSource.FromStream(() => new MemoryStream(imgByte));
 
             callback?.Invoke(imageSourceConvert ?? defaultImage);
 
