@@ -41,7 +41,7 @@ namespace Shared.Core.Resources
         /// <value>The color of the positive button background.</value>
         public static Color PositiveBtnBg => Get<Color>("PositiveBtnBg", Primary);
 
-        public static Color RippleColor => Get<Color>("RippleColor", Color.FromRgba((double)Primary.R, Primary.G, Primary.B, 109));
+        public static Color RippleColor => Get<Color>("RippleColor", Color.FromRgba((double)Primary.R, Primary.G, Primary.B, 109 / 255.0));
 
         public static Color LightGreen { get => Get<Color>("LightGreen", Color.FromHex("#36c6b2")); }
     }
