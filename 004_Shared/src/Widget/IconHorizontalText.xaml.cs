@@ -124,11 +124,15 @@ namespace Shared.Core.Widget
 
         #endregion Properties
 
-        public event PropertyChangedEventHandler PropertyChanged;
+        public new event PropertyChangedEventHandler PropertyChanged
+        {
+            add { base.PropertyChanged += value; }
+            remove { base.PropertyChanged -= value; }
+        }
 
         private void HandlePropertyChanged(string prop)
         {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(prop));
+            OnPropertyChanged(prop);
         }
 
         protected override void OnPropertyChanged(string propertyName = null)
