@@ -37,7 +37,11 @@ namespace Shared.Core.Widget
         public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(AlertView), null, BindingMode.TwoWay);
 
 
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        public new event System.ComponentModel.PropertyChangedEventHandler PropertyChanged
+        {
+            add { base.PropertyChanged += value; }
+            remove { base.PropertyChanged -= value; }
+        }
 
         public double TextSize
         {
