@@ -33,9 +33,12 @@ namespace Realms
 
         public bool IsClosed { get; private set; }
 
+        public RealmConfigurationBase Config { get; private set; }
+
         public static Realm GetInstance(RealmConfigurationBase config = null)
         {
-            return new Realm((config ?? new RealmConfiguration()).DatabasePath);
+            config = config ?? new RealmConfiguration();
+            return new Realm(config.DatabasePath) { Config = config };
         }
 
         public static void DeleteRealm(RealmConfigurationBase configuration)

@@ -188,16 +188,29 @@ namespace Shared.Data
         public void AddRangeAsync<TEntity>(IEnumerable<TEntity> entities)
             where TEntity : RealmObject, IRealmEntity
         {
+            var config = Connection.Config;
             new Thread(() =>
             {
-                using (var transaction = Connection.BeginWrite())
+                try
                 {
-                    foreach (TEntity entity in entities)
+                    lock (_lock)
                     {
-                        entity.Id = GetLastId<TEntity>() + 1;
-                        Connection.Add(entity);
+                        using (var realm = Realm.GetInstance(config))
+                        using (var transaction = realm.BeginWrite())
+                        {
+                            var lastId = realm.All<TEntity>().ToList().Select(x => x.Id).DefaultIfEmpty(0).Max();
+                            foreach (TEntity entity in entities)
+                            {
+                                entity.Id = ++lastId;
+                                realm.Add(entity);
+                            }
+                            transaction.Commit();
+                        }
                     }
-                    transaction.Commit();
+                }
+                catch (Exception exception)
+                {
+                    Log(nameof(AddRangeAsync), exception);
                 }
             }).Start();
         }
