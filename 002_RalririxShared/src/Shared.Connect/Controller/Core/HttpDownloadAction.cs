@@ -133,7 +133,8 @@ namespace Shared.Connect.Controller.Core
 
         public async Task<HttpResponse<HttpDownloadResponse>> Download()
         {
-            while (HttpParams.Retry > 0)
+            var retry = HttpParams.Retry;
+            while (retry > 0)
             {
                 var apiLogModel = new ApiLogModel();
                 if (!HttpParams.IsMultiRequest)
@@ -198,7 +199,7 @@ namespace Shared.Connect.Controller.Core
                         Log("API-Response", $"RestSharp Exception: {e.Message}", null);
                     }
 
-                    if (--HttpParams.Retry == 0)
+                    if (--retry == 0)
                     {
                         throw new TimeoutException(e.Message);
                     }

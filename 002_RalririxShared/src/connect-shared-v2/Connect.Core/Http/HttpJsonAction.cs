@@ -47,12 +47,12 @@ namespace Shared.Connect.Controller.Core
             T httpResponse;
             try
             {
-                var httpClient = new HttpClient
+                using var httpClient = new HttpClient
                 {
                     BaseAddress = new Uri(_httpParams.Url),
                     Timeout = TimeSpan.FromMilliseconds(_httpParams.Timeout)
                 };
-                var response = await httpClient.GetAsync(url);
+                using var response = await httpClient.GetAsync(url);
                 var json = await response.Content.ReadAsStringAsync();
                 Logger.Debug("API-Request", "Http Request = " + apiLogModelValue.Url);
                 apiLogModelValue.ResponseJson = json;
@@ -73,7 +73,8 @@ namespace Shared.Connect.Controller.Core
         public async Task<TResult> RequestByJson<TResult>(object data)
         {
             TResult result;
-            while (_httpParams.Retry > 0)
+            var retry = _httpParams.Retry;
+            while (retry > 0)
             {
                 var apiLogModel = new Model.ApiLogModel();
                 if (_httpParams.IsMultiRequest == false)
@@ -86,14 +87,14 @@ namespace Shared.Connect.Controller.Core
                 {
                     var json = JsonConvert.SerializeObject(data);
 
-                    var content = new StringContent(json, Encoding.UTF8)
+                    using var content = new StringContent(json, Encoding.UTF8)
                     {
                         Headers =
                         {
                             ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/json")
                         }
                     };
-                    var httpClient = new HttpClient
+                    using var httpClient = new HttpClient
                     {
                         BaseAddress = new Uri(_httpParams.Url),
                         Timeout = TimeSpan.FromMilliseconds(_httpParams.Timeout)
@@ -121,7 +122,7 @@ namespace Shared.Connect.Controller.Core
 
                     }
 
-                    var response = await httpClient.PostAsync("/" + _httpParams.RequestUri, content);
+                    using var response = await httpClient.PostAsync("/" + _httpParams.RequestUri, content);
 
                     if (response.StatusCode != HttpStatusCode.OK)
                     {
@@ -146,7 +147,7 @@ namespace Shared.Connect.Controller.Core
 
                         Log("API Json Exception", apiLogModel.ResponseJson);
                     }
-                    if (--_httpParams.Retry != 0) continue;
+                    if (--retry != 0) continue;
                     throw;
                 }
                 catch (Exception e)
@@ -157,7 +158,7 @@ namespace Shared.Connect.Controller.Core
                         Log("API Json Exception", _httpParams.RequestUri + " = " + e.Message);
                     }
 
-                    if (--_httpParams.Retry != 0) continue;
+                    if (--retry != 0) continue;
                     throw;
                 }
                 return result;
@@ -172,7 +173,8 @@ namespace Shared.Connect.Controller.Core
         {
             var jsonData = JsonConvert.SerializeObject(data);
 
-            while (_httpParams.Retry > 0)
+            var retry = _httpParams.Retry;
+            while (retry > 0)
             {
                 var apiLogModel = new Model.ApiLogModel();
                 if (_httpParams.IsMultiRequest == false)
@@ -260,9 +262,9 @@ namespace Shared.Connect.Controller.Core
                         apiLogModel.RequestJson = e.Message;
                         Log("API-RestSharpResponse", _httpParams.RequestUri + " Exception: " + e.Message);
                     }
-                    Log("API-RestSharpResponse Exception", $"_httpParams.Retry: {_httpParams.Retry}");
+                    Log("API-RestSharpResponse Exception", $"_httpParams.Retry: {retry}");
 
-                    if (--_httpParams.Retry != 0) continue;
+                    if (--retry != 0) continue;
 
                     throw new System.TimeoutException(e.Message);
                 }
