@@ -59,6 +59,7 @@ namespace Shared.Business.Components.Promotion
             if (!IsNetConnected())
             {
                 SetNotNetwork();
+                return;
             }
 
             await new GetSaleOffCodeV5Controller()
