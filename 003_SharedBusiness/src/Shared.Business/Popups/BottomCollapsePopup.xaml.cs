@@ -21,8 +21,6 @@ namespace Shared.Business.Popups
         public static readonly BindableProperty ContentVerticalOptionsProperty =
             BindableProperty.Create(nameof(ContentVerticalOptions), typeof(LayoutOptions), typeof(BottomPopupPage), defaultValue: LayoutOptions.EndAndExpand);
 
-        public event PropertyChangedEventHandler PropertyChanged;
-
         public BottomCollapsePopup()
         {
             InitializeComponent();

@@ -28,7 +28,6 @@ namespace Shared.Core.Widget
     private Label _label;
     private Label _placeHolder;
 
-    public new event PropertyChangedEventHandler PropertyChanged;
 
     public string Text
     {
@@ -120,7 +119,7 @@ namespace Shared.Core.Widget
 
     private void HandlePropertyChanged(string prop)
     {
-      if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs(prop));
+      OnPropertyChanged(prop);
     }
   }
 }

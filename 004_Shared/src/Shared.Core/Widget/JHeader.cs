@@ -241,7 +241,7 @@ namespace Shared.Core.Widget
 
         private void HandlePropertyChanged(string prop)
         {
-            if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs(prop));
+            OnPropertyChanged(prop);
         }
 
         public double CHeight
@@ -249,7 +249,5 @@ namespace Shared.Core.Widget
             get => (double)GetValue(CHeightProperty);
             set => SetValue(CHeightProperty, value);
         }
-        
-        public new event PropertyChangedEventHandler PropertyChanged;
     }
 }

@@ -15,8 +15,6 @@ namespace Shared.Core.Widget
         public static readonly BindableProperty ErrorRetryCommandProperty = BindableProperty.Create(nameof(ErrorRetryCommand), typeof(ICommand), typeof(WaitLayout));
         public static readonly BindableProperty IsVisibleAlertProperty = BindableProperty.Create(nameof(IsVisibleAlert), typeof(bool), typeof(WaitLayout));
 
-        public new event PropertyChangedEventHandler PropertyChanged;
-
         public WaitLayout()
         {
             InitializeComponent();

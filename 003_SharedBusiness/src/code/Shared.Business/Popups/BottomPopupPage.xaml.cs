@@ -31,8 +31,6 @@ namespace Shared.Business.Popups
                 LayoutOptions.EndAndExpand);
         #endregion
 
-        public new event PropertyChangedEventHandler PropertyChanged;
-
         #region Property
 
         public View FormContent

@@ -11,7 +11,6 @@ namespace Shared.Core.Widget
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class WaitWebView : StackLayout, INotifyPropertyChanged
     {
-        public new event PropertyChangedEventHandler PropertyChanged;
 
         public WaitWebView()
         {

@@ -24,8 +24,6 @@ namespace Shared.Core.Widget.datepicker
             "ToYear", typeof(int), typeof(BaseDatePicker), 2050,
             BindingMode.TwoWay, propertyChanged: null);
 
-        public event PropertyChangedEventHandler PropertyChanged;
-
         public ObservableCollection<object> Date { get; set; }
         internal ObservableCollection<object> Day { get; set; }
         internal ObservableCollection<object> Month { get; set; }
