@@ -98,6 +98,11 @@ namespace BelroZo.Tests.Connect
             reader.Received(frame);
             Assert.Equal(1, reader.ChecksumErrors);
             Assert.Empty(reader.Messages);
+
+            // the bad frame is dropped: the next one arrives and the bad one is not reported again
+            reader.Received(Frame(Cars()));
+            Assert.Single(reader.Messages);
+            Assert.Equal(1, reader.ChecksumErrors);
         }
     }
 }
