@@ -272,7 +272,8 @@ namespace BelroZo.Tests.Jobs
                 var driver = _app.Server.State.Seed.Drivers.Single(d => d.Code == LastTrip.DriverCode);
                 _app.Screen.Tap("SOS");
                 _app.See("Đã gửi thông báo khẩn cấp lên tổng đài");
-                Assert.Equal(driver.Plate, LastTrip.Alerts.Single().VehiclePlate);
+                var alert = LastTrip.Alerts.Single();
+                Assert.Equal((driver.Plate, driver.VehicleName), (alert.VehiclePlate, alert.VehicleName));
 
                 _app.Screen.Tap("Xem chi tiết");
                 _app.See("== popup DriverInfoPopup");
