@@ -443,11 +443,11 @@ namespace Shared.Connect.BASearch
                     {
                         try
                         {
-                            var username = propertyInfo.GetCustomAttribute<JsonPropertyAttribute>()?.PropertyName ?? propertyInfo.Name;
-                            var password = propertyInfo.GetValue(data.Headers, null).ToString();
-                            request.AddHeader(username, password);
+                            var name = propertyInfo.GetCustomAttribute<JsonPropertyAttribute>()?.PropertyName ?? propertyInfo.Name;
+                            var value = propertyInfo.GetValue(data.Headers, null).ToString();
+                            request.AddHeader(name, value);
                             
-                            sb.Append("{"+username+":***}");
+                            sb.Append("{"+name+":***}");
                         }
                         catch (Exception e)
                         {
@@ -522,10 +522,10 @@ namespace Shared.Connect.BASearch
             {
                 try
                 {
-                    var username = propertyInfo.GetCustomAttribute<JsonPropertyAttribute>()?.PropertyName;
-                    var password = propertyInfo.GetValue(obj, null).ToString();
+                    var name = propertyInfo.GetCustomAttribute<JsonPropertyAttribute>()?.PropertyName;
+                    var value = propertyInfo.GetValue(obj, null).ToString();
                 
-                    request.AddParameter(username ?? propertyInfo.Name, password);
+                    request.AddParameter(name ?? propertyInfo.Name, value);
                 }
                 catch (Exception e)
                 {
