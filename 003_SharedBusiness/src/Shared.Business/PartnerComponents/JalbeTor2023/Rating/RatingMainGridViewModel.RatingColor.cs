@@ -1,0 +1,9 @@
+using Xamarin.Forms;
+
+namespace Shared.Business.PartnerComponents.JalbeTor2023.Rating
+{
+    public partial class RatingMainGridViewModel
+    {
+        private Color _ratingColor;
+    }
+}
