@@ -135,13 +135,13 @@ namespace Shared.Business.PartnerComponents.GalteTix.History
             listView.SetBinding(SfListView.ItemsSourceProperty, "DataSet");
             listView.SelectionMode = Syncfusion.ListView.XForms.SelectionMode.Multiple;
 
-            var itemTemplateLoader = new ka();
+            var itemTemplateLoader = new HistoryItemTemplateLoader();
             var itemTemplate = new DataTemplate(itemTemplateLoader.LoadDataTemplate);
             itemTemplateLoader.parentValues = new object[] { itemTemplate, listView, refreshView, WaitLayout, contentGrid, this };
             itemTemplateLoader.root = this;
             listView.ItemTemplate = itemTemplate;
 
-            var footerTemplateLoader = new kb();
+            var footerTemplateLoader = new HistoryFooterTemplateLoader();
             var footerTemplate = new DataTemplate(footerTemplateLoader.LoadDataTemplate);
             footerTemplateLoader.parentValues = new object[] { footerTemplate, listView, refreshView, WaitLayout, contentGrid, this };
             footerTemplateLoader.root = this;

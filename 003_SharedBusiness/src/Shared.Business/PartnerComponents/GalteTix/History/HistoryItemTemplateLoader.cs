@@ -13,7 +13,7 @@ namespace Shared.Business.PartnerComponents.GalteTix.History
     /// vehicle type, destination, total fee and time, and whose expanded part shows the payment split, driver,
     /// plate and rating (or "failed"); a tap on the expanded part opens the detail.
     /// </summary>
-    public class ka
+    public class HistoryItemTemplateLoader
     {
         /// <summary>
         /// The history tab whose list the items are in.

@@ -6,7 +6,7 @@ namespace Shared.Business.PartnerComponents.GalteTix.History
     /// Builds the footer of the GalteTix history list: empty room so the last item clears the dashboard's
     /// floating tab bar.
     /// </summary>
-    public class kb
+    public class HistoryFooterTemplateLoader
     {
         /// <summary>
         /// The history tab whose list the footer is in.
