@@ -13,7 +13,7 @@ namespace Shared.Business.Components.Search
         {
             InitializeComponent();
             _param = param;
-            ObjectExtender.CastObject<SearchAddressPageViewModel>((object)ViewModel).UpdateParam(param);
+            ObjectExtender.CastObject<SearchAddressPageViewModel>(ViewModel).UpdateParam(param);
         }
 
         public override void OnCreateView()

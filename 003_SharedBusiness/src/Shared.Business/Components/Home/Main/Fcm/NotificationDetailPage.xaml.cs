@@ -12,7 +12,7 @@ namespace Shared.Business.Components.Home.Main.Fcm
         {
             InitializeComponent();
 
-            var viewModel = ((object)base.BindingContext).CastObject<NotificationDetailViewModel>();
+            var viewModel = BindingContext.CastObject<NotificationDetailViewModel>();
             viewModel.Reload(bookCode);
         }
     }
