@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using BelroZo.Server;
+using Shared.Business.Resources;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Dao;
@@ -122,8 +123,20 @@ namespace BelroZo.Tests.Jobs
         {
             var before = Regex.Match(ToConfirm("Ga Hà Nội"), @"(\d+)k - (\d+)k");
             var code = _app.Server.State.Seed.Promotions.Single(p => p.Code == "WELCOME20K");
-            _app.Screen.Tap("Khuyến mại");
-            _app.See("== PromotionPage");
+            // offline, the code list says so, and its retry loads the list once the network is back
+            _app.Screen.Network(false);
+            try
+            {
+                _app.Screen.Tap("Khuyến mại");
+                _app.See("== PromotionPage");
+                _app.See(Strings.NoNetwork);
+            }
+            finally
+            {
+                _app.Screen.Network(true);
+            }
+            _app.Screen.Tap("Thử lại");
+            _app.See(code.Code);
             _app.Screen.Type(3, code.Code);
             _app.Screen.Tap("<f00c>");
 
