@@ -32,11 +32,6 @@ namespace Shared.Core.Widget
         /// </summary>
         public static void ShowOnlyAsync(PopupPage page)
         {
-            if (IsShowing(page))
-            {
-                return;
-            }
-
             Device.BeginInvokeOnMainThread(async () =>
             {
                 if (IsShowing(page) || !PendingPages.Add(page))
