@@ -52,7 +52,7 @@ namespace BelroZo.Tests.Connect
         }
 
         [Fact]
-        public void TwoFieldsAtOneIndexAreBothKept()
+        public void TheScheduleRequestKeepsItsSecondDestinationAndPassword()
         {
             var request = new BookingScheduleRequest
             {

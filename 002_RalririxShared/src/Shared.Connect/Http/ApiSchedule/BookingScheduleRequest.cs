@@ -58,7 +58,7 @@ namespace Shared.Connect.Http.ApiSchedule
         public List<VehicleWithPrice> TripPrices { get; set; }
         [PropertyIndex(Index = 22)]
         public Address ToAddress2 { get; set; }
-        [PropertyIndex(Index = 22)]
+        [PropertyIndex(Index = 23)]
         public string Password { get; set; }
     }
 
