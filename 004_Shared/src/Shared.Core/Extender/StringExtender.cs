@@ -88,9 +88,8 @@ namespace Shared.Core.Extender
         private const int Keysize = 256;
         private const int BlockSize = 256;
         private const int DerivationIterations = 1000;
-        private const string PassPhrase = "StringExtender";
 
-        public static string Encrypt(this string plainText, string passPhrase = PassPhrase)
+        public static string Encrypt(this string plainText, string passPhrase)
         {
             var saltStringBytes = Generate256BitsOfRandomEntropy();
             var ivStringBytes = Generate256BitsOfRandomEntropy();
@@ -127,7 +126,7 @@ namespace Shared.Core.Extender
             }
         }
 
-        public static string Decrypt(this string cipherText, string passPhrase = PassPhrase)
+        public static string Decrypt(this string cipherText, string passPhrase)
         {
             var cipherTextBytesWithSaltAndIv = Convert.FromBase64String(cipherText);
             var saltStringBytes = cipherTextBytesWithSaltAndIv.Take(Keysize / 8).ToArray();
